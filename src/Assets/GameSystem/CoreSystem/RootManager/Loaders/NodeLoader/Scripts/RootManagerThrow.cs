@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RootManagerThrow : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BattleSystem.Selnevex
+{
+    public class TestInitiativeView : MonoBehaviour
+    {
+        public GameObject initiativeView;
+        public TextMeshProUGUI text;
+        [HideInInspector] public bool initiative;
+        // Use this for initialization
+        void Start()
+        {
+
+        }
+
+        public void OnView()
+        {
+            initiative = true;
+            initiativeView.gameObject.SetActive(initiative);
+        }
+
+        public void OnHide()
+        {
+            initiative = false;
+            initiativeView.gameObject.SetActive(initiative);
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            if (Input.GetKeyDown(KeyCode.End) || Input.GetKeyDown(KeyCode.Backspace))
+            {
+                initiative = !initiative;
+                initiativeView.gameObject.SetActive(initiative);
+            }
+
+
+        }
+    }
+}

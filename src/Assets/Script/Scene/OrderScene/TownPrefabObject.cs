@@ -1,0 +1,9 @@
+using UnityEngine;
+using CoreSystem.Expander;
+using UnityEngine.UI;
+using UnitScene;
+
+public class TownPrefabObject : ScriptableObject 
+{
+	public GameObject[] datas;
+}

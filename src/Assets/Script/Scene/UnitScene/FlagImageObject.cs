@@ -1,0 +1,9 @@
+using UnityEngine;
+using CoreSystem.Expander;
+using UnityEngine.UI;
+using UnitScene;
+
+public class FlagImageObject : ScriptableObject 
+{
+	public Sprite[] sprites;
+}

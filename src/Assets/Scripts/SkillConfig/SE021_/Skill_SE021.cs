@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using UnityEngine;
+using DataSet;
+using DataTableData;
+using FIGHT;
+using CacheWork;
+using Study;
+
+namespace SkillConfig
+{
+    /// <summary>
+    /// スキルSE021（スタン）
+    /// </summary>
+    [System.Serializable]
+    [SkillClassSetup]
+    public class Skill_SE021 : SkillBase
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public Skill_SE021()
+        {
+        }
+
+        /// <summary>
+        /// スキル情報の設定
+        /// </summary>
+        public override void setInfo()
+        {
+            // コメント編集
+            id = "SE021";
+            type = SkillBase.SkillType.Last2;
+            mode = SkillBase.SkillMode.Abnormal;
+            name = "スタン";
+            power = 0;
+            hierarchy = Hierarchy;
+            timing = SkillBase.SkillTiming.ラウンド継続;
+            comment = "100％行動できない。【1～999/0～999】";
+
+            count = MAXCOUNT;
+            dominion = -1;
+            index = -1;
+        }
+        public override void SetCountProc()
+        {
+            SetCount(power);
+        }
+
+        /// <summary>
+        /// スキル効果の計算
+        /// </summary>
+        /// <returns></returns>
+        public override List<string> execCalac()
+        {
+            // スキル効果文の作成
+            List<string> effectComment = new List<string>();
+            ///スキル効果文の作成-----
+
+            //フラグが立ってて、カウントが1以上
+            if (execActive && count > 0)
+            {
+                // 仲間のワーク情報格納
+                if (toParty != null && toParty.Count > 0)
+                {
+                    for (int nCt = 0; nCt < toParty.Count; nCt++)
+                    {
+                        // スキル計算結果 -- スタン（行動不能ターン数）
+                        DataSetDef.SetList2Val(toParty[nCt].work.CalcSE021, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, power, value);
+                    }
+                }
+                // 敵のワーク情報格納
+                else
+                {
+                    // 効果の掛かるユニット
+                    List<UnitData> checkToList = CheckTo();
+                    if (checkToList != null && checkToList.Count > 0)
+                    {
+                        // 敵のワーク情報格納
+                        for (int nCt = 0; nCt < checkToList.Count; nCt++)
+                        {
+                            // スキル計算結果 -- スタン（行動不能ターン数）
+                            DataSetDef.SetList2Val(checkToList[nCt].work.CalcSE021, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, power, value);
+                        }
+                    }
+                }
+            }
+            return effectComment;
+        }
+    }
+}

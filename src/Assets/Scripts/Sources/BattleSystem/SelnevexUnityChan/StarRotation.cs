@@ -1,0 +1,15 @@
+using UnityEngine;
+using DG.Tweening;
+
+namespace BattleSystem.Selnevex
+{
+    public class StarRotation : MonoBehaviour
+    {
+        [SerializeField] bool isEnemy;
+
+        private void Start()
+        {
+            transform.DOLocalRotate(new Vector3(0, 0, isEnemy?-360:360), 5f, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1);
+        }
+    }
+}

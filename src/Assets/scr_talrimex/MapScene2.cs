@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MapScene2edit : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

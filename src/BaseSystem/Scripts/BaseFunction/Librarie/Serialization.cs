@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+namespace CoreSystem
+{
+    [Serializable]
+    public class Serialization<T> {
+        [SerializeField] private List<T> target;
+        public Serialization(List<T> target) { this.target = target; }
+        public List<T> ToList() { return target; }
+    }
+    [Serializable]
+    public class Serialization{
+        [SerializeField] private List<object> target;
+        public Serialization(List<object> target) { this.target = target; }
+        public List<object> ToList() { return target; }
+    }
+    [Serializable]
+    public class SerializationObj{
+        [SerializeField] private object target; 
+        public SerializationObj(object target) { this.target = target;}
+        public object ToList() { return target; }
+    }
+    [Serializable]
+    public class Serialization<TKey, TValue> : ISerializationCallbackReceiver
+    {
+        [SerializeField]
+        private List<TKey> keys;
+        [SerializeField]
+        private List<TValue> values;
+        
+        
+        private Dictionary<TKey, TValue> target;
+        public Serialization(Dictionary<TKey, TValue> target){ this.target = target; }
+        
+        public Dictionary<TKey, TValue> ToDictionary() { return target; }
+
+        public void OnBeforeSerialize()
+        {
+            keys = new List<TKey>(target.Keys);
+            values = new List<TValue>(target.Values);
+        }
+
+        public void OnAfterDeserialize()
+        {
+            var count = System.Math.Min(keys.Count, values.Count);
+            target = new Dictionary<TKey, TValue>(count);
+            for (var i = 0; i < count; ++i)
+            {
+                target.Add(keys[i], values[i]);
+            }
+        }
+    }
+}

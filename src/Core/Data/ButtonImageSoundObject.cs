@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnitScene;
+
+[CreateAssetMenu(menuName = "Example/Create ButtonImageSoundObject Instance")]
+public class ButtonImageSoundObject : ScriptableObject
+{
+  public string[] texts;
+  public string[] tokens;
+  public Sprite[] sprites;
+  public AudioClip[] audios;
+}

@@ -1,0 +1,11 @@
+namespace DataSet
+{
+public class LDUnitDataSet : LDDataSetBase<LDUnitDataSet,UnitDataSet>
+{
+	public LDUnitDataSet(){}
+
+	public UnitDataSet GetUnit(UnitData u){
+		return Find(a => a.index == u.baseIndex);
+	}
+}
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections;
+using DG.Tweening;
+using CoreSystem;
+using CoreSystem.Expander;
+using UnityEngine.UI;
+
+public class InfoCut2View : ViewBase, IInformationCutin
+{
+	[SerializeField, SetComponent("this")]
+	GameObject _Panel;
+	[SerializeField, SetComponent("Text")]
+	ValueControl _Text;
+	[SerializeField, SetComponent("Image")]
+	Image _Image;
+	void Awake()
+	{
+		_Panel.SetActive(false);
+
+		_Image.color = new Color(1, 1, 1, 0f);
+
+		_Panel.GetComponent<RectTransform>().sizeDelta = new Vector2(1280f, 0);
+	}
+	void Start()
+	{
+
+	}
+
+	public IEnumerator OnOpenMotion(string txt)
+	{
+		string[] tag = CoreMonoBehaviour.GetParse(txt, ',');
+		yield return ShowMotion(tag[0], float.Parse(tag[1]), tag[2], tag[3]);
+	}
+
+	IEnumerator ShowMotion(string txt, float tm, string img, string snd)
+	{
+		var rt = _Panel.GetComponent<RectTransform>();
+		_Text.text = txt;
+		_Image.sprite = AssetLoad.Load<Sprite>(img);
+		_Image.SetNativeSize();
+		/// --------------------------------------------------------------------
+		//                  SE
+		/// --------------------------------------------------------------------
+		if (!string.IsNullOrEmpty(snd))
+		{
+			yield return AssetLoad.AssetBundleMount( snd );
+			AudioClip ac = AssetLoad.LoadToUnMount<AudioClip>(snd);
+			SoundManager.SoundManager5.Instance.PlaySystem( ac );
+		}
+		_Panel.SetActive(true);
+		_Image.DOFade(1f, 0.3f);
+		yield return rt.DOSizeDelta(new Vector2(1280F, 150f), 0.3f).WaitForCompletion();
+		WaitForSecondsSkip.ResetWaitForSecondsCounter();
+		yield return new WaitForSecondsSkip(tm );
+		_Image.DOFade(0f, 0.2f);
+
+		yield return rt.DOSizeDelta(new Vector2(1280f, 0f), 0.2f).WaitForCompletion();
+		_Panel.SetActive(false);
+	}
+	public override void SetInitialize(object obj) { }
+	public override void DrawUpdate() { }
+}

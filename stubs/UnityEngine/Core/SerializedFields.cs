@@ -1,0 +1,63 @@
+// Stand-in for the Unity engine's serialization as Instantiate uses it: not Unity's code. The clone gets the
+// serialized fields (public or [SerializeField], and the stand-in's own state) of the original; references into
+// the cloned hierarchy point at the clones; other fields keep the clone's own initial values.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class SerializedFields
+	{
+		static readonly Assembly s_engine = typeof(Object).Assembly;
+
+		internal static void Copy(object src, object dst, Dictionary<object, object> map)
+		{
+			for (Type t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!IsSerialized(f)) { continue; }
+					object v = f.GetValue(src);
+					f.SetValue(dst, CopyValue(v, f.FieldType, map, f.GetValue(dst)));
+				}
+			}
+		}
+
+		static bool IsSerialized(FieldInfo f)
+		{
+			if (f.IsNotSerialized || f.IsLiteral || f.IsInitOnly) { return false; }
+			if (f.DeclaringType.Assembly == s_engine || f.DeclaringType.Assembly.GetName().Name == "DOTween") { return true; }
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+		}
+
+		static object CopyValue(object v, Type type, Dictionary<object, object> map, object fresh)
+		{
+			if (v == null) { return null; }
+			if (v is Object o) { return map.TryGetValue(o, out object m) ? m : o; }
+			Type vt = v.GetType();
+			if (vt.IsPrimitive || vt.IsEnum || v is string || vt.IsValueType) { return v; }
+			if (v is Events.UnityEventBase) { return fresh ?? Activator.CreateInstance(vt); }
+			if (v is Array arr)
+			{
+				Array n = Array.CreateInstance(vt.GetElementType(), arr.Length);
+				for (int i = 0; i < arr.Length; i++) { n.SetValue(CopyValue(arr.GetValue(i), vt.GetElementType(), map, null), i); }
+				return n;
+			}
+			if (v is IList list && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				var n = (IList)Activator.CreateInstance(vt);
+				foreach (object e in list) { n.Add(CopyValue(e, vt.GetGenericArguments()[0], map, null)); }
+				return n;
+			}
+			if (vt.IsDefined(typeof(SerializableAttribute), false) && !(v is Delegate) && vt.GetConstructor(Type.EmptyTypes) != null)
+			{
+				object n = Activator.CreateInstance(vt);
+				Copy(v, n, map);
+				return n;
+			}
+			return v;
+		}
+	}
+}

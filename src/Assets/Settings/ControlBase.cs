@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CoreSystem;
+using BattleSystem_DORREZO;
 using CoreSystem.Expander;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,7 +7,7 @@ using System;
 
 using SkillConfig;
 
-using UserDataSet;
+using static UserDataSet;
 
 using DataSet;
 

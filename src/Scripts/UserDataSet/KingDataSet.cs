@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using DataSet;
-namespace UserDataSet
+public partial class UserDataSet
 {
 	//王様(マップ移動やその他の実行権)データのセーブ
 	[Serializable]

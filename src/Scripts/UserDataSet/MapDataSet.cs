@@ -5,7 +5,7 @@ using UnityEngine;
 
 using DataSet;
 
-namespace UserDataSet
+public partial class UserDataSet
 {
 	//部隊(プレイヤー)データのセーブ
 	//セーブする必要はないのだが

@@ -65,14 +65,14 @@ namespace CoreSystem.RootManager
             return 0;
         }
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Title, "Title", "TitleScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Title, "Title", "TitleScene")]
         public int SetTitleStarter()
         {
             return 0;
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Avg, "Adv", "AdvViews")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Avg, "Adv", "AdvViews")]
         public int SetAvgStarter()
         {
             AdvDataControlUser controlData = GameDataSaveSet.Instance.advDataControlUser;
@@ -110,7 +110,7 @@ namespace CoreSystem.RootManager
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.AvgName, "AdvName", "AdvViews")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.AvgName, "AdvName", "AdvViews")]
         public int SetAvgStarterName()
         {
             AdvDataControlUser controlData = GameDataSaveSet.Instance.advDataControlUser;
@@ -134,7 +134,7 @@ namespace CoreSystem.RootManager
             return 0;
         }
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.AvgNameReset, "AdvNameReset", "AdvViews")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.AvgNameReset, "AdvNameReset", "AdvViews")]
         public int SetAvgStarterNameReset()
         {
             AdvDataControlUser controlData = GameDataSaveSet.Instance.advDataControlUser;
@@ -161,7 +161,7 @@ namespace CoreSystem.RootManager
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.AvgMode, "AdvMode", "AdvViews")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.AvgMode, "AdvMode", "AdvViews")]
         public int SetAvgStarterMode()
         {
             AdvDataControlUser controlData = GameDataSaveSet.Instance.advDataControlUser;
@@ -187,13 +187,13 @@ namespace CoreSystem.RootManager
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.OnSpecial, "Special", "ExtraScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.OnSpecial, "Special", "ExtraScene")]
         public int OnSpecialStarter()
         {
             return 0;
         }
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.OnMainMenu, "Mission", "MissionScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.OnMainMenu, "Mission", "MissionScene")]
         public int OnMainMenuStarter()
         {
             return 0;
@@ -208,7 +208,7 @@ namespace CoreSystem.RootManager
         /// 戦略マップ、ADVモードなのでここは通らない
         /// </summary>
         /// <returns></returns>
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Slg, "SLG", "MapScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Slg, "SLG", "MapScene")]
         public int OnSlgStarter()
         {
             int point = 0;
@@ -224,7 +224,7 @@ namespace CoreSystem.RootManager
         /// 戦闘ADVモード以外の処理
         /// </summary>
         /// <returns></returns>
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Battle, "Battle", "BattleScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Battle, "Battle", "BattleScene")]
         public int OnBattleStarter()
         {
             if (UserDataSet.Save.gameData.gameMode == GameMode.Adv)
@@ -262,7 +262,7 @@ namespace CoreSystem.RootManager
         /// RPG
         /// </summary>
         /// <returns></returns>
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Rpg, "RPG", "MapScene2")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Rpg, "RPG", "MapScene2")]
         public int OnRpgStarter()
         {
             if (UserDataSet.Save.gameData.gameMode == GameMode.Adv)
@@ -303,7 +303,7 @@ namespace CoreSystem.RootManager
         /// 通常（TOP画面）モード
         /// </summary>
         /// <returns></returns>
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.TopUser, "Town", "FrontScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.TopUser, "Town", "FrontScene")]
         public int onTopStarter()
         {
             //モードノードのオプションがあれば取得
@@ -320,14 +320,14 @@ namespace CoreSystem.RootManager
             return 0;
         }
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.MissionResult, "MissionResult", "MissionResultScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.MissionResult, "MissionResult", "MissionResultScene")]
         public int onMissionResultStarter()
         {
             return 0;
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Movie, "Movie", "MoviePlay")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Movie, "Movie", "MoviePlay")]
         public int SetMovieStarter()
         {
 
@@ -340,7 +340,7 @@ namespace CoreSystem.RootManager
         }
 
 
-        [RootManager.RootManagerSceneTypeAttribute(RootManager.RootSceneMenu.Splash, "Splash", "SplashScene")]
+        [RootManagerSceneTypeAttribute(RootSceneMenu.Splash, "Splash", "SplashScene")]
         public int SetSplashSceneStarter()
         {
             if (_option.Length > 1 && _option[0] != string.Empty && _option[1] != string.Empty)

@@ -9,7 +9,7 @@ using CoreSystem.SoundManager;
 
 namespace TitleScene
 {
-	public class TitleControl : ControlBase, Modals.IModalStartDelay
+	public class TitleControl : ControlBase, IModalStartDelay
 	{
 		public enum TitleMode
 		{

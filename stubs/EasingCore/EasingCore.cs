@@ -1,0 +1,2 @@
+// Stand-in for the EasingCore plug-in: the project only names its namespace in `using` lines.
+namespace EasingCore { }

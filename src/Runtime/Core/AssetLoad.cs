@@ -260,7 +260,7 @@ namespace CoreSystem
                 {
                     AssetBundle bundle = AssetBundle.LoadFromMemory(www.downloadHandler.data);
 
-                    AssetDBElement DBS = new AssetDBElement(callback.bundle, bundle);
+                    AssetDBElement DBS = new AssetDBElement(bundle);
                     assetDB[callback.bundle] = DBS;
                 }
             }

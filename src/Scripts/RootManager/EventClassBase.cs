@@ -22,6 +22,11 @@ namespace CoreSystem
 			Select,
 		}
 
+		protected UserDataSet _userData
+		{
+			get { return UserDataSet.Save; }
+		}
+
 		/// <summary>
 		/// 式のパラメーターを設定する
 		/// </summary>

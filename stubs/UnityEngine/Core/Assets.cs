@@ -200,6 +200,7 @@ namespace UnityEngine
 		public Object LoadAsset(string name, Type type) { return _assets.TryGetValue(name, out Object o) && type.IsInstanceOfType(o) ? o : null; }
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = LoadAsset(name, type) }; }
+		public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { T a = LoadAsset<T>(name); return a == null ? new T[0] : new[] { a }; }
 		public T[] LoadAllAssets<T>() where T : Object { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<T>(_assets.Values)); }
 		public Object[] LoadAllAssets() { return System.Linq.Enumerable.ToArray(_assets.Values); }
 		public string[] GetAllAssetNames() { return System.Linq.Enumerable.ToArray(_assets.Keys); }

@@ -53,15 +53,29 @@ namespace UnityEngine.Audio
 	public partial class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> _values = new Dictionary<string, float>();
+		readonly List<AudioMixerGroup> _groups = new List<AudioMixerGroup>();
+		public AudioMixer() { }
+		/// <summary>グループのパス ("Master/Voice/v01") から作る</summary>
+		public AudioMixer(IEnumerable<string> groupPaths)
+		{
+			foreach (string p in groupPaths)
+			{
+				string path = p.Trim();
+				if (path.Length > 0) { _groups.Add(new AudioMixerGroup { name = path.Substring(path.LastIndexOf('/') + 1), audioMixer = this, path = path }); }
+			}
+		}
 		public AudioMixerGroup outputAudioMixerGroup { get; set; }
 		public bool SetFloat(string name, float value) { _values[name] = value; return true; }
 		public bool GetFloat(string name, out float value) { return _values.TryGetValue(name, out value); }
 		public bool ClearFloat(string name) { return _values.Remove(name); }
-		public AudioMixerGroup[] FindMatchingGroups(string subPath) { return new[] { new AudioMixerGroup { name = subPath, audioMixer = this } }; }
+		public AudioMixerGroup[] FindMatchingGroups(string subPath)
+		{
+			return _groups.FindAll(g => g.path.IndexOf(subPath, StringComparison.OrdinalIgnoreCase) >= 0).ToArray();
+		}
 		public AudioMixerSnapshot FindSnapshot(string name) { return new AudioMixerSnapshot { name = name, audioMixer = this }; }
 		public void TransitionToSnapshots(AudioMixerSnapshot[] snapshots, float[] weights, float timeToReach) { }
 	}
-	public partial class AudioMixerGroup : Object { public AudioMixer audioMixer { get; internal set; } }
+	public partial class AudioMixerGroup : Object { public AudioMixer audioMixer { get; internal set; } internal string path = string.Empty; }
 	public partial class AudioMixerSnapshot : Object
 	{
 		public AudioMixer audioMixer { get; internal set; }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (Resources and the asset types): not Unity's code. Resources.Load reads the files
 // under every "Resources" folder of Application.dataPath: text files become TextAssets; an image or a sound file
-// gives a blank asset of that name (nothing is drawn or played); what has no file gives null, as in the engine.
+// gives a blank asset of that name (nothing is drawn or played); a .mixer file lists an audio mixer's group paths, one
+// per line; what has no file gives null, as in the engine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,6 +80,7 @@ namespace UnityEngine
 				else if (type.IsAssignableFrom(typeof(Texture2D))) { o = new Texture2D(2, 2); }
 			}
 			else if (s_soundExt.Contains(ext) && type.IsAssignableFrom(typeof(AudioClip))) { o = AudioClip.Create(name, 44100, 2, 44100, false); }
+			else if (ext == ".mixer" && type.IsAssignableFrom(typeof(Audio.AudioMixer))) { o = new Audio.AudioMixer(File.ReadAllLines(file)); }
 			if (o != null) { o.name = name; }
 			return o;
 		}

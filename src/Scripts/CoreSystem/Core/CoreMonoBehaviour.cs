@@ -31,6 +31,19 @@ namespace CoreSystem
 		}
 
 		/// <summary>
+		/// GameObject にクリックを送る (CoreModalControl.ExecuteEventClick)
+		/// </summary>
+		public static bool ExecuteEventClick(string s)
+		{
+			return CoreModalControl.ExecuteEventClick(s);
+		}
+
+		public static bool ExecuteEventClick(GameObject g)
+		{
+			return CoreModalControl.ExecuteEventClick(g);
+		}
+
+		/// <summary>
 		/// 子のパスから Component を取得する
 		/// </summary>
 		public T GetComponentFind<T>(string n)

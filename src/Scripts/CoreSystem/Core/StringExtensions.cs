@@ -33,6 +33,37 @@ public static class StringExtensions
 		return Params(format, args);
 	}
 
+	/// <summary>
+	/// 引用符の中の区切り文字では分けない分割 (CSV)
+	/// </summary>
+	/// <param name="trim">true: 引用符を取り除く</param>
+	public static string[] Split3(this string s, char separator, char quote, bool trim = false)
+	{
+		var list = new List<string>();
+		var sb = new System.Text.StringBuilder();
+		bool inQuote = false;
+		foreach (char c in s)
+		{
+			if (c == quote)
+			{
+				inQuote = !inQuote;
+				if (trim)
+				{
+					continue;
+				}
+			}
+			if (c == separator && !inQuote)
+			{
+				list.Add(sb.ToString());
+				sb.Length = 0;
+				continue;
+			}
+			sb.Append(c);
+		}
+		list.Add(sb.ToString());
+		return list.ToArray();
+	}
+
 	public static string Color(this string s, string color)
 	{
 		return string.Format("<color={0}>{1}</color>", color, s);

@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 using TMPro;
 
 using CoreSystem;
+using PositionSide = CoreSystem.NavigationSetters.PositionSide;
 
 namespace CoreSystem.Expander {
 	/// <summary>

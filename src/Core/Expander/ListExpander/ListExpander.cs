@@ -8,6 +8,7 @@ using UnityEngine.EventSystems;
 
 using CoreSystem;
 using TweenHelper;
+using PositionSide = CoreSystem.NavigationSetters.PositionSide;
 
 
 namespace CoreSystem.Expander

@@ -4,3 +4,5 @@ namespace CoreSystem.Framework.MessageSystem { }
 namespace CoreSystem.Framework.Loaders { }
 namespace SelectFormatBase { }
 namespace GameParameterBase { }
+namespace TweenHelper { }
+namespace CoreSystem.ExtensionTween { }

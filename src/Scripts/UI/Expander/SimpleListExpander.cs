@@ -6,6 +6,7 @@ using UnityEngine.EventSystems;
 using System;
 
 using CoreSystem.SoundManager;
+using PositionSide = CoreSystem.NavigationSetters.PositionSide;
 
 namespace CoreSystem.Expander {
     [AddComponentMenu("Core/Expander/List/SimpleListExpander")]

@@ -10,7 +10,7 @@ namespace CoreSystem.Expander
     /// <summary>
     /// 継承基底用ボタンコンポーネント
     /// </summary>
-    public class ExpanderBase<T> : ExpanderEventBase, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, ISubmitHandler, ISelectHandler, IDeselectHandler, ICallButtonEvent where T: Selectable
+    public partial class ExpanderBase<T> : ExpanderEventBase, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, ISubmitHandler, ISelectHandler, IDeselectHandler, ICallButtonEvent where T: Selectable
     {
         /// <summary>
         /// ButtonComponentのキャッシュ.

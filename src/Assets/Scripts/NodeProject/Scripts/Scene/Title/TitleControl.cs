@@ -6,6 +6,7 @@ using CoreSystem.RootManager;
 using CoreSystem.Modals;
 using CoreSystem.Expander;
 using CoreSystem.SoundManager;
+using Expander = CoreSystem.Expander;
 
 namespace TitleScene
 {

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using TMPro;
 using CoreSystem;
 using CoreSystem.Expander;
+using Expander = CoreSystem.Expander;
 
 namespace UnitScene
 {

@@ -5,6 +5,7 @@ using TMPro;
 using CoreSystem.Expander;
 using CoreSystem;
 using FunctionSets;
+using Expander = CoreSystem.Expander;
 
 namespace UnitScene
 {

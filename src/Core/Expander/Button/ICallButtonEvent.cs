@@ -1,0 +1,13 @@
+namespace CoreSystem.Expander
+{
+	/// <summary>
+	/// ボタンのイベントを外から呼ぶ
+	/// </summary>
+	public interface ICallButtonEvent
+	{
+		void TriggerEvent();
+		void ExecuteClick();
+		void ExecuteEnter();
+		void ExecuteSelect();
+	}
+}

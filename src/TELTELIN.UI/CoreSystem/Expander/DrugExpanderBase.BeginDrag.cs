@@ -31,10 +31,10 @@ namespace CoreSystem.Expander
             // 最前面のプレーンに移して表示する
             if (!string.IsNullOrEmpty(DrugPlane))
             {
+                m_DrugPlaneBack = m_dragTarget.transform.parent;
                 var plane = GameObject.Find(DrugPlane);
                 if (plane != null)
                 {
-                    m_DrugPlaneBack = m_dragTarget.transform.parent;
                     m_dragTarget.transform.SetParent(plane.transform);
                 }
             }

@@ -118,6 +118,7 @@ namespace UnityEngine
 			if (type == typeof(RectTransform) || type.IsSubclassOf(typeof(RectTransform))) { return SwapToRectTransform(); }
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c._gameObject = this;
+			SerializedFields.InitDefaults(c);
 			ComponentList.Add(c);
 			if (c is MonoBehaviour mb && activeInHierarchy) { mb.OnActivated(); }
 			return c;

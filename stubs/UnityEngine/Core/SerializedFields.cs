@@ -25,6 +25,34 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// A new component gets the serializer's defaults, as in the engine: empty strings, empty arrays and lists,
+		/// and new instances of [Serializable] classes in its null serialized fields.
+		/// </summary>
+		internal static void InitDefaults(object obj, int depth = 0)
+		{
+			if (depth > 7) { return; }
+			for (Type t = obj.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+			{
+				if (t.Assembly == s_engine) { continue; }
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!IsSerialized(f) || f.GetValue(obj) != null) { continue; }
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) { f.SetValue(obj, string.Empty); }
+					else if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0)); }
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(obj, Activator.CreateInstance(ft)); }
+					else if (ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+						&& ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object v = Activator.CreateInstance(ft);
+						f.SetValue(obj, v);
+						InitDefaults(v, depth + 1);
+					}
+				}
+			}
+		}
+
 		static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsNotSerialized || f.IsLiteral || f.IsInitOnly) { return false; }

@@ -1,2 +1,3 @@
 // Stand-in for the Tacticsoft TableView plug-in: the project only names its namespace in `using` lines.
-namespace Tacticsoft { }
+// (an empty namespace is not seen from another assembly: it holds one internal marker type)
+namespace Tacticsoft { internal static class NamespaceMarker { } }

@@ -43,4 +43,31 @@ public static class StringExtensions
 	public static string Yellow(this string s) { return Color(s, "yellow"); }
 	public static string Cyan(this string s) { return Color(s, "cyan"); }
 	public static string Magenta(this string s) { return Color(s, "magenta"); }
+
+	/// <summary>
+	/// 囲み文字 (quote) の中の区切り文字 (sep) では分けない分割。removeQuote で囲み文字を除く
+	/// </summary>
+	public static string[] Split3(this string s, char sep, char quote, bool removeQuote = false)
+	{
+		var list = new List<string>();
+		var sb = new System.Text.StringBuilder();
+		bool inQuote = false;
+		foreach (var c in s)
+		{
+			if (c == quote)
+			{
+				inQuote = !inQuote;
+				if (removeQuote) continue;
+			}
+			else if (c == sep && !inQuote)
+			{
+				list.Add(sb.ToString());
+				sb.Length = 0;
+				continue;
+			}
+			sb.Append(c);
+		}
+		list.Add(sb.ToString());
+		return list.ToArray();
+	}
 }

@@ -6,7 +6,7 @@ namespace CoreSystem
 	/// <summary>
 	/// CoreSystem の MonoBehaviour 基底クラス
 	/// </summary>
-	public class CoreMonoBehaviour : MonoBehaviour
+	public partial class CoreMonoBehaviour : MonoBehaviour
 	{
 		/// <summary>
 		/// 実行中のコルーチン数 (WaitForCoroutine が待つ)

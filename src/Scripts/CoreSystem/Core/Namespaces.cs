@@ -4,3 +4,8 @@ namespace CoreSystem.Framework.MessageSystem { }
 namespace CoreSystem.Framework.Loaders { }
 namespace SelectFormatBase { }
 namespace GameParameterBase { }
+namespace CoreSystem.ScenarioCore { }
+namespace CoreSystem.Collections { }
+namespace CoreSystem.UnityExtensions { }
+namespace CoreSystem.ADV { }
+namespace ScenarioSystem { }

@@ -4,13 +4,13 @@ using UnityEngine.UI;
 
 namespace CoreSystem.AdvSystem {
 	#region ViewEvents - XmlPreDecoderEvent, XmlPostDecoderEvent
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Class)]
 	class XmlPreDecoderEventAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Class)]
 	class XmlPostDecoderEventAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Class)]
 	class XmlPreDecoderEventPriorityAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Class)]
 	class XmlPostDecoderEventPriorityAttribute : Attribute { }
 	#endregion
 }

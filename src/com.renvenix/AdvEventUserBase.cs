@@ -18,6 +18,8 @@ namespace CoreSystem.AdvSystem
         protected int _select;
         /// <summary> イベントの種類 </summary>
         protected EventType _type;
+        /// <summary> 式の中で SetFlag したフラグ (式のパラメーターで戻さない) </summary>
+        readonly HashSet<string> _setFlags = new HashSet<string>();
 
         /// <summary> ユーザーフラグ </summary>
         protected DataFlagSet _Flg
@@ -66,7 +68,10 @@ namespace CoreSystem.AdvSystem
         /// </summary>
         public override void ParameterGetter(string name, object value)
         {
-            _Flg.ContainsKeyValue(name, value);
+            if (!_setFlags.Contains(name))
+            {
+                _Flg.ContainsKeyValue(name, value);
+            }
         }
 
         /// <summary>
@@ -86,6 +91,7 @@ namespace CoreSystem.AdvSystem
 
         void SetArgs(object[] arg)
         {
+            _setFlags.Clear();
             _cuts = (ViewControlRoot)arg[0];
             _stage = (ViewControlData)arg[1];
             _select = (int)arg[2];
@@ -99,6 +105,7 @@ namespace CoreSystem.AdvSystem
         public int SetFlag(string name, object value)
         {
             _Flg[name] = value;
+            _setFlags.Add(name);
             Debug.Log(StringExtensions.Params("AdvEventUser.SetFlag({0})= {1}", name, value));
             return -1;
         }

@@ -22,12 +22,12 @@ namespace CoreSystem {
 		public static implicit operator Vector2 (Vector2Serialize d) { return d.ToVector2(); }
 
 		/// <summary>
-		/// "x,y" (区切りは , か x) の文字列から作る
+		/// "100x20" (区切りは x , : のどれか) の文字列から作る
 		/// </summary>
 		public static Vector2Serialize GetParse (string s) {
 			var ret = new Vector2Serialize();
 			if (string.IsNullOrEmpty(s)) return ret;
-			var v = s.Split(s.Contains(",") ? ',' : 'x');
+			var v = s.Split('x', ',', ':');
 			ret.x = float.Parse(v[0]);
 			if (v.Length > 1) ret.y = float.Parse(v[1]);
 			return ret;

@@ -79,7 +79,12 @@ namespace CoreSystem
 			object ret = e.Evaluate();
 			foreach (var p in e.Parameters)
 			{
-				ParameterGetter(p.Key, p.Value);
+				// 式の中で変わったパラメーターだけを戻す (関数が直接変えたフラグを古い値で上書きしない)
+				object before;
+				if (!pam.TryGetValue(p.Key, out before) || !Equals(before, p.Value))
+				{
+					ParameterGetter(p.Key, p.Value);
+				}
 			}
 			return ret;
 		}

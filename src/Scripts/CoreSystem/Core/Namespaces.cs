@@ -6,3 +6,8 @@ namespace SelectFormatBase { }
 namespace GameParameterBase { }
 namespace TweenHelper { }
 namespace CoreSystem.ExtensionTween { }
+namespace CoreSystem.ScenarioCore { }
+namespace CoreSystem.Collections { }
+namespace CoreSystem.UnityExtensions { }
+namespace CoreSystem.ADV { }
+namespace ScenarioSystem { }

@@ -209,11 +209,11 @@ namespace CoreSystem
             }
         }
 
-        public static void SideSetter(List<GameObject> obj, GameObject target, NavigationSetters.PositionSide sp, int xx)
+        public static void SideSetter(List<GameObject> obj, GameObject target, PositionSide sp, int xx)
         {
             SideSetter(ToSelectable(obj), target.GetComponent<Selectable>(), sp, xx);
         }
-        public static void SideSetter(List<Selectable> sel, Selectable target, NavigationSetters.PositionSide sp, int xx)
+        public static void SideSetter(List<Selectable> sel, Selectable target, PositionSide sp, int xx)
         {
             int nx = sel.Count / xx;
             nx += sel.Count % xx == 0 ? 0 : 1;
@@ -286,7 +286,7 @@ namespace CoreSystem
             }
             return obj;
         }
-        private static Selectable[] ScanSideSetter(Selectable[] obj, NavigationSetters.PositionSide sp, int xx)
+        private static Selectable[] ScanSideSetter(Selectable[] obj, PositionSide sp, int xx)
         {
             int yy = obj.Length / xx;
             switch (sp)
@@ -331,12 +331,12 @@ namespace CoreSystem
                     return null;
             }
         }
-        public static void SideSetterSelectable(List<GameObject> obj, Selectable target, NavigationSetters.PositionSide sp, int xx)
+        public static void SideSetterSelectable(List<GameObject> obj, Selectable target, PositionSide sp, int xx)
         {
             SideSetterSelectable(ToSelectable(obj), target, sp, xx, false);
         }
 
-        public static void SideSetterSelectable(List<Selectable> obj, Selectable target, NavigationSetters.PositionSide sp, int xx, bool b)
+        public static void SideSetterSelectable(List<Selectable> obj, Selectable target, PositionSide sp, int xx, bool b)
         {
             switch (sp)
             {
@@ -431,11 +431,11 @@ namespace CoreSystem
             }
 
         }
-        public static void SideSelectableSetter(GameObject obj, GameObject target, NavigationSetters.PositionSide sp)
+        public static void SideSelectableSetter(GameObject obj, GameObject target, PositionSide sp)
         {
             SideSelectableSetter(obj.GetComponent<Selectable>(), target.GetComponent<Selectable>(), sp);
         }
-        private static void SideSelectableSetter(Selectable obj, Selectable target, NavigationSetters.PositionSide sp)
+        private static void SideSelectableSetter(Selectable obj, Selectable target, PositionSide sp)
         {
             if (obj != null)
             {

@@ -7,7 +7,7 @@ using UnityEngine;
 //stringクラスの独自拡張
 //*********************************************************************
 
-public static class MyStringExtensions
+public static partial class MyStringExtensions
 {
     //指定文字以外が含まれていないかをチェックし、問題があればログに出す
     //※複数の一致を許容する

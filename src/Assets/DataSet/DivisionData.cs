@@ -4,7 +4,7 @@ namespace DataSet
 	using System.Linq;
 	using UnityEngine;
 	[System.Runtime.Serialization.DataContract]
-	public class DivisionData : DataSetBase
+	public partial class DivisionData : DataSetBase
 	{
 		[System.Runtime.Serialization.DataMember]
 		protected int _index = (int)DataSetDef.NONINDEX;

@@ -51,6 +51,8 @@ namespace CoreSystem.RootManager
 		{
 		}
 
+		private UserDataSet _userData { get { return UserDataSet.Save; } }
+
 		public override void ParameterSetter(Dictionary<string, object> pam)
 		{
 			pam.Add("nowChapter", _userData.gameData.chapter);

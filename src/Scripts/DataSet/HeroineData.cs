@@ -370,7 +370,7 @@ namespace DataSet {
 			this._status = dat._status;
 		}
 
-		public HeroineDataSet SetStatusData( int n )
+		public HeroineDataSet SetStatusData( int n = 0 )
 		{
 			return LDHeroineDataSet.Instance[ this._exchange[n] ];
 		}

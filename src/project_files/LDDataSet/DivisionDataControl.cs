@@ -470,7 +470,7 @@ namespace DataSet
 		{
 			List<DivisionData> divs = new List<DivisionData>();
 
-			List<DivisionData> tmpDivs = (side == DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE.ENEMY) ? enemy : player;
+			List<DivisionData> tmpDivs = (side == DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE.敵軍) ? enemy : player;
 
 			foreach (int ix in n) {
 				DivisionData tmp = tmpDivs.Find (a => a.index == ix);

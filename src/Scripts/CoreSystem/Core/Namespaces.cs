@@ -4,3 +4,16 @@ namespace CoreSystem.Framework.MessageSystem { }
 namespace CoreSystem.Framework.Loaders { }
 namespace SelectFormatBase { }
 namespace GameParameterBase { }
+namespace Common { }
+namespace Function { }
+namespace Services.Web { }
+namespace Services.Result { }
+namespace Http { }
+namespace Rccp.Manager { }
+namespace Rccp.DataSetRequest { }
+namespace DataEnum { }
+namespace GameSystem.SystemParts { }
+namespace GameSystem.UI { }
+namespace CoreSystem.ADV { }
+namespace Definer { }
+namespace DataSet.SkillEffectParams { }

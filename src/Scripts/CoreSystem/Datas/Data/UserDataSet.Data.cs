@@ -1,0 +1,166 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using UnityEngine;
+using DataSet;
+
+/// <summary>
+/// ユーザーデータ (プレイヤーのデータとマスターデータ)
+/// </summary>
+public partial class UserDataSet
+{
+	//=============================================================================
+	// マスターデータ (CSV、セーブしない)
+	//=============================================================================
+
+	public static LDUnitDataSet unitDataSet;
+	public static LDItemDataSet itemDataSet;
+	public static LDMissionDataSet missionDataSet;
+	public static LDPassiveDataSet passiveDataSet;
+	public static LDScriptEventDataSet scriptEventDataSet;
+	/// <summary> マップの敵部隊 (マップ読み込み時に設定) </summary>
+	public static LDDivisionDataSet enemyDivisions;
+	/// <summary> スキルの複製用文字列 (部隊インデックス毎) </summary>
+	public static Dictionary<int, List<string>> skillsStrDic = new Dictionary<int, List<string>>();
+
+	//=============================================================================
+	// プレイヤーのデータ
+	//=============================================================================
+
+	[DataMember]
+	public UnitDataControl unitData = new UnitDataControl();
+	[DataMember]
+	public DivisionDataControl divisions = new DivisionDataControl();
+	[DataMember]
+	public PartyDataControl partys = new PartyDataControl();
+	[DataMember]
+	public ItemDataControl itemData = new ItemDataControl();
+	[DataMember]
+	public ForceData forceData = new ForceData();
+	[DataMember]
+	public ActiveSkillDataControl activeSkill = new ActiveSkillDataControl();
+	[DataMember]
+	public HeroineDataControl heroineData = new HeroineDataControl();
+	[DataMember]
+	public MapDataControl mapData = new MapDataControl();
+
+	/// <summary> スキルクラスの一覧 (セーブしない) </summary>
+	[IgnoreDataMember]
+	public SkillConfig.SkillListControl skillList
+	{
+		get { return _skillList = _skillList ?? new SkillConfig.SkillListControl(); }
+	}
+	SkillConfig.SkillListControl _skillList;
+
+	/// <summary>
+	/// マスターデータを読み込む (読み込み済みなら何もしない)
+	/// </summary>
+	public static void ReadMasterData()
+	{
+		if (unitDataSet != null)
+		{
+			return;
+		}
+		unitDataSet = LDUnitDataSet.ReadDataSet();
+		itemDataSet = LDItemDataSet.ReadDataSet();
+		missionDataSet = LDMissionDataSet.ReadDataSet();
+		passiveDataSet = LDPassiveDataSet.ReadDataSet();
+		scriptEventDataSet = LDScriptEventDataSet.ReadDataSet();
+		LDActiveSkillDataSet.ReadDataSet();
+		LDHeroineDataSet.ReadDataSet();
+		LDMapBaseDataSet.ReadDataSet();
+		LDDropDataSet.ReadDataSet();
+		LDEnemyPartyDataSet.ReadDataSet();
+		LDRecipeDataSet.ReadDataSet();
+		LDMedalDataSet.ReadDataSet();
+		LDSkillInformationDataSet.ReadDataSet();
+		LDDialogScriptDataSet.ReadDataSet();
+	}
+
+	/// <summary>
+	/// 起動時: 関数群の生成
+	/// </summary>
+	public override void Awake()
+	{
+		FunctionSet.Initialize();
+		FunctionDataSet.Initialize();
+	}
+
+	/// <summary>
+	/// アセット読み込み時: マスターデータの読み込み
+	/// </summary>
+	public override IEnumerator MoundAsset()
+	{
+		ReadMasterData();
+		yield break;
+	}
+
+	/// <summary>
+	/// ユーザーデータの開始: 未作成ならゲームデータを作る
+	/// </summary>
+	public override void Start()
+	{
+		ReadMasterData();
+		if (unitData.player.Count == 0)
+		{
+			OnDataReset();
+		}
+		else
+		{
+			UpdateDic();
+		}
+	}
+
+	/// <summary>
+	/// ロード時: 辞書の作り直し
+	/// </summary>
+	public override void OnLoaded(bool load)
+	{
+		ReadMasterData();
+		unitData.UpdateSet();
+		UpdateDic();
+	}
+
+	/// <summary>
+	/// ゲーム開始時
+	/// </summary>
+	public override void OnGameStart()
+	{
+		UpdateDic();
+	}
+
+	/// <summary>
+	/// ゲームデータの初期化 (マスターデータから作り直す)
+	/// </summary>
+	public override void OnDataReset()
+	{
+		ReadMasterData();
+		gameData = new GameData();
+		unitData = new UnitDataControl();
+		divisions = new DivisionDataControl();
+		partys = new PartyDataControl();
+		itemData = new ItemDataControl(itemDataSet);
+		forceData = new ForceData();
+		activeSkill = new ActiveSkillDataControl();
+		activeSkill.CreatActiveSkillData(LDActiveSkillDataSet.Instance);
+		heroineData = new HeroineDataControl(LDHeroineDataSet.Instance);
+		mapData = new MapDataControl();
+		skillsStrDic.Clear();
+		if (FunctionDataSet.Instance == null)
+		{
+			FunctionDataSet.Initialize();
+		}
+		FunctionDataSet.Instance.unitDataF.CreateUnitData();
+		UpdateDic();
+	}
+
+	/// <summary>
+	/// 検索用辞書の更新
+	/// </summary>
+	public void UpdateDic()
+	{
+		unitData.UpdateActiveDic();
+		itemData.UpdateActiveDic();
+		activeSkill.UpdateActiveDic();
+	}
+}

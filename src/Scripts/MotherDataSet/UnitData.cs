@@ -188,6 +188,7 @@ public class UnitData : DataSetBase
 	// マスターデータの値
 	[IgnoreDataMember] public int cost { get { return (unitDatas == null) ? 0 : unitDatas.cost; } }
 	[IgnoreDataMember] public int pay { get { return (unitDatas == null) ? DataSetDef.MIN_PAY : unitDatas.pay; } }
+	[IgnoreDataMember] public string tribe { get { return (unitDatas == null) ? DataSetDef.NULL : unitDatas.tribe; } }
 	[IgnoreDataMember] public string special { get { return (unitDatas == null) ? DataSetDef.NULL : unitDatas.special; } }
 	[IgnoreDataMember] public List<int> divine { get { return (unitDatas == null) ? new List<int> () : unitDatas.divine; } }
 	[IgnoreDataMember] public List<SkillData> assist { get { return (unitDatas == null) ? new List<SkillData> () : unitDatas.assist; } }

@@ -61,6 +61,15 @@ namespace DataSet
 		[IgnoreDataMember] public int scope { get { return _scope; } set { _scope = value; } }
 
 		/// <summary>
+		/// レベルでの表示値
+		/// </summary>
+		public int GetDispVal(int lvl)
+		{
+			List<int> p = GetPower(lvl);
+			return DataSetDef.GetDispVal(id, p[0], p[1]);
+		}
+
+		/// <summary>
 		/// レベルでの威力と命中 (SKILLDATA_GROWTH レベル毎に成長値を加える)
 		/// </summary>
 		/// <returns>[0]威力 [1]命中</returns>

@@ -165,9 +165,9 @@ public static class ExtraConstants
 	public static readonly int RATE_ASSAULTCHAIN_ADD = 100;
 	/// <summary> 逃走成功率 [0:通常 1:ボス 2:イベント] </summary>
 	public static readonly int[] ESCAPE_VALUE = { 500, 100, 0 };
-	/// <summary> 狙い先の割合 [位置] (0:近距離 1:遠距離) </summary>
-	public static readonly List<int> TARGET_NEAR = new List<int>() { 50, 30, 20 };
-	public static readonly List<int> TARGET_FAR = new List<int>() { 20, 30, 50 };
+	/// <summary> 狙う部隊の割合 [部隊位置] (近距離、遠距離) </summary>
+	public static readonly List<int> TARGET_NEAR = new List<int>() { 30, 25, 20, 15, 10 };
+	public static readonly List<int> TARGET_FAR = new List<int>() { 10, 15, 20, 25, 30 };
 
 	// 補正合計の上下限 (千分率)
 	public static readonly int MIN_CORRECTION_ABILITY_TOTAL = -900;
@@ -226,12 +226,12 @@ public static class ExtraConstants
 	//=====================================================================
 	// スキルID
 	//=====================================================================
-	/// <summary> ダメージ後に判定するスキル </summary>
-	public static readonly string SKILL_POST_DAMAGE = "SA001";
-	/// <summary> ダメージ前に判定するスキル </summary>
-	public static readonly string SKILL_PRE_DAMAGE = "SA002";
+	/// <summary> 追討打 (ダメージ後) のアクティブスキル </summary>
+	public static readonly string SKILL_POST_DAMAGE = "AS901";
+	/// <summary> プレスターン (ダメージ前) のアクティブスキル </summary>
+	public static readonly string SKILL_PRE_DAMAGE = "AS902";
 	/// <summary> 自爆ダメージのアクティブスキル </summary>
-	public static readonly string SKILL_SUICIDE_DAMAGE = "AS999";
+	public static readonly string SKILL_SUICIDE_DAMAGE = "AS903";
 	/// <summary> 解除されないスキル </summary>
 	public static readonly string[] UNDEL_SKILL_SC = { "SC062" };
 	public static readonly string[] UNDEL_SKILL_SE = { "SE008" };
@@ -240,10 +240,20 @@ public static class ExtraConstants
 	public static readonly List<string> ITEM_USESKILL_MP = new List<string>() { "SB002" };
 	public static readonly List<string> ITEM_USESKILL = new List<string>() { "SB001", "SB002", "SB003" };
 	public static readonly List<string> ITEM_CHECKSKILL = new List<string>() { "SB001", "SB002", "SB003" };
-	/// <summary> 能力値を上げるアイテム (耐性、属性は種類毎) </summary>
-	public static readonly string[][] ADDVALUEITEM_RESIST = { new[] { "E20-01" }, new[] { "E20-02" } };
-	public static readonly string[][] ADDVALUEITEM_ATTRIBUTE = { new[] { "E21-01" }, new[] { "E21-02" } };
-	public static readonly string[] ADDVALUEITEM_GAUGE = { "E22-01" };
+	/// <summary> 持っていると能力値が上がるアイテム {アイテムID, 加算値, ...} [耐性(STR_RESIST)] / [属性(STR_ATTRIBUTE)] </summary>
+	public static readonly string[][] ADDVALUEITEM_RESIST =
+	{
+		new[] { "E20-01", "10" }, new[] { "E20-02", "10" }, new[] { "E20-03", "10" }, new[] { "E20-04", "10" },
+		new[] { "E20-05", "10" }, new[] { "E20-06", "10" }, new[] { "E20-07", "10" }, new[] { "E20-08", "10" },
+		new[] { "E20-09", "10" }, new[] { "E20-10", "10" }, new[] { "E20-11", "10" },
+	};
+	public static readonly string[][] ADDVALUEITEM_ATTRIBUTE =
+	{
+		new[] { "E21-01", "10" }, new[] { "E21-02", "10" }, new[] { "E21-03", "10" }, new[] { "E21-04", "10" },
+		new[] { "E21-05", "10" }, new[] { "E21-06", "10" }, new[] { "E21-07", "10" },
+	};
+	/// <summary> 持っているとゲージ量が上がるアイテム {アイテムID, 加算値, ...} </summary>
+	public static readonly string[] ADDVALUEITEM_GAUGE = { "E22-01", "100" };
 	/// <summary> 表示値を固定するスキル (id, 表示値) </summary>
 	public static readonly List<IdValue> exDisp = new List<IdValue>() { new IdValue("SC062", 0) };
 	/// <summary> 母体毎のキーアイテム (アイテムid, 母体) </summary>

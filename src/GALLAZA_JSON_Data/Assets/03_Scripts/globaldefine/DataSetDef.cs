@@ -8,7 +8,7 @@ using SkillConfig;
 /// <summary>
 /// 各所で統一して使用する定義情報
 /// </summary>
-public class DataSetDef
+public partial class DataSetDef
 {
     public static int Trial;
 

@@ -78,6 +78,19 @@ public partial class UserDataSet
 	}
 
 	/// <summary>
+	/// 難易度の敵パーティデータを読む (難易度別が無ければ共通)
+	/// </summary>
+	public void ReadEnemyPartyDataSet()
+	{
+		string path = "dataset/LDEnemyPartyDataSet_" + gameData.difficulty;
+		if (Resources.Load<TextAsset>(path) == null)
+		{
+			path = "dataset/LDEnemyPartyDataSet";
+		}
+		LDEnemyPartyDataSet.ReadDataSet(path);
+	}
+
+	/// <summary>
 	/// 起動時: 関数群の生成
 	/// </summary>
 	public override void Awake()

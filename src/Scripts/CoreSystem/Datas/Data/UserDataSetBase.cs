@@ -121,7 +121,7 @@ public class UserDataSetBase<T> where T : class
 		var svalue = GameDataSaveSet.Instance.userGameData;
 
 		at.values["progress"] = svalue.progress;
-		at.values["clears"] = svalue.clears;
+		at.values["clears"] = svalue.clear;
 		at.values["difficulty"] = svalue.difficulty.ToString();
 		at.values["difficulty2"] = svalue.difficulty2;
 	}

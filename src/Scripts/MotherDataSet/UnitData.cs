@@ -82,7 +82,7 @@ public class UnitData : DataSetBase
 		_levelData = new LevelData ();
 		_hp = new HPMPBTL ();
 		_statusList = DataSetDef.SetInitialize<AbilityBase> (DataSetDef.UNITDATA_STATUSLIST);
-		_activeIndex = DataSetDef.SetInitialize (DataSetDef.UNITDATA_SKILLITEM, DataSetDef.NONINDEX);
+		_activeIndex = DataSetDef.SetInitialize (DataSetDef.UNITDATASET_ACTIVE, DataSetDef.NONINDEX);
 		_equips = DataSetDef.SetInitialize<EquipData> (DataSetDef.UNITDATA_EQUIPS);
 		_titles = DataSetDef.SetInitialize (DataSetDef.UNITDATA_TITLES, DataSetDef.NONINDEX);
 		_ranking = new RankingData ();
@@ -123,6 +123,18 @@ public class UnitData : DataSetBase
 	public void UpdateSet (UnitDataSet uds) {
 		_unitDatas = uds;
 		_baseIndex = uds.index;
+		SetActiveIndex ();
+	}
+
+	/// <summary>
+	/// マスターデータの戦法 (active) をアクティブスキルのインデックスにする
+	/// </summary>
+	void SetActiveIndex () {
+		ActiveSkillDataControl asc = (UserDataSet.Save == null) ? null : UserDataSet.Save.activeSkill;
+		for (int i = 0; i < _activeIndex.Count; i++) {
+			string aid = (i < _unitDatas.active.Count) ? _unitDatas.active[i].id : DataSetDef.NULL;
+			_activeIndex[i] = (asc == null || string.IsNullOrEmpty (aid)) ? DataSetDef.NONINDEX : asc.GetActiveSkillIndex (aid);
+		}
 	}
 
 	#region//プロパティ

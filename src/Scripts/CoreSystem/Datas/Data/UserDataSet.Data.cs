@@ -130,8 +130,8 @@ public partial class UserDataSet
 	public override void OnLoaded(bool load)
 	{
 		ReadMasterData();
-		unitData.UpdateSet();
 		UpdateDic();
+		unitData.UpdateSet();
 	}
 
 	/// <summary>
@@ -156,6 +156,7 @@ public partial class UserDataSet
 		forceData = new ForceData();
 		activeSkill = new ActiveSkillDataControl();
 		activeSkill.CreatActiveSkillData(LDActiveSkillDataSet.Instance);
+		activeSkill.UpdateActiveDic();
 		heroineData = new HeroineDataControl(LDHeroineDataSet.Instance);
 		mapData = new MapDataControl();
 		skillsStrDic.Clear();

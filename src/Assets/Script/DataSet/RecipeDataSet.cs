@@ -35,6 +35,7 @@ namespace DataSet
             this._id = DataSetDef.NULL;
             this._openItem = DataSetDef.NULL;
             this.InitRPG();
+            this.InitSLG();
         }
 
         /// <summary>

@@ -232,17 +232,18 @@ public class UnitData : DataSetBase
 		}
 	}
 
-	/// <summary> 部隊に配置できるか (解放済みで未配置) </summary>
+	/// <summary> 部隊に編成できるか (雇用中で、マップに配置されていない) </summary>
 	[IgnoreDataMember] public bool IsStandbyEnable {
-		get { return release >= (int)DataSetDef.ENUM_RELEASE.解放済 && standby <= (int)DataSetDef.ENUM_STANDBY.雇用中; }
+		get { return release == (int)DataSetDef.ENUM_RELEASE.雇用中 && standby <= (int)DataSetDef.ENUM_STANDBY.編成中; }
 	}
 	#endregion
 
 	#region//状態
+	/// <summary> 解放状態 (雇用中でなくなれば雇用前に戻す) </summary>
 	public void SetRelease (int r) {
 		release = r;
 		if (r != (int)DataSetDef.ENUM_RELEASE.雇用中) {
-			standby = (r < 0) ? (int)DataSetDef.ENUM_STANDBY.雇用前 : (int)DataSetDef.ENUM_STANDBY.雇用中;
+			standby = (int)DataSetDef.ENUM_STANDBY.雇用前;
 		}
 	}
 

@@ -1,0 +1,64 @@
+// The part that Unity plays at start: the start scene's objects, as the scene would hold them.
+using System;
+using System.IO;
+using System.Reflection;
+using CoreSystem;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static class StartScene
+{
+	/// <summary>
+	/// The project's Assets folder (src/Assets), found upward from the running program.
+	/// </summary>
+	public static string FindAssets()
+	{
+		for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+		{
+			string assets = Path.Combine(dir.FullName, "src", "Assets");
+			if (Directory.Exists(Path.Combine(assets, "Resources")))
+			{
+				return assets;
+			}
+		}
+		throw new DirectoryNotFoundException("src/Assets not found above " + AppContext.BaseDirectory);
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		f.SetValue(target, value);
+	}
+
+	/// <summary>
+	/// Creates the start scene (GameStarter with _start on, RootManager, CoreModalControl and its EventSystem):
+	/// the objects are built inactive, their serialized fields set, then activated, so that Awake sees the fields.
+	/// </summary>
+	public static GameStarter Create()
+	{
+		Application.dataPath = FindAssets();
+
+		var events = new GameObject("EventSystem");
+		events.SetActive(false);
+		EventSystem eventSystem = events.AddComponent<EventSystem>();
+		events.AddComponent<StandaloneInputModule>();
+
+		var root = new GameObject("RootManager");
+		root.SetActive(false);
+		var rootManager = root.AddComponent<CoreSystem.RootManager.RootManager>();
+
+		var core = new GameObject("CoreSystem");
+		core.SetActive(false);
+		var starter = core.AddComponent<GameStarter>();
+		var modal = core.AddComponent<CoreModalControl>();
+		Set(modal, "_EventSystemTarget", eventSystem);
+		Set(starter, "_modal", modal);
+		Set(starter, "_root", rootManager);
+		Set(starter, "_start", true);
+
+		core.SetActive(true);
+		root.SetActive(true);
+		events.SetActive(true);
+		return starter;
+	}
+}

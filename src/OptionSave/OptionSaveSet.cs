@@ -11,7 +11,7 @@ namespace CoreSystem
 	/// <summary>
 	/// オプションのセーブデータ (PlayerPrefs に保存)
 	/// </summary>
-	public static class OptionSaveSet
+	public static partial class OptionSaveSet
 	{
 		const string Key = "GameSystemOptionDataSet";
 

@@ -1,2 +1,3 @@
 // Stand-in for the UniRx plug-in: the project only names its namespace in `using` lines.
-namespace UniRx { }
+// A namespace with no type in it is not written into the assembly, so one internal marker type keeps `using UniRx;` valid.
+namespace UniRx { internal static class UniRxNamespace { } }

@@ -6,3 +6,8 @@ namespace SelectFormatBase { }
 namespace GameParameterBase { }
 namespace TweenHelper { }
 namespace CoreSystem.ExtensionTween { }
+namespace Core.Manager { }
+namespace InputControl { }
+namespace CoreSystem.Control { }
+namespace CoreSystem.SaveSystem { }
+namespace CoreSystem.StructManager { }

@@ -34,7 +34,7 @@ public class InfoCut1View : ViewBase ,IInformationCutin
 		{
 			yield return AssetLoad.AssetBundleMount(snd);
 			AudioClip ac = AssetLoad.LoadToUnMount<AudioClip>(snd);
-			SoundManager.SoundManager5.Instance.PlaySystem(ac);
+			CoreSystem.SoundManager.SoundManager5.Instance.PlaySystem(ac);
 		}
 		_Panel.SetActive( true );
 

@@ -49,7 +49,7 @@ public class InfoCut3View : ViewBase, IInformationCutin
 		{
 			yield return AssetLoad.AssetBundleMount(snd);
 			AudioClip ac = AssetLoad.LoadToUnMount<AudioClip>(snd);
-			SoundManager.SoundManager5.Instance.PlaySystem( ac );
+			CoreSystem.SoundManager.SoundManager5.Instance.PlaySystem( ac );
 		}
 		_Panel.SetActive(true);
 		_Image.DOFade(1f, 0.3f);

@@ -60,7 +60,7 @@ public class InfoCut4View : ViewBase, IInformationCutin
 		/// --------------------------------------------------------------------
 		if (!string.IsNullOrEmpty(snd))
 		{
-			SoundManager.SoundManager5.Instance.PlaySystem(snd);
+			CoreSystem.SoundManager.SoundManager5.Instance.PlaySystem(snd);
 		}
 		_Panel.SetActive(true);
 		_Image.DOFade(1f, 0.3f);

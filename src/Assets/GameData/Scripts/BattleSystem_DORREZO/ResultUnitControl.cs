@@ -45,7 +45,7 @@ namespace BattleSystem_DORREZO {
     }
 
     void PlaySound(int n) {
-      SoundManager.SoundManager5.Instance.PlaySound(string.Empty, "effectaudio/" + STR_BATTLE_SOUNDS[n]);
+      CoreSystem.SoundManager.SoundManager5.Instance.PlaySound(string.Empty, "effectaudio/" + STR_BATTLE_SOUNDS[n]);
     }
 
     IEnumerator ViewResult() {

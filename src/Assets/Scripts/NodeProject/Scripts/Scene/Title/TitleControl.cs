@@ -129,7 +129,7 @@ namespace TitleScene
 
 		public void OnQuit(Expander.ButtonEventData e)
 		{
-			CoreSystem.DialogControl.QuitDialog();
+			DialogControl.QuitDialog();
 		}
 
 
@@ -203,12 +203,12 @@ namespace TitleScene
 
 		public void OnLoadShow(Expander.ButtonEventData e)
 		{
-			TitleScene.SaveLoadMode.OnShow(TitleScene.SaveLoadControl.ModeType.Load, true);
+			SaveLoadMode.OnShow(SaveLoadControl.ModeType.Load, true);
 		}
 
 		public void OnOptionShow(Expander.ButtonEventData e)
 		{
-			TitleScene.OptionControl.OnShow(true);
+			OptionControl.OnShow(true);
 		}
 
 		public void OnStart(Expander.ButtonEventData e)

@@ -1,3 +1,3 @@
 // Stand-in for the UniRx plug-in: the project only names its namespace in `using` lines.
-// A namespace with no type in it is not written into the assembly, so one internal marker type keeps `using UniRx;` valid.
-namespace UniRx { internal static class UniRxNamespace { } }
+// (an empty namespace is not seen from another assembly: it holds one internal marker type)
+namespace UniRx { internal static class NamespaceMarker { } }

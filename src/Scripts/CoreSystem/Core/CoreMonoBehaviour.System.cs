@@ -4,35 +4,10 @@ using CoreSystem.SoundManager;
 namespace CoreSystem
 {
 	/// <summary>
-	/// CoreMonoBehaviour のサウンド再生と CanvasGroup の取得
+	/// CoreMonoBehaviour のシステム音の再生と書式付き文字列
 	/// </summary>
 	public partial class CoreMonoBehaviour
 	{
-		private CanvasGroup _canvasGroup;
-
-		/// <summary>
-		/// CanvasGroup (自身の GameObject)
-		/// </summary>
-		public CanvasGroup canvasGroup
-		{
-			get
-			{
-				if (_canvasGroup == null)
-				{
-					_canvasGroup = GetComponent<CanvasGroup>();
-				}
-				return _canvasGroup;
-			}
-		}
-
-		/// <summary>
-		/// SoundManager
-		/// </summary>
-		public SoundManager5 soundManager
-		{
-			get { return SoundManager5.Instance; }
-		}
-
 		/// <summary>
 		/// システム音の再生 (SoundManager5.PlaySystem)
 		/// </summary>

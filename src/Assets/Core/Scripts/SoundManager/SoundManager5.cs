@@ -830,7 +830,7 @@ namespace CoreSystem.SoundManager
         /// 再生管理番号を指定、上限管理を行います。
         /// ファイルパスを指定
         /// </summary>
-        public void PlaySound(string n, string fn, float dl)
+        public void PlaySound(string n, string fn, float dl = 0f)
         {
             AudioManagerDatas p = null;
             for (int i = 0; i < FxCountMax; ++i)
@@ -852,7 +852,7 @@ namespace CoreSystem.SoundManager
         /// 再生管理番号を指定、上限管理を行います。
         /// Audioを指定
         /// </summary>
-        public void PlaySound(string n, AudioClip ac, float dl)
+        public void PlaySound(string n, AudioClip ac, float dl = 0f)
         {
             AudioManagerDatas p = null;
             for (int i = 0; i < FxCountMax; ++i)

@@ -11,3 +11,15 @@ namespace CoreSystem.Collections { }
 namespace CoreSystem.UnityExtensions { }
 namespace CoreSystem.ADV { }
 namespace ScenarioSystem { }
+namespace Common { }
+namespace Function { }
+namespace Services.Web { }
+namespace Services.Result { }
+namespace Http { }
+namespace Rccp.Manager { }
+namespace Rccp.DataSetRequest { }
+namespace DataEnum { }
+namespace GameSystem.SystemParts { }
+namespace GameSystem.UI { }
+namespace Definer { }
+namespace DataSet.SkillEffectParams { }

@@ -8,6 +8,7 @@ using System;
 using SkillConfig;
 
 using static UserDataSet;
+using static UserDataSetBase<UserDataSet>;
 
 using DataSet;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DOUBLE = System.Double;
 using UnityEngine;
 using System.Linq;
 using DataSet;
@@ -8,6 +7,7 @@ using SkillConfig;
 
 namespace FunctionDataSets
 {
+	using DOUBLE = System.Double;	// グローバルの DOUBLE クラスではなく double で計算する
 	public partial class BattleCalcFunction : FunctionDataSetBase
 	{
 		public List<int> CalcDamage(DataSet.BattleSkillWork.BTLCommand com, int effIndex, int defIndex, bool checkAdd = false, int overridePower = 0, int swSF001 = 0)

@@ -7,7 +7,7 @@ using static BattleUtil;
 namespace FunctionDataSets
 {
     /// <summary>バトル計算ファンクションデータセットクラス</summary>
-    public class BattleCalcFunction : FunctionDataSetBase
+    public partial class BattleCalcFunction : FunctionDataSetBase
     {
         public void CalcDamageDef(BattleSkillWork.BTLCommand com, int effIndex, int defIndex)
         {

@@ -7,7 +7,7 @@ using ExtensionMethods;
 using DataSet;
 using SkillConfig;
 using ModelView;
-using DefaultDataSet;
+using static DefaultDataSet;
 using DataSet.FrameData;
 
 namespace FunctionDataSets
@@ -64,7 +64,7 @@ namespace FunctionDataSets
         /// <param name="flgMp">MP回復フラグ</param>
         /// <param name="flgTurnEnd">ターンエンドによる回復の場合はターンエンドフラグ</param>
         /// <returns>回復値</returns>
-        public int CalcRecovery(BattleSkillWork.BTLCommand com, int effIndex, int defIndex, bool flgMp, bool flgTurnEnd)
+        public int CalcRecovery(BattleSkillWork.BTLCommand com, int effIndex, int defIndex, bool flgMp = false, bool flgTurnEnd = false)
         {
             int ret = 0;
             Debug.Log("CalcRecovery()" + "    effIndex = " + effIndex + "    defIndex = " + defIndex + "    flgMp = " + flgMp + "    flgTurnEnd = " + flgTurnEnd);

@@ -199,6 +199,10 @@ namespace SkillConfig
             ラウンド開始時のみ = 512,				//開始タイミングでチャージ施行
             ラウンド終了時のみ = 1024,				//終了タイミングでチャージ施行
             戦術全タイミング = チャージ後即発動 | ラウンド開始時のみ | ラウンド終了時のみ,
+            ControlInit = 開幕 | 初期 | 初期２,      //戦闘開始（初期配置）時に実行するスキル
+            ControlStart = 継続,                    //ラウンド開始時に継続して実行するスキル
+            Round = ラウンド,                       //ラウンド毎に実行するスキル
+            Always = ~0,                            //全タイミング
         }
         //この「モードによる指定」のスキルの使用タイミング
         //スキルの使用タイミングに指定可能な式は、
@@ -360,6 +364,11 @@ namespace SkillConfig
             SetUnits(f, d);
             SetScope(s);
 
+        }
+
+        public void setBase(DivisionData fd, List<DivisionData> td, UnitData f, List<UnitData> d)
+        {
+            setBase(fd, td, f, d, -1);
         }
 
         public void setBase(DivisionData fd, List<DivisionData> td, UnitData f, List<UnitData> d,  int c, int s)

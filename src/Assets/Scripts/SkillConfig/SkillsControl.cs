@@ -558,6 +558,12 @@ namespace SkillConfig
             return editLog;
         }
 
+        // 発動元・対象のユニットだけを指定して実行する（null の指定は各スキルの設定のまま）
+        public List<string> BattleSkillExecCalc (SkillsControl sc, UnitData ud = null, List<UnitData> uds = null)
+        {
+            return this.BattleSkillExecCalc (sc, null, null, ud, uds);
+        }
+
         // ------------------------------------------------------------------------------ //
 
         /**

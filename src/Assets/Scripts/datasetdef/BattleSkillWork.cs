@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using static DataSetDef;
 
 namespace DataSet{
 	public partial class BattleSkillWork : DataSetBase {

@@ -3,10 +3,10 @@ namespace DataSet
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    public partial class BattleSkillWork : DataSetII.DataSetBase
+    public partial class BattleSkillWork : DataSetBase
     {
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityData _permanentStatus;
+        private AbilityData _permanentStatus;
         [IgnoreDataMember]
         private System.Int32 _shiftCount;
         [IgnoreDataMember]
@@ -32,25 +32,25 @@ namespace DataSet
         [IgnoreDataMember]
         private System.Collections.Generic.List<System.Int32> _CalcX006;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusCoeff;
+        private AbilityBase _statusCoeff;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusCoeffAC;
+        private AbilityBase _statusCoeffAC;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusCoeffAC2;
+        private AbilityBase _statusCoeffAC2;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusBuff;
+        private AbilityBase _statusBuff;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusDebuff;
+        private AbilityBase _statusDebuff;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusCoeffParty;
+        private AbilityBase _statusCoeffParty;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusBuffParty;
+        private AbilityBase _statusBuffParty;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusDebuffParty;
+        private AbilityBase _statusDebuffParty;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusParty;
+        private AbilityBase _statusParty;
         [IgnoreDataMember]
-        private DataSource.Battle.AbilityBase _statusRate;
+        private AbilityBase _statusRate;
         [IgnoreDataMember]
         protected System.Collections.Generic.List<System.Int32> _attribute1;
         [IgnoreDataMember]

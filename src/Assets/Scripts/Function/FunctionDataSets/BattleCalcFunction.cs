@@ -6,7 +6,7 @@ using DataSet;
 using DataSet.CatalogData;
 using DataSet.CRIWAREData;
 using DataSet.CSVData;
-using ExtraConstants;
+using static ExtraConstants;
 using Make;
 using ModelConstants;
 using MONSTER;

@@ -567,10 +567,10 @@ namespace BattleSystem.Selnevex
 			FunctionDataSet.Instance.battleCalcF.ExecCalcPassiveSkillCalcAll(BTL_Enemy);
 			FunctionDataSet.Instance.calcStatusF.CalcPartyStatus(
 				new List<PartyData>(){ BTL_Player, BTL_Enemy },
-				isEquipment: true,
-				isProtectSet: false,
-				isClearEtherStone: true,
-				isClearFormation: true
+				allFlg: true,
+				setNowFlg: false,
+				refreshFlg: true,
+				battleFlg: true
 			);
 			FunctionDataSet.Instance.battleCalcF.ExecCalcBattleInitSkillCalcAll(BTL_Player);
 			FunctionDataSet.Instance.battleCalcF.ExecCalcBattleInitSkillCalcAll(BTL_Enemy);

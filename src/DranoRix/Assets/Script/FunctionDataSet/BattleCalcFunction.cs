@@ -6,7 +6,7 @@ using NCalc.Domain;
 using Define;
 using CoreSystem;
 using DataSet;
-using DataSet.BattleSkillWork;
+using static DataSet.BattleSkillWork;
 using SkillConfig;
 using FunctionDataSets;
 using static BattleDataSetFunction;

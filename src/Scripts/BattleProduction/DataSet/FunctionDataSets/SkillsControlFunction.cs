@@ -982,7 +982,7 @@ public bool CheckSE008(DataSet.PartyData pd, DataSet.DivisionData dd)
 
 //-------------------------------------------------------------------
 // ガード・かばう状態
-public SkillBase CheckSC025(DataSet.PartyData pd, DataSet.DivisionData dd, int scope)
+public SkillBase CheckSC025(DataSet.PartyData pd, DataSet.DivisionData dd, int scope = (int)BattleDef.Switch.Hold)
 {
     string[]    chkstr0 = new string[]{"SC025"};
     string[]    chkstr1 = new string[]{"AB009","SC025"};

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using DataSet;
 using SkillConfig;
@@ -185,7 +184,7 @@ namespace FunctionDataSets
         }
 
         /// <summary>
-        /// 戦闘開始時の再詠唱・溜：各パーティのアクティブスキルの再詠唱を解除し、溜時間を設定し直す
+        /// 戦闘開始時の再詠唱・溜：各パーティの部隊のアクティブスキルの再詠唱を 0 に、溜時間を初期値に戻す
         /// </summary>
         public void ProcRecastBattleStart(PartyData[] pdlst)
         {
@@ -196,17 +195,6 @@ namespace FunctionDataSets
                     continue;
                 }
                 _user.activeSkill.ClearRecastCharge(pd);
-                foreach (DivisionData div in GetBattleMember(pd, false, true))
-                {
-                    foreach (UnitData unit in div.units.Where(a => a != null && a.index > DataSetDef.NONINDEX))
-                    {
-                        foreach (SkillBase sb in unit.skills.skills.skill)
-                        {
-                            sb.InitRecast();
-                            sb.InitCharge();
-                        }
-                    }
-                }
             }
         }
 

@@ -12,11 +12,10 @@ namespace FunctionSets {
 	}
 
 	/// <summary>
-	/// チーム内の部隊 PARTY:部隊員の配置 MAX:チームの部隊数（DataSetDef.PARTYDATA_BATTLEMEMBER）
+	/// チームの部隊 PARTY:パーティの編成（部隊編成セットのページ 0） MAX:チームの部隊数（DataSetDef.PARTYDATA_BATTLEMEMBER）
 	/// </summary>
 	public enum E_UNITDATASET_UNIT {
-		LEADER	= 0,
-		PARTY	= 1,
+		PARTY	= 0,
 		MAX		= 5,
 	}
 

@@ -133,7 +133,7 @@ namespace FunctionDataSets
         }
 
         /// <summary>
-        /// 戦闘不能処理：討伐数・戦闘不能回数を記録し、状態変化（SC・SE）とバリアを解除する
+        /// 戦闘不能処理：討伐数・戦闘不能回数を記録し、状態変化（SC・SE、エーテルは除く）とバリアを解除する
         /// </summary>
         /// <param name="dd">戦闘不能になった部隊</param>
         /// <param name="atk">倒した部隊（無い場合は null）</param>
@@ -159,7 +159,7 @@ namespace FunctionDataSets
                 {
                     dd.units[i].ranking.dead += 1;
                 }
-                DelSkillSC(dd.units[i].skills, -1);
+                DelSkillSC(dd.units[i].skills, -1, "SC062");     // エーテル（SC062）は状態変化ではないので残す
                 DelSkillSE(dd.units[i].skills, -1);
             }
             _funcDS.skillsControlF.DelBarrierSkillAll(dd);

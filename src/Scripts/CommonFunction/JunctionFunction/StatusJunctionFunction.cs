@@ -146,8 +146,8 @@ namespace FunctionSets {
 				}
 				
 				ijf = ijf ?? new ItemsJunctionFunction();
-				EquipData ed = FunctionDataSet.Instance.divisionDataF.GetEquip(d, (int)DataSetDef.E_UNITOBJECT.EQUIP);
-				dat.equip		= ijf.GetData(ed);
+				ItemData ed = FunctionDataSet.Instance.divisionDataF.GetEquip(d, (int)DataSetDef.E_UNITOBJECT.EQUIP);
+				dat.equip		= ijf.GetData(ed, (int)DataSetDef.E_UNITOBJECT.EQUIP);
 				dat.rank		= ud.levelData.rank;
 				dat.attribute	= new int[(int)DataSetDef.ATTRIBUTE.MAX];
 				dat.attribute[(int)DataSetDef.ATTRIBUTE.FORE]	= d.attribute[(int)DataSetDef.ATTRIBUTE.FORE];

@@ -125,8 +125,8 @@ public static class ExtraConstants
 	//=====================================================================
 	public static readonly int MIN_DAMAGE = 0;
 	public static readonly int MAX_DAMAGE = 99999;
-	public static readonly float MIN_STATUS_CORRE = 0.01f;
-	public static readonly float MAX_STATUS_CORRE = 3.0f;
+	public static readonly int MIN_STATUS_CORRE = 10;
+	public static readonly int MAX_STATUS_CORRE = 3000;
 	public static readonly int MIN_ATTRIBUTE_COMP = 10;
 	public static readonly int MAX_ATTRIBUTE_COMP = 3000;
 	public static readonly int MIN_ATTRIBUTE_REDUCTION = 0;

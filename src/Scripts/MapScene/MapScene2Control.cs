@@ -9,7 +9,7 @@ namespace MapScene {
 	using UnityEngine.SceneManagement;
 	using CoreSystem;
 	using CoreSystem.SoundManager;
-	using FunctionSets.StatusData;
+	using static FunctionSets.StatusData;
 	using UnityEngine.EventSystems;
 	using DataSet;
 	using UnitScene;

@@ -1,7 +1,7 @@
 namespace MapScene {
 	using CoreSystem;
 	using DataSet;
-	using FunctionSets.StatusData;
+	using static FunctionSets.StatusData;
 
 	public class MapScene2Data
 	{

@@ -19,7 +19,7 @@ public partial class UserDataSet
 		public MapDiv(){
 		}
 
-		public void SetData( SaveDataSet sDS ){
+		public void SetData( UserDataSet sDS ){
 			divisions = sDS.divisions.enemy;
 
 			unit = new List<UnitDataSet>();

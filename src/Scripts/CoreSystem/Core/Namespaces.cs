@@ -28,3 +28,10 @@ namespace GameSystem.SystemParts { }
 namespace GameSystem.UI { }
 namespace Definer { }
 namespace DataSet.SkillEffectParams { }
+namespace Game { }
+namespace MovingSystem.SceneState { }
+namespace KeyState { }
+namespace SecureDataSpace { }
+namespace State.Member { }
+namespace FunctionSets.Choice { }
+namespace CoreSystem.UPersistentData { }

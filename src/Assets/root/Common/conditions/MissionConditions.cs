@@ -465,8 +465,7 @@ namespace CoreSystem.Conditions
         public bool checkSceneLog(string t)
         {
 
-            var baseEventClass = RootManager.DefaultNodeEventClass;
-            return baseEventClass.checkSceneLog(t);
+            return RootManager.DefaultNodeEventClass.checkSceneLog(t);
         }
     }
 }

@@ -108,6 +108,7 @@ namespace NTDijkstra
 
 				while (true)
 				{
+					if (idx == DataSetDef.NONINDEX) { choiceNode.Clear(); break; }	//スタートと繋がっていない：ルートなし
 					choiceNode.Add(idx);
 					if (mapNode[idx].attribute == ENUM_NTNODE_ATTRIBUTE.スタート)
 					{

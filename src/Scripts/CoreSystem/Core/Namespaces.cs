@@ -58,3 +58,10 @@ namespace DataSet.CatalogData { }
 namespace DataSet.CSVData { }
 namespace DataSet.CRIWAREData { }
 namespace BattleSystem.Selnevex.Webio { }
+namespace Game { }
+namespace MovingSystem.SceneState { }
+namespace KeyState { }
+namespace SecureDataSpace { }
+namespace State.Member { }
+namespace FunctionSets.Choice { }
+namespace CoreSystem.UPersistentData { }

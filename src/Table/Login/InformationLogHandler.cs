@@ -27,7 +27,7 @@ class InformationLogHandler : ComponentsBase
 	
 	public override void SetControlComponents()
 	{
-		m_Text			= this.SetCheckComponents<Text>( m_Text,		"Text" );
+		m_Text			= this.SetComponents<Text>( m_Text,		"Text" );
 	}
 	
 	void Start ()

@@ -13,7 +13,7 @@ public class WaitForSecondsSkip : CustomYieldInstruction
     System.Action _call = null;
 
 
-    public WaitForSecondsSkip(float f,Func<bool> fc = null, System.Action ac = null)
+    public WaitForSecondsSkip(float f = -1f,Func<bool> fc = null, System.Action ac = null)
     {
         _func = fc;
         _call = ac;

@@ -58,3 +58,4 @@ namespace DataSet.CatalogData { }
 namespace DataSet.CSVData { }
 namespace DataSet.CRIWAREData { }
 namespace BattleSystem.Selnevex.Webio { }
+namespace CoreSystem.Resource { }

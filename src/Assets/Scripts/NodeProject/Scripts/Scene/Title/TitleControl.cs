@@ -60,7 +60,7 @@ namespace TitleScene
 			GameDatas.Instance.ProcessInit();
 			GameDataSaveSet.Instance.ClearFlag();
 			ExtraScene.ExtraControl.ResetScene();
-			CoreSystem.InformationCutinControl.ClearQueue();
+			InformationCutinControl.ClearQueue();
 
 
 			_ViewBase.SetInitialize(null);
@@ -97,7 +97,7 @@ namespace TitleScene
 			titleMode = TitleMode.debug;
 			Debug.Log("start.root");
 
-			GameDataSaveSet.Instance.advDataControlUser.advMode = AdvSystem.AdvMode.normal;
+			GameDataSaveSet.Instance.advDataControlUser.advMode = CoreSystem.AdvSystem.AdvMode.normal;
 			CoreModalControl.Instance.RestorModalGoNode("tutorial");
 		}
 

@@ -1,0 +1,11 @@
+namespace DivisionScene
+{
+  /// <summary>
+  /// ステータス表示 (データを受け取って表示し、消す)
+  /// </summary>
+  public interface IStatusHandler
+  {
+    void SetData(params object[] obj);
+    void ClearData();
+  }
+}

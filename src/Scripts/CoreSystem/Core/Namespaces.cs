@@ -65,3 +65,4 @@ namespace SecureDataSpace { }
 namespace State.Member { }
 namespace FunctionSets.Choice { }
 namespace CoreSystem.UPersistentData { }
+namespace CoreSystem.Resource { }

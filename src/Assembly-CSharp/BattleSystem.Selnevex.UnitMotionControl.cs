@@ -311,7 +311,7 @@ public class UnitMotionControl : MonoBehaviour
 		this.isSkip = false;
 		this.state = "Dead";
 		this.death = true;
-		if (!this.clickskip.IsNull<Coroutine>())
+		if (!this.clickskip.IsNull())
 		{
 			base.StopCoroutine(this.clickskip);
 		}
@@ -349,7 +349,7 @@ public class UnitMotionControl : MonoBehaviour
 		this.death = false;
 		this.isSkip = false;
 		this.state = "Resuscitation";
-		if (!this.clickskip.IsNull<Coroutine>())
+		if (!this.clickskip.IsNull())
 		{
 			base.StopCoroutine(this.clickskip);
 		}
@@ -421,7 +421,7 @@ public class UnitMotionControl : MonoBehaviour
 
 	public void SwitchAilmentParticle(bool b)
 	{
-		if (this.ailment.IsNull<List<GameObject>>())
+		if (this.ailment.IsNull())
 		{
 			return;
 		}
@@ -606,7 +606,7 @@ public class UnitMotionControl : MonoBehaviour
 
 	public void ClearAilment()
 	{
-		if (this.ailment.IsNull<List<GameObject>>())
+		if (this.ailment.IsNull())
 		{
 			this.ailment = new List<GameObject>();
 		}

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using CoreSystem;
+using BattleSystem_DORREZO;
 
 namespace BattleSystem.Selnevex
 {
@@ -76,6 +77,8 @@ namespace BattleSystem.Selnevex
             Liner,
             Forward,
             wall,
+            front,
+            map,
         }
         public Orbit orbit = Orbit.Forward;
 

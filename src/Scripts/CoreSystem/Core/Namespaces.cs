@@ -58,3 +58,10 @@ namespace DataSet.CatalogData { }
 namespace DataSet.CSVData { }
 namespace DataSet.CRIWAREData { }
 namespace BattleSystem.Selnevex.Webio { }
+namespace BattleSystem.ActiveSkillSetting { }
+namespace BattleSystem.UnitSetting { }
+namespace BattleSystem.Util { }
+namespace BattleSystem.Util.Debugger { }
+namespace CoreSystem.GeneralEvent { }
+namespace DataSystem { }
+namespace AnimationSets { }

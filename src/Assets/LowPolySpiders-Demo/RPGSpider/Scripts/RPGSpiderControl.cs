@@ -4,19 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.AI;
 
-[System.Serializable]
-public class ParticleSystems {
-    public ParticleSystem goo;
-    public GameObject blood, mucusJet, lifeForce;
-    public GameObject dust;
-}
-
-public enum SpiderSpawnType {
-    normal,
-    swooping,
-    walkDownWall,
-    eggHatch
-}
+// ParticleSystems and SpiderSpawnType are declared once, in Scripts/RPGSpider.cs (that copy holds every member both spiders use).
 
 [System.Serializable]
 public class RPGSpiderControl : MonoBehaviour {

@@ -98,7 +98,7 @@ namespace BattleSystem.Selnevex
         /// </summary>
         public void MoveSkillPane()
         {
-            cutinBackLine.GetComponent<UVScroll>().Play(0);
+            cutinBackLine.GetComponent<BattleSystem_DORREZO.UVScroll>().Play(0);
             skill.GetComponent<RectTransform>().DOAnchorPos(GetSidePosition(textPosition[1]), 0.15f).SetDelay(0.15f).SetEase(Ease.OutQuad).OnStart(() => PlayVoice()).OnComplete(() => isMove -= 1);
                 if (isImage)
                 {

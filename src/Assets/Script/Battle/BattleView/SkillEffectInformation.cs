@@ -75,7 +75,7 @@ namespace BattleSystem.Selnevex
             tribeText.text = string.Format("種族：{0}", dd.units[0].unitDatas.tribe);
             List<int> sta = FunctionDataSet.Instance.calcStatusF.GetStatus(dd);
             List<int> att = dd.attribute;
-            List<string> sr = DataSetDef.SetInitialize<string>(4);
+            List<string> sr = DataSetDef.SetInitialize<string>(4, string.Empty);
             sr[0] = (dd.units[0].work.statusRate.pow > 1000) ? "↑" : (dd.units[0].work.statusRate.pow == 1000) ? " " : "↓";
             sr[1] = (dd.units[0].work.statusRate.def > 1000) ? "↑" : (dd.units[0].work.statusRate.def == 1000) ? " " : "↓";
             sr[2] = (dd.units[0].work.statusRate.tec > 1000) ? "↑" : (dd.units[0].work.statusRate.tec == 1000) ? " " : "↓";

@@ -7,6 +7,7 @@ using DG.Tweening;
 using CoreSystem.SoundManager;
 using CoreSystem;
 using CoreSystem.Expander;
+using BattleSystem.Selnevex;
 
 namespace BattleSystem
 {

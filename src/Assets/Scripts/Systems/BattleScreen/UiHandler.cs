@@ -129,7 +129,7 @@ namespace BattleSystem.Selnevex
             bossBattlePlate.GetComponent<RectTransform>().localScale = new Vector3(1, 0, 1);
             bossText.GetComponent<RectTransform>().anchoredPosition = new Vector2(1280, 0);
             bossBattlePlate.SetActive(true);
-            bossBattlePlate.GetComponent<UVScroll>().Play(0);
+            bossBattlePlate.GetComponent<BattleSystem_DORREZO.UVScroll>().Play(0);
             bool isFlags = false;
             bossBattlePlate.GetComponent<RectTransform>().DOScaleY(1, 0.5f).SetEase(Ease.Linear).OnComplete(() => { isFlags = true; });
             yield return new WaitForSecondsSkipFunc(-1, () => !isFlags);

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using CoreSystem;
 using DataSet;
 using FunctionDataSets;
-using BattleSelecter;
+using static BattleSystem.Selnevex.BattleSelecter;
 
 namespace BattleSystem.Selnevex
 {

@@ -8,7 +8,7 @@ namespace BattleSystem.Selnevex
     /// </summary>
     public class EnemyStatusGroupControl : MonoBehaviour
     {
-        /// <summary>敵軍のステータス (師団番号順)</summary>
+        /// <summary>敵軍のステータス (師団番号順、未設定なら子のステータス)</summary>
         [SerializeField] List<StatusControl> statusCtrls = new List<StatusControl>();
 
         /// <summary>攻撃目標の師団番号 (-1:未選択)</summary>
@@ -19,6 +19,10 @@ namespace BattleSystem.Selnevex
         /// </summary>
         public void SetTargetMark()
         {
+            if (statusCtrls.Count == 0)
+            {
+                statusCtrls.AddRange(GetComponentsInChildren<StatusControl>(true));
+            }
             for (int i = 0; i < statusCtrls.Count; i++)
             {
                 if (statusCtrls[i] == null || !statusCtrls[i].gameObject.activeSelf) continue;

@@ -560,9 +560,9 @@ namespace BattleSystem.Selnevex
 
             optionData = _optoinData;
 
-            LDunitScriptDataSet = AssetLoad.ReadDataSet<LDUnitScriptDataSet>("dataset/LDUnitScriptDataSet");
+            LDunitScriptDataSet = LDUnitScriptDataSet.ReadDataSet("dataset/LDUnitScriptDataSet");
 
-            skillInformationDataSet = AssetLoad.ReadDataSet<LDSkillInformationDataSet>("dataset/LDSkillInformationDataSet");
+            skillInformationDataSet = LDSkillInformationDataSet.ReadDataSet("dataset/LDSkillInformationDataSet");
 
             this.battleStartFlg = true;
 

@@ -7,6 +7,11 @@ public class WaitForSecondsSkipEvent : CustomYieldInstruction
 {
     float _wait;
 
+    public WaitForSecondsSkipEvent()
+    {
+        _wait = -1f;
+    }
+
     public WaitForSecondsSkipEvent(float f, ref WaitForSecondsSkipEvent cm)
     {
         cm = this;

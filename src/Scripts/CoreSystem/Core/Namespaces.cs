@@ -66,3 +66,10 @@ namespace State.Member { }
 namespace FunctionSets.Choice { }
 namespace CoreSystem.UPersistentData { }
 namespace CoreSystem.Resource { }
+namespace BattleSystem.ActiveSkillSetting { }
+namespace BattleSystem.UnitSetting { }
+namespace BattleSystem.Util { }
+namespace BattleSystem.Util.Debugger { }
+namespace CoreSystem.GeneralEvent { }
+namespace DataSystem { }
+namespace AnimationSets { }

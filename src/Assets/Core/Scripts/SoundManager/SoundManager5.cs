@@ -628,7 +628,7 @@ namespace CoreSystem.SoundManager
         /// <summary>
         /// ボイス再生
         /// </summary>
-        public void PlayVoice(string fn, bool ck, int nt)
+        public void PlayVoice(string fn, bool ck = false, int nt = 0)
         {
             if (!string.IsNullOrEmpty(fn))
             {
@@ -894,7 +894,7 @@ namespace CoreSystem.SoundManager
         /// <summary>
         /// システム音再生
         /// </summary>
-        public void PlaySystem(string n, string fn, float dl)
+        public void PlaySystem(string n, string fn, float dl = 0f)
         {
             AudioManagerDatas p = null;
             for (int i = 0; i < SystemCountMax; ++i)

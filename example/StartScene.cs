@@ -5,6 +5,7 @@ using System.Reflection;
 using CoreSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class StartScene
 {
@@ -31,7 +32,7 @@ public static class StartScene
 	}
 
 	/// <summary>
-	/// Creates the start scene (GameStarter with _start on, RootManager, CoreModalControl and its EventSystem):
+	/// Creates the start scene (GameStarter with _start on and its logo, RootManager, CoreModalControl and its EventSystem):
 	/// the objects are built inactive, their serialized fields set, then activated, so that Awake sees the fields.
 	/// </summary>
 	public static GameStarter Create()
@@ -47,6 +48,11 @@ public static class StartScene
 		root.SetActive(false);
 		var rootManager = root.AddComponent<CoreSystem.RootManager.RootManager>();
 
+		var canvas = new GameObject("Canvas", typeof(Canvas));
+		var logo = new GameObject("Logo");
+		logo.transform.SetParent(canvas.transform, false);
+		Image logoImage = logo.AddComponent<Image>();
+
 		var core = new GameObject("CoreSystem");
 		core.SetActive(false);
 		var starter = core.AddComponent<GameStarter>();
@@ -55,6 +61,8 @@ public static class StartScene
 		Set(starter, "_modal", modal);
 		Set(starter, "_root", rootManager);
 		Set(starter, "_start", true);
+		Set(starter, "_logoImage", logoImage);
+		Set(starter, "_logoTime", 1f);
 
 		core.SetActive(true);
 		root.SetActive(true);

@@ -55,9 +55,20 @@ namespace UnityEngine
 
 		static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsNotSerialized || f.IsLiteral || f.IsInitOnly) { return false; }
+			if (f.IsNotSerialized || f.IsLiteral || f.IsInitOnly || f.IsStatic) { return false; }
 			if (f.DeclaringType.Assembly == s_engine || f.DeclaringType.Assembly.GetName().Name == "DOTween") { return true; }
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSerializableType(f.FieldType, true);
+		}
+
+		/// <summary>The types the engine's serializer keeps: primitives, strings, enums, engine objects and structs,
+		/// [Serializable] classes and structs, and one-level arrays and lists of those.</summary>
+		static bool IsSerializableType(Type t, bool allowCollection)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) { return true; }
+			if (allowCollection && t.IsArray && t.GetArrayRank() == 1) { return IsSerializableType(t.GetElementType(), false); }
+			if (allowCollection && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { return IsSerializableType(t.GetGenericArguments()[0], false); }
+			if (t.IsValueType && t.Assembly == s_engine) { return true; }
+			return !t.IsAbstract && !t.IsInterface && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object CopyValue(object v, Type type, Dictionary<object, object> map, object fresh)

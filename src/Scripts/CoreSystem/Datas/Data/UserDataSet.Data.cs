@@ -153,6 +153,7 @@ public partial class UserDataSet
 		divisions = new DivisionDataControl();
 		partys = new PartyDataControl();
 		itemData = new ItemDataControl(itemDataSet);
+		itemData.UpdateActiveDic();
 		forceData = new ForceData();
 		activeSkill = new ActiveSkillDataControl();
 		activeSkill.CreatActiveSkillData(LDActiveSkillDataSet.Instance);

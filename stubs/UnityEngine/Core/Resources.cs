@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (Resources and the asset types): not Unity's code. Resources.Load reads the files
 // under every "Resources" folder of Application.dataPath: text files become TextAssets; an image or a sound file
 // gives a blank asset of that name (nothing is drawn or played); a .mixer file lists an audio mixer's group paths, one
-// per line; what has no file gives null, as in the engine.
+// per line; a .asset file holds a ScriptableObject's fields as JSON; what has no file gives null, as in the engine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -81,8 +81,42 @@ namespace UnityEngine
 			}
 			else if (s_soundExt.Contains(ext) && type.IsAssignableFrom(typeof(AudioClip))) { o = AudioClip.Create(name, 44100, 2, 44100, false); }
 			else if (ext == ".mixer" && type.IsAssignableFrom(typeof(Audio.AudioMixer))) { o = new Audio.AudioMixer(File.ReadAllLines(file)); }
+			else if (ext == ".asset" && typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { o = ReadAsset(file, type); }
 			if (o != null) { o.name = name; }
 			return o;
+		}
+
+		/// <summary>
+		/// A ScriptableObject asset: a JSON object of its serialized fields; a field holding an engine object takes the
+		/// resource path of that object (or a list of paths).
+		/// </summary>
+		static Object ReadAsset(string file, Type type)
+		{
+			ScriptableObject so = ScriptableObject.CreateInstance(type);
+			using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+			{
+				foreach (System.Text.Json.JsonProperty p in doc.RootElement.EnumerateObject())
+				{
+					System.Reflection.FieldInfo f = null;
+					for (Type t = type; t != null && f == null; t = t.BaseType)
+					{
+						f = t.GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+					}
+					if (f == null) { continue; }
+					Type ft = f.FieldType;
+					Type et = ft.IsArray ? ft.GetElementType() : null;
+					if (typeof(Object).IsAssignableFrom(ft)) { f.SetValue(so, p.Value.ValueKind == System.Text.Json.JsonValueKind.String ? Load(p.Value.GetString(), ft) : null); }
+					else if (et != null && typeof(Object).IsAssignableFrom(et))
+					{
+						var items = p.Value.EnumerateArray().Select(e => Load(e.GetString(), et)).ToArray();
+						Array arr = Array.CreateInstance(et, items.Length);
+						for (int i = 0; i < items.Length; i++) { arr.SetValue(items[i], i); }
+						f.SetValue(so, arr);
+					}
+					else { f.SetValue(so, System.Text.Json.JsonSerializer.Deserialize(p.Value.GetRawText(), ft, new System.Text.Json.JsonSerializerOptions { IncludeFields = true })); }
+				}
+			}
+			return so;
 		}
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }

@@ -32,6 +32,29 @@ public static class StartScene
 	}
 
 	/// <summary>
+	/// Creates the "CoreSystem" object that every other scene holds: a GameStarter with _start off (it mounts the
+	/// pre-mount assets and starts the CoreModalControl) and the CoreModalControl with its EventSystem.
+	/// </summary>
+	public static CoreModalControl CreateSceneCoreSystem()
+	{
+		var events = new GameObject("EventSystem");
+		events.SetActive(false);
+		EventSystem eventSystem = events.AddComponent<EventSystem>();
+		events.AddComponent<StandaloneInputModule>();
+
+		var core = new GameObject("CoreSystem");
+		core.SetActive(false);
+		var starter = core.AddComponent<GameStarter>();
+		var modal = core.AddComponent<CoreModalControl>();
+		Set(modal, "_EventSystemTarget", eventSystem);
+		Set(starter, "_modal", modal);
+
+		core.SetActive(true);
+		events.SetActive(true);
+		return modal;
+	}
+
+	/// <summary>
 	/// Creates the start scene (GameStarter with _start on and its logo, RootManager, CoreModalControl and its EventSystem):
 	/// the objects are built inactive, their serialized fields set, then activated, so that Awake sees the fields.
 	/// </summary>

@@ -16,9 +16,7 @@ namespace GameTests
 	{
 		public StartedGame()
 		{
-			TestEnvironment.Fresh();
-			StartScene.Create();
-			Reached = PlayerLoop.RunUntil(() => RootManager.isStart && SceneManager.GetActiveScene().name != "Start", 600);
+			Reached = TestEnvironment.Start();
 		}
 
 		public bool Reached { get; }

@@ -4,9 +4,9 @@ using UnityEngine;
 namespace CoreSystem
 {
 	/// <summary>
-	/// CoreSystem の MonoBehaviour 基底クラス
+	/// CoreSystem の MonoBehaviour 基底クラス (部品の取得は GameObjectHelper)
 	/// </summary>
-	public partial class CoreMonoBehaviour : MonoBehaviour
+	public partial class CoreMonoBehaviour : GameObjectHelper
 	{
 		/// <summary>
 		/// 実行中のコルーチン数 (WaitForCoroutine が待つ)

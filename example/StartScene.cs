@@ -31,16 +31,22 @@ public static class StartScene
 		f.SetValue(target, value);
 	}
 
+	static EventSystem CreateEventSystem()
+	{
+		var events = new GameObject("EventSystem");
+		events.SetActive(false);
+		events.AddComponent<StandaloneInputModule>();
+		return events.AddComponent<EventSystem>();
+	}
+
 	/// <summary>
 	/// Creates the "CoreSystem" object that every other scene holds: a GameStarter with _start off (it mounts the
 	/// pre-mount assets and starts the CoreModalControl) and the CoreModalControl with its EventSystem.
 	/// </summary>
 	public static CoreModalControl CreateSceneCoreSystem()
 	{
-		var events = new GameObject("EventSystem");
-		events.SetActive(false);
-		EventSystem eventSystem = events.AddComponent<EventSystem>();
-		events.AddComponent<StandaloneInputModule>();
+		EventSystem eventSystem = CreateEventSystem();
+		GameObject events = eventSystem.gameObject;
 
 		var core = new GameObject("CoreSystem");
 		core.SetActive(false);
@@ -62,10 +68,8 @@ public static class StartScene
 	{
 		Application.dataPath = FindAssets();
 
-		var events = new GameObject("EventSystem");
-		events.SetActive(false);
-		EventSystem eventSystem = events.AddComponent<EventSystem>();
-		events.AddComponent<StandaloneInputModule>();
+		EventSystem eventSystem = CreateEventSystem();
+		GameObject events = eventSystem.gameObject;
 
 		var root = new GameObject("RootManager");
 		root.SetActive(false);

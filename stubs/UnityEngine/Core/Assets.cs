@@ -191,11 +191,11 @@ namespace UnityEngine
 	public partial class AssetBundle : Object
 	{
 		readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
-		public static AssetBundle LoadFromMemory(byte[] binary) { return binary == null ? null : new AssetBundle(); }
+		public static AssetBundle LoadFromMemory(byte[] binary) { return binary == null ? null : new AssetBundle { _text = new TextAsset(binary) }; }
 		public static AssetBundle LoadFromFile(string path) { return System.IO.File.Exists(path) ? new AssetBundle { name = System.IO.Path.GetFileName(path) } : null; }
 		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) }; }
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) }; }
-		public T LoadAsset<T>(string name) where T : Object { return _assets.TryGetValue(name, out Object o) ? o as T : null; }
+		public T LoadAsset<T>(string name) where T : Object { return _assets.TryGetValue(name, out Object o) ? o as T : FromBytes<T>(name); }
 		public Object LoadAsset(string name) { return _assets.TryGetValue(name, out Object o) ? o : null; }
 		public Object LoadAsset(string name, Type type) { return _assets.TryGetValue(name, out Object o) && type.IsInstanceOfType(o) ? o : null; }
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }

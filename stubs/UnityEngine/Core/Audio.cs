@@ -227,6 +227,7 @@ namespace UnityEngine.Networking
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
+			if (ReadLocalFile()) { return new UnityWebRequestAsyncOperation { webRequest = this, _doneFrame = Time.frameCount }; }
 			isDone = true;
 			result = Result.ConnectionError;
 			error = "Cannot connect to destination host (no network in the stand-in)";

@@ -17,7 +17,7 @@ namespace GameTests
 		public static void Fresh()
 		{
 			PlayerLoop.Reset();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "data"));
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(Folder, "data")).FullName);
 			Application.persistentDataPath = Path.Combine(Folder, "prefs");
 		}
 

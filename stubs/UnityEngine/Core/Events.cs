@@ -24,8 +24,8 @@ namespace UnityEngine.Events
 		{
 			foreach (Delegate d in m_Calls.ToArray()) { d.DynamicInvoke(args); }
 		}
-		public void RemoveAllListeners() { m_Calls.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
+		public void RemoveAllListeners() { m_Calls.RemoveAll(d => !m_Persistent.Contains(d)); }
+		public int GetPersistentEventCount() { return m_Persistent.Count; }
 		public string GetPersistentMethodName(int index) { return string.Empty; }
 		public Object GetPersistentTarget(int index) { return null; }
 		public void SetPersistentListenerState(int index, UnityEventCallState state) { }

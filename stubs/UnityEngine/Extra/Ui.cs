@@ -1,0 +1,25 @@
+// Part of the plain Unity stand-in (not Unity's code): the listeners a scene file sets on an event (persistent
+// listeners), as the editor's UnityEventTools adds them. They count in GetPersistentEventCount and stay through
+// RemoveAllListeners.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+	public abstract partial class UnityEventBase
+	{
+		internal readonly List<Delegate> m_Persistent = new List<Delegate>();
+		internal void AddPersistent(Delegate d) { m_Persistent.Add(d); Add(d); }
+	}
+}
+
+namespace UnityEditor.Events
+{
+	public static class UnityEventTools
+	{
+		public static void AddPersistentListener(UnityEvent e, UnityAction call) { e.AddPersistent(call); }
+		public static void AddPersistentListener<T0>(UnityEvent<T0> e, UnityAction<T0> call) { e.AddPersistent(call); }
+		public static void AddPersistentListener<T0, T1>(UnityEvent<T0, T1> e, UnityAction<T0, T1> call) { e.AddPersistent(call); }
+	}
+}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CoreSystem;
+using CoreSystem.DebugMonitor;
 using CoreSystem.Expander;
 using CoreSystem.SoundManager;
 using TMPro;
@@ -22,6 +23,7 @@ namespace GameTests
 		/// <summary>The started game at the title with a new game's data, and a scene holding control T.</summary>
 		public static T Open<T>() where T : ControlBase
 		{
+			Assert.True(TestEnvironment.Start());
 			TestEnvironment.NewGame();
 			var scene = new GameObject(typeof(T).Name, typeof(RectTransform));
 			T control = scene.AddComponent<T>();
@@ -170,6 +172,17 @@ namespace GameTests
 			return new[] { "TextTitle", "TextDate", "TextTime" }.Select(s => t.Find(s).GetComponent<TextMeshProUGUI>().text).ToArray();
 		}
 
+		/// <summary>HelpScene: HelpControl, its stage (page image) and the page counter on its cancel button.</summary>
+		public static void HelpScene(GameObject root)
+		{
+			var help = root.AddComponent<HelpControl>();
+			Ui.Add<RawImage>(root, "Stage");
+			var counter = Ui.Add<ValueSetControl>(root, "Stage/panel/HelpCancelButton/Text");
+			Ui.Set(counter, "m_TextTarget", Ui.Add<TextMeshProUGUI>(root, "Stage/panel/HelpCancelButton/Text"));
+			Ui.Set(counter, "m_fix", "{0}/{1}");
+			help.SetControlComponents();
+		}
+
 		public static float Mixer(string name)
 		{
 			float v;
@@ -183,6 +196,160 @@ namespace GameTests
 		static void ClickSlot(SaveLoadControl control, int n, string child = "")
 		{
 			Ui.Click(control.transform.Find("Panel/ListPanel/saveload_" + n + child).gameObject);
+		}
+
+		static bool NoDialogAfter(Action act)
+		{
+			act();
+			PlayerLoop.RunFrames(10);
+			return !DialogControl.isDialog && !DialogControl.Instance.IsShow;
+		}
+
+		[Fact]
+		public void AnEmptySlotIsNotLoadedTheLastPageIsNotSavedAndPagesWrapAround()
+		{
+			SystemScenes.Open<CreateSaveLoadControl>();
+			OptionSaveSet.Save.currentUserPage = 0;
+			GameDatas.Instance.savedataList[5] = null;
+			BinaryLoad.DeleteSaveUser(5);
+			UserDataSet.Save.gameData.progress = 7;
+			GameDatas.isLoaded = false;
+
+			SaveLoadControl control = SystemScenes.OpenSaveload(SaveLoadControl.ModeType.Load);
+			Assert.True(NoDialogAfter(() => ClickSlot(control, 5)));
+			GameDatas.Instance.LoadProcess(5);
+			PlayerLoop.RunFrames(10);
+			Assert.False(GameDatas.isLoaded);
+			Assert.Equal(7, UserDataSet.Save.gameData.progress);
+			SystemScenes.CloseSaveload(control);
+
+			// Back from the first page is the last (slots 101-110), where saving is not offered; on from there is the first.
+			control = SystemScenes.OpenSaveload(SaveLoadControl.ModeType.Save);
+			control.OnPageMoveCountSub(null);
+			Assert.Equal(10, OptionSaveSet.Save.currentUserPage);
+			Assert.Equal("No. 101", control.transform.Find("Panel/ListPanel/saveload_1/TextIndex").GetComponent<TextMeshProUGUI>().text);
+			Assert.False(control.transform.Find("Panel/ListPanel/Tab/ButtonP10").GetComponent<Button>().interactable);
+			Assert.True(NoDialogAfter(() => ClickSlot(control, 1)));
+			control.OnPageMoveCountAdd(null);
+			Assert.Equal(0, OptionSaveSet.Save.currentUserPage);
+			Assert.Equal("No. 1", control.transform.Find("Panel/ListPanel/saveload_1/TextIndex").GetComponent<TextMeshProUGUI>().text);
+		}
+
+		[Fact]
+		public void DefaultsAreRestoredOnEveryPageOnlyWhenConfirmed()
+		{
+			SystemScenes.Open<CreateOptionControl>();
+			OptionControl option = OpenOptions();
+			GameObject root = option.gameObject;
+			option.OnPage(new ButtonEventData { buttonIndex = 1 });
+			SliderOf(root, "Volume/BgmVolume").value = 0.2f;
+			SliderOf(root, "Page0/textSpeeds").value = 3;
+			OptionSaveSet.Save.defaultOption.Dialogs[4] = false;
+
+			option.OnDefault(null);
+			Assert.Equal(TextResource.Get("system_option", "dialog_default"), SystemScenes.Answer(false));
+			Assert.Equal(3f, OptionSaveSet.Save.advOption.textSpeeds);
+			Assert.Equal(0.2f, SoundManager5.Save.BgmVolume);
+
+			option.OnDefault(null);
+			SystemScenes.Answer(true);
+			Assert.Equal(10f, OptionSaveSet.Save.advOption.textSpeeds);
+			Assert.True(OptionSaveSet.Save.defaultOption.Dialogs[4]);
+			Assert.Equal(0.7f, SoundManager5.Save.BgmVolume);
+			Assert.Equal(0.7f, SliderOf(root, "Volume/BgmVolume").value);
+			Assert.Equal(SoundManager5.Instance.par2db(0.7f), SystemScenes.Mixer("BgmVolume"), 3);
+		}
+
+		[Fact]
+		public void ADialogAsksItsQuestionAndHandsBackTheAnswerChosenThenTheNextQueued()
+		{
+			SystemScenes.Open<DialogTestControl>();
+			var answers = new List<string>();
+			DialogControl.QueueDialog("Title;", "Go on?;Really", b => answers.Add("yesno " + b), DialogControl.Mode.YesNo);
+			DialogControl.QueueDialog(string.Empty, "Checked", b => answers.Add("check " + b), DialogControl.Mode.Check);
+			DialogControl.QueueDialog(string.Empty, "Info", b => answers.Add("info " + b), 0.5f);
+
+			DialogControl d = SystemScenes.DialogShown();
+			var yes = Ui.Get<ButtonExpander>(d, "_yesButton");
+			var no = Ui.Get<ButtonExpander>(d, "_noButton");
+			Assert.Equal("Title", Ui.Get<TextMeshProUGUI>(d, "_Title").text);
+			Assert.True(yes.gameObject.activeSelf && no.gameObject.activeSelf);
+			Assert.Equal(new[] { "はい", "いいえ" }, new[] { yes.MLabelTarget.text, no.MLabelTarget.text });
+			Assert.Equal("Go on?\nReally", SystemScenes.Answer(false));
+			Assert.Equal(new[] { "yesno False" }, answers);
+
+			// Check: only its one button, labelled OK.
+			d = SystemScenes.DialogShown();
+			Assert.False(yes.gameObject.activeSelf);
+			Assert.Equal("確認", no.MLabelTarget.text);
+			Assert.Equal("Checked", SystemScenes.Answer(false));
+
+			// Info: no button; it answers yes by itself and closes after its time.
+			d = SystemScenes.DialogShown();
+			Assert.False(yes.gameObject.activeSelf || no.gameObject.activeSelf);
+			Assert.True(PlayerLoop.RunUntil(() => !d.IsShow && !DialogControl.isDialog, 120));
+			Assert.Equal(new[] { "yesno False", "check False", "info True" }, answers);
+		}
+
+		[Fact]
+		public void HelpShowsItsPagesInOrderAndStopsAtBothEnds()
+		{
+			SystemScenes.Open<CreateHelpControl>();
+			HelpControl.SetDataResource("help_system");
+			Ui.OnSceneLoad("HelpScene", SystemScenes.HelpScene);
+			HelpControl.OnShow();
+			HelpControl help = null;
+			SystemScenes.Settle(() => (help = UnityEngine.Object.FindObjectOfType<HelpControl>()) != null && help.IsShow);
+			var counter = help.transform.Find("Stage/panel/HelpCancelButton/Text").GetComponent<TextMeshProUGUI>();
+			Assert.True(help.transform.Find("Stage").gameObject.activeSelf);
+
+			var seen = new List<string> { counter.text };
+			help.OnRevDone(null);
+			seen.Add(counter.text);
+			for (int i = 0; i < 3; i++)
+			{
+				help.OnNextDone(null);
+				seen.Add(counter.text);
+			}
+			Assert.Equal(new[] { "1/3", "1/3", "2/3", "3/3", "3/3" }, seen);
+
+			help.OnCloseDone(null);
+			SystemScenes.Settle(() => !HelpControl.isLoad);
+		}
+
+		[Fact]
+		public void TheDebugMonitorListsTheValuesItsFunctionSetRegisters()
+		{
+			Assert.True(TestEnvironment.Start());
+			GameDatas.debugSwitch[1] = false;
+			DebugWindowControl.show = false;
+			GameObject panel = Ui.Root("DebugCanvasPanel");
+			var labels = new List<UnityEngine.UI.Text>();
+			for (int i = 0; i < 14; i++)
+			{
+				labels.Add(Ui.Add<UnityEngine.UI.Text>(panel, "Posision/Button" + i + "/Text"));
+			}
+			var monitor = panel.AddComponent<DebugWindowControl>();
+			Ui.Set(monitor, "_mainpanel", Ui.Node(panel, "Posision"));
+			Ui.Set(monitor, "_debugLevel", Ui.Add<Dropdown>(panel, "Level"));
+			Ui.Set(monitor, "_NodeID", Ui.Add<UnityEngine.UI.Text>(panel, "Posision/NodeID"));
+			panel.SetActive(true);
+			PlayerLoop.RunFrames(1);
+
+			Input.Tap(KeyCode.F12);
+			PlayerLoop.RunFrames(3);
+			Assert.True(DebugWindowControl.show);
+			List<string> shown = labels.Select(t => t.text).Where(t => t.Length > 0).ToList();
+			Assert.Contains("デバグ表示= false", shown);
+			Assert.Contains("テンプレート", shown);
+			Assert.Contains("全アイテム+100", shown);
+
+			// Its button calls the registered function: the switch turns, and the list shows it when next opened.
+			monitor.SetDebugEvent(shown.IndexOf("デバグ表示= false"));
+			Assert.True(GameDatas.debugSwitch[1]);
+			monitor.OnShow();
+			monitor.OnShow();
+			Assert.Contains("デバグ表示= true", labels.Select(t => t.text));
 		}
 
 		[Fact]
@@ -210,6 +377,10 @@ namespace GameTests
 			Assert.Equal("Chapter1 ", shown[0]);
 			Assert.Matches(@"^\d{4}/\d\d/\d\d \d\d:\d\d:\d\d$", shown[1]);
 			Assert.Matches(@"^\d+:\d\d:\d\d$", shown[2]);
+			// A used slot asks to overwrite; no leaves it.
+			ClickSlot(control, 3);
+			Assert.Equal(TextResource.Get("system_saveload", "dialog_overright"), SystemScenes.Answer(false));
+			Assert.Equal(shown, SystemScenes.Slot(control, 3));
 			SystemScenes.CloseSaveload(control);
 
 			// Played on: the slot still holds what was saved, and loading it brings it back.

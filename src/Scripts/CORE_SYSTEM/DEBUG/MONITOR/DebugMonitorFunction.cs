@@ -61,7 +61,7 @@ namespace CoreSystem.DebugMonitor
         {
             string s=string.Empty; 
             if (i<_eventName.Count) { 
-                s = _eventName[i];
+                s = _eventlist[_eventName[i]];
             }
             return s;
         }

@@ -261,6 +261,32 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void RankingOrdersTheJoinedUnitsThatScoredBestFirstAtMostTen()
+		{
+			TestEnvironment.NewGame();
+			List<DataSet.UnitData> players = UserDataSet.Save.unitData.player;
+			while (players.Count < 14)
+			{
+				players.Add(new DataSet.UnitData());
+			}
+			for (int i = 0; i < players.Count; i++)
+			{
+				players[i].release = 0;
+				players[i].ranking.attack = (i * 7) % 5 + i;
+				players[i].ranking.strike = i;
+			}
+			players[players.Count - 1].release = -1;  // not joined
+			players[1].ranking.attack = 0;            // never attacked
+
+			List<int> expected = players.Where(u => u.release >= 0 && u.ranking.attack > 0).Select(u => u.ranking.attack).OrderByDescending(a => a).Take(10).ToList();
+			var ranking = new FunctionSets.RankingFunction();
+			Assert.Equal(expected, ranking.GetAttackRanking().Select(u => u.ranking.attack));
+			List<DataSet.UnitData> strike = ranking.GetStrikeRanking();
+			Assert.Equal(Math.Min(10, players.Count - 2), strike.Count);
+			Assert.Equal(players.Count - 2, strike[0].ranking.strike);
+		}
+
+		[Fact]
 		public void ADialogAsksItsQuestionAndHandsBackTheAnswerChosenThenTheNextQueued()
 		{
 			SystemScenes.Open<DialogTestControl>();

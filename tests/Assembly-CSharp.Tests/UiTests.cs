@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using DataSet;
 using CoreSystem;
 using CoreSystem.Expander;
 using TMPro;
@@ -128,6 +131,125 @@ namespace GameTests
 				root.SetActive(true);
 			};
 			SceneManager.sceneLoaded += handler;
+		}
+	}
+
+	public class UiTests
+	{
+		/// <summary>A clean engine stand-in with a scene's EventSystem (keys move the selection, as the engine's module does).</summary>
+		static EventSystem Fresh()
+		{
+			TestEnvironment.Fresh();
+			var g = new GameObject("EventSystem");
+			var es = g.AddComponent<EventSystem>();
+			g.AddComponent<StandaloneInputModule>();
+			return es;
+		}
+
+		static T Value<T>(string fix, out TextMeshProUGUI text) where T : ValueControl
+		{
+			GameObject g = Ui.Root(typeof(T).Name);
+			text = Ui.Add<TextMeshProUGUI>(g, "Text");
+			var v = g.AddComponent<T>();
+			Ui.Set(v, "m_TextTarget", text);
+			Ui.Set(v, "m_fix", fix);
+			return v;
+		}
+
+		//------------------------------------------------------------------ value controls
+
+		[Fact]
+		public void AValueBarShowsItsValueInItsFormatFillAndColourCountingUpToIt()
+		{
+			Fresh();
+			var bar = Value<ValueBarColorControl>("{0}/{1}", out TextMeshProUGUI text);
+			Image fill = Ui.Add<Image>(bar.gameObject, "Fill");
+			Image back = Ui.Add<Image>(bar.gameObject, "Back");
+			Ui.Set(bar, "_ImageTarget", fill);
+			Ui.Set(bar, "_ImageBackTarget", back);
+			Ui.Set(bar, "m_countTime", 0.5f);
+			bar.gameObject.SetActive(true);
+			PlayerLoop.RunFrames(1);
+
+			bar.Set(60, 120);
+			Assert.Equal("0/120", text.text);
+			PlayerLoop.RunSeconds(0.25f);
+			Assert.InRange(int.Parse(text.text.Split('/')[0]), 20, 40);
+			PlayerLoop.RunSeconds(0.5f);
+			Assert.Equal("60/120", text.text);
+			Assert.Equal(0.5f, fill.fillAmount, 3);
+			Assert.Equal(bar.colorNow, fill.color);
+			Assert.Equal(bar.colorBack, back.color);
+
+			// Low: the back turns to its warning colour. Full: the bar takes its full colour.
+			bar.Set(20, 120);
+			bar.SkipCount();
+			Assert.Equal(bar.colorBackMin, back.color);
+			bar.Set(120, 120);
+			bar.SkipCount();
+			Assert.Equal("120/120", text.text);
+			Assert.Equal(bar.colorMax, fill.color);
+		}
+
+		[Theory]
+		[InlineData(150, 0, 100, false, "100/100")]   // past the max: the max
+		[InlineData(-5, 0, 100, false, "0/100")]      // under the min: the min
+		[InlineData(150, 0, 0, false, "150/0")]       // no max (0): not bounded
+		[InlineData(4, 0, 9, true, "5/10")]           // numbered from 1
+		public void AValueIsShownWithinItsLimitsAsItsControlSays(double value, double min, double max, bool plusOne, string shown)
+		{
+			Fresh();
+			var v = Value<ValueSetControl>("{0}/{1}", out TextMeshProUGUI text);
+			Ui.Set(v, "plusOne", plusOne);
+			v.gameObject.SetActive(true);
+			v.min1 = min;
+			v.Set(value, max);
+			Assert.Equal(shown, text.text);
+		}
+
+		[Fact]
+		public void TheColourClassAndIconAreChosenByTheValue()
+		{
+			Fresh();
+			var signed = Value<ValueSetColorControl>("<c>{0}</c>", out TextMeshProUGUI text);
+			signed.gameObject.SetActive(true);
+			signed.min1 = -100;
+			signed.Set(5, 100);
+			Assert.Equal("<color=#0000FFFF>5</color>", text.text);
+			signed.value1 = 0;
+			Assert.Equal("<color=#FFFFFFFF>0</color>", text.text);
+			signed.value1 = -3;
+			Assert.Equal("<color=#FF0000FF>-3</color>", text.text);
+
+			var rank = Value<ValueClassControl>("{0}", out TextMeshProUGUI rankText);
+			Ui.Set(rank, "m_ClassName", new List<string> { "S", "A", "B" });
+			Ui.Set(rank, "m_ClassNum", new List<int> { 1000, 500, 100 });
+			Ui.Set(rank, "m_ClassColor", new List<Color> { Color.yellow, Color.white, Color.red });
+			rank.gameObject.SetActive(true);
+			var shown = new List<string>();
+			foreach (int score in new[] { 50, 300, 700, 2000 })
+			{
+				rank.value1 = score;
+				shown.Add(rankText.text + ":" + (rankText.color == Color.red ? "red" : rankText.color == Color.yellow ? "yellow" : "white"));
+			}
+			Assert.Equal(new[] { "B:red", "A:white", "S:yellow", ":white" }, shown);
+
+			// A toggle's icon: the sprite for its state, swapped by its button.
+			GameObject g = Ui.Root("Toggle");
+			ButtonExpander button = Ui.Button(g, "Button");
+			Image icon = Ui.Add<Image>(g, "Button/Icon");
+			button.SetControlComponents();
+			var toggle = g.AddComponent<ValueToggleIconControl>();
+			Sprite on = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero), off = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
+			Ui.Set(toggle, "_toggle", button);
+			Ui.Set(toggle, "_enableicon", on);
+			Ui.Set(toggle, "_disableicon", off);
+			g.SetActive(true);
+			PlayerLoop.RunFrames(1);
+			Assert.Same(off, icon.sprite);
+			Ui.Click(button);
+			Assert.Same(on, icon.sprite);
+			Assert.True(toggle.enable);
 		}
 	}
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
 			if (v is Object o) { return map.TryGetValue(o, out object m) ? m : o; }
 			Type vt = v.GetType();
 			if (vt.IsPrimitive || vt.IsEnum || v is string || vt.IsValueType) { return v; }
-			if (v is Events.UnityEventBase) { return fresh ?? Activator.CreateInstance(vt); }
+			if (v is Events.UnityEventBase) { return Events.UnityEventBase.CopyPersistent((Events.UnityEventBase)v, (Events.UnityEventBase)(fresh ?? Activator.CreateInstance(vt)), map); }
 			if (v is Array arr)
 			{
 				Array n = Array.CreateInstance(vt.GetElementType(), arr.Length);

@@ -1,6 +1,6 @@
 // Part of the plain Unity stand-in (not Unity's code): the listeners a scene file sets on an event (persistent
 // listeners), as the editor's UnityEventTools adds them. They count in GetPersistentEventCount and stay through
-// RemoveAllListeners.
+// RemoveAllListeners; Instantiate copies them, pointed at the clone where their target was cloned.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -11,6 +11,16 @@ namespace UnityEngine.Events
 	{
 		internal readonly List<Delegate> m_Persistent = new List<Delegate>();
 		internal void AddPersistent(Delegate d) { m_Persistent.Add(d); Add(d); }
+
+		internal static object CopyPersistent(UnityEventBase from, UnityEventBase to, Dictionary<object, object> map)
+		{
+			foreach (Delegate d in from.m_Persistent)
+			{
+				object target = d.Target != null && map.TryGetValue(d.Target, out object m) ? m : d.Target;
+				to.AddPersistent(ReferenceEquals(target, d.Target) ? d : Delegate.CreateDelegate(d.GetType(), target, d.Method));
+			}
+			return to;
+		}
 	}
 }
 

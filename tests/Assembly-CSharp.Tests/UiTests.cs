@@ -251,5 +251,141 @@ namespace GameTests
 			Assert.Same(on, icon.sprite);
 			Assert.True(toggle.enable);
 		}
+	
+
+		//------------------------------------------------------------------ lists
+
+		/// <summary>
+		/// A row template as a list scene holds it (the mission-log row: InfomationClearHandler, a button), active under an
+		/// inactive holder; clicking a row tells the receiver which data row it shows.
+		/// </summary>
+		static GameObject Row(UnityEngine.Events.UnityAction<ButtonEventData> chosen)
+		{
+			GameObject holder = Ui.Root("Templates");
+			GameObject row = Ui.Node(holder, "Row");
+			row.GetComponent<RectTransform>().sizeDelta = new Vector2(300, 40);
+			Ui.Button(holder, "Row", chosen);
+			foreach (string s in new[] { "rank", "name", "diff", "rate", "rank2" })
+			{
+				Ui.Text(row, "panel/" + s);
+			}
+			row.AddComponent<InfomationClearHandler>().SetControlComponents();
+			return row;
+		}
+
+		static List<object> Missions(int n)
+		{
+			return Enumerable.Range(0, n).Select(i => (object)new MissionInfo { name = "M" + i, rank = "GFEDCBAS".Substring(i % 8, 1) }).ToList();
+		}
+
+		static string[] Shown(IEnumerable<GameObject> rows)
+		{
+			return rows.Select(r => r.transform.Find("panel").gameObject.activeSelf ? r.transform.Find("panel/name").GetComponent<TextMeshProUGUI>().text : "-").ToArray();
+		}
+
+		/// <summary>The mission-log list (SimpleListBaseExpander, 1 x 3 rows) with its slider, holding data.</summary>
+		static SimpleListBaseExpander BaseList(int data, List<int> chosen)
+		{
+			GameObject row = Row(e => chosen.Add(e.selectTarget.GetComponent<SimpleListBaseExpanderReciever>().listIndex));
+			GameObject g = Ui.Root("List");
+			var list = g.AddComponent<SimpleListBaseExpander>();
+			Ui.Set(list, "_Prefab", row);
+			Ui.Set(list, "_ListCounts", new Vector2(1, 3));
+			Ui.Set(list, "_slider", Ui.Add<Slider>(g, "Slider"));
+			Ui.Set(list, "_downAw", Ui.Node(g, "Down").GetComponent<RectTransform>());
+			g.SetActive(true);
+			PlayerLoop.RunFrames(1);
+			list.SetDatas(Missions(data), true);
+			return list;
+		}
+
+		static void Wheel(Component list, float y)
+		{
+			ExecuteEvents.Execute(list.gameObject, new PointerEventData(EventSystem.current) { scrollDelta = new Vector2(0, y) }, ExecuteEvents.scrollHandler);
+		}
+
+		[Fact]
+		public void AListBuildsItsRowsFromItsDataPagesAndTellsWhichRowWasChosen()
+		{
+			Fresh();
+			var chosen = new List<int>();
+			SimpleListBaseExpander list = BaseList(5, chosen);
+			Assert.Equal(3, list.buff.Length);
+			Assert.Equal(new[] { "M0", "M1", "M2" }, Shown(list.buff));
+			Assert.Equal("F", list.buff[1].transform.Find("panel/rank").GetComponent<TextMeshProUGUI>().text);
+
+			Wheel(list, -1);
+			Assert.Equal(new[] { "M1", "M2", "M3" }, Shown(list.buff));
+			Ui.Click(list.buff[2]);
+			Assert.Equal(new[] { 3 }, chosen);
+		}
+
+		[Fact]
+		public void AnEmptyListShowsNoRowsAndPagingStopsAtBothEnds()
+		{
+			Fresh();
+			SimpleListBaseExpander list = BaseList(0, new List<int>());
+			Assert.Equal(new[] { "-", "-", "-" }, Shown(list.buff));
+			Wheel(list, -1);
+			Assert.Equal(0, list.viewLine);
+			Assert.False(list.transform.Find("Down").gameObject.activeSelf);
+
+			// Fewer rows of data than rows: the rest are empty. More: paging stops at the last line and at the first.
+			list.SetDatas(Missions(2), true);
+			Assert.Equal(new[] { "M0", "M1", "-" }, Shown(list.buff));
+			list.SetDatas(Missions(5), true);
+			for (int i = 0; i < 4; i++)
+			{
+				Wheel(list, -1);
+			}
+			Assert.Equal(new[] { "M2", "M3", "M4" }, Shown(list.buff));
+			Assert.True(list.IsEnd);
+			Assert.False(list.transform.Find("Down").gameObject.activeSelf);
+			for (int i = 0; i < 4; i++)
+			{
+				Wheel(list, 1);
+			}
+			Assert.Equal(new[] { "M0", "M1", "M2" }, Shown(list.buff));
+			Assert.True(list.transform.Find("Down").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void TheSimpleListMovesItsSelectionWithTheKeysAndItsTransitionPages()
+		{
+			EventSystem events = Fresh();
+			var chosen = new List<int>();
+			GameObject row = Row(null);
+			GameObject g = Ui.Root("List");
+			var selected = g.AddComponent<SelectedEventExpander>();
+			var list = g.AddComponent<SimpleListExpander>();
+			Ui.Set(list, "_selectedEventExpander", selected);
+			Ui.Set(list, "_Prefab", row);
+			Ui.Set(list, "_ListCounts", new Vector2(1, 3));
+			Ui.Set(list, "_slider", Ui.Add<Slider>(g, "Slider"));
+			Ui.Persist(selected.OnSelectEvent, list.OnSelectReciever);
+			Ui.Persist(Ui.Get<ExpanderButtonEvent>(list, "m_OnSelect"), e => chosen.Add(e.selectTarget.GetComponent<SimpleListExpanderReciever>().listIndex));
+			g.SetActive(true);
+			PlayerLoop.RunFrames(1);
+			list.SetDatas(Missions(5), true);
+			Assert.Equal(new[] { "M0", "M1", "M2" }, Shown(list.buff));
+
+			events.SetSelectedGameObject(list.buff[0]);
+			Input.Tap(KeyCode.DownArrow);
+			PlayerLoop.RunFrames(2);
+			Input.Tap(KeyCode.DownArrow);
+			PlayerLoop.RunFrames(2);
+			Assert.Same(list.buff[2], events.currentSelectedGameObject);
+			Assert.Equal(new[] { 0, 1, 2 }, chosen.Distinct());
+			Assert.Equal(2, list.viewCount);
+			Assert.Equal("M2", ((MissionInfo)list.ListData).name);
+
+			// Down past the last row: the transition below the rows pages the list one line.
+			Input.Tap(KeyCode.DownArrow);
+			PlayerLoop.RunFrames(2);
+			Assert.Equal("targetDown", events.currentSelectedGameObject.name);
+			Assert.Equal(new[] { "M1", "M2", "M3" }, Shown(list.buff));
+			Assert.Equal(1, list.viewLine);
+		}
+
 	}
 }

@@ -387,5 +387,147 @@ namespace GameTests
 			Assert.Equal(1, list.viewLine);
 		}
 
+	
+
+		//------------------------------------------------------------------ buttons, toggles, tabs, sliders, drag and drop
+
+		[Fact]
+		public void AButtonCallsItsEventsOnClickSubmitSelectAndEnterAndNotWhenDisabled()
+		{
+			EventSystem events = Fresh();
+			GameObject g = Ui.Root("Menu");
+			var calls = new List<string>();
+			ButtonExpander b = Ui.Button(g, "Button", e => calls.Add("click " + e.buttonIndex), 4);
+			Ui.Persist(b.OnSelectEvent, e => calls.Add("select " + e.buttonIndex));
+			Ui.Persist(b.OnEnterEvent, e => calls.Add("enter " + e.buttonIndex));
+			g.SetActive(true);
+			PlayerLoop.RunFrames(1);
+
+			Ui.Click(b);
+			events.SetSelectedGameObject(b.gameObject);
+			Input.Tap(KeyCode.Return);
+			PlayerLoop.RunFrames(2);
+			ExecuteEvents.Execute(b.gameObject, Ui.Pointer(), ExecuteEvents.pointerEnterHandler);
+			Assert.Equal(new[] { "click 4", "select 4", "click 4", "enter 4" }, calls);
+
+			calls.Clear();
+			b.interactable = false;
+			Ui.Click(b);
+			b.interactable = true;
+			b.enableClick = false;
+			Ui.Click(b);
+			Assert.Empty(calls);
+		}
+
+		[Fact]
+		public void TogglesTabsAndSlidersCallTheirEventsWithTheirChoice()
+		{
+			Fresh();
+			GameObject g = Ui.Root("Panel");
+			var calls = new List<string>();
+
+			// Toggles in a group: the one clicked is on, the others off; the one on takes no click.
+			var group = Ui.Add<ToggleGroup>(g, "Toggles");
+			var toggles = new List<ToggleExpander>();
+			for (int i = 0; i < 3; i++)
+			{
+				var t = Ui.Add<Toggle>(g, "Toggles/T" + i);
+				t.group = group;
+				var x = Ui.Add<ToggleExpander>(g, "Toggles/T" + i);
+				x.SetControlComponents();
+				x.buttonIndex = i;
+				Ui.Persist(x.onClick, e => calls.Add("toggle " + e.buttonIndex));
+				toggles.Add(x);
+			}
+			toggles[0].isOn = true;
+
+			// Tabs: the page clicked is checked and told.
+			var tabs = g.AddComponent<ValueTabControl>();
+			var tabButtons = Enumerable.Range(0, 3).Select(i => Ui.Button(g, "Tabs/Tab" + i, null, i)).ToArray();
+			foreach (ButtonExpander t in tabButtons)
+			{
+				Ui.Node(t.gameObject, "Check");
+				t.SetControlComponents();
+			}
+			Ui.Set(tabs, "_buttons", tabButtons);
+			Ui.Persist(Ui.Get<ValueTabControl.ControlEvent>(tabs, "_OnDrawEvent"), n => calls.Add("tab " + n));
+
+			// A slider selector: its value and name go to the handler, its help shows on pointing.
+			var slider = Ui.Add<Slider>(g, "Speed/Slider");
+			var expander = Ui.Add<SliderExpander>(g, "Speed/Slider");
+			expander.SetControlComponents();
+			var selector = Ui.Add<SliderSelector>(g, "Speed");
+			var help = Ui.Add<TextMeshProUGUI>(g, "Help");
+			Ui.Set(selector, "_sliderButton", expander);
+			Ui.Set(selector, "_HelpText", help);
+			selector.HelpMess = "Text speed";
+			Ui.Persist(slider.onValueChanged, selector.OnChanged);
+			Ui.Persist(Ui.Get<ButtonSelectorEvent>(selector, "_OnChanged"), (n, v) => calls.Add(n + " " + v));
+
+			g.SetActive(true);
+			PlayerLoop.RunFrames(2);
+			Ui.Click(toggles[2]);
+			PlayerLoop.RunFrames(1);
+			Ui.Click(toggles[2]);
+			Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.isOn));
+
+			Ui.Click(tabButtons[1]);
+			Assert.Equal(1, tabs.page);
+			Assert.Equal(new[] { false, true, false }, tabButtons.Select(t => t.CheckTarget.activeSelf));
+
+			slider.value = 0.75f;
+			ExecuteEvents.Execute(selector.gameObject, Ui.Pointer(), ExecuteEvents.pointerEnterHandler);
+			Assert.Equal("Text speed", help.text);
+			Assert.Equal(new[] { "toggle 2", "tab 1", "Speed 0.75" }, calls);
+		}
+
+		[Fact]
+		public void DragAndDropMovesAnItemToItsReceiverOnlyWhenItTakesThatKind()
+		{
+			Fresh();
+			GameObject canvas = Ui.Root("Canvas");
+			canvas.AddComponent<Canvas>();
+			canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 720);
+			GameObject item = Ui.Node(canvas, "Slot/Item");
+			item.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+			item.GetComponent<RectTransform>().anchoredPosition = new Vector2(10, 20);
+			var data = item.AddComponent<ExpanderData>();
+			data.Set("sword");
+			var drag = item.AddComponent<DrugExpander>();
+			drag.id = "item";
+			Ui.Set(drag, "_DrugTarget", item);
+			Ui.Set(drag, "_DrugingTarget", canvas.GetComponent<Canvas>());
+			Ui.Set(drag, "_expanderData", data);
+			var dropped = new List<string>();
+			DropReciever Box(string name, string id)
+			{
+				var box = Ui.Add<DropReciever>(canvas, name);
+				box.id = id;
+				Ui.Persist(Ui.Get<ExpanderButtonEvent>(box, "m_OnDrop"), e => dropped.Add(e.selectTarget.name + " <- " + e.selectTargetDrop.name + " " + e.expanderData[1].Data));
+				return box;
+			}
+			DropReciever bag = Box("Bag", "item"), party = Box("Party", "unit");
+			canvas.SetActive(true);
+			PlayerLoop.RunFrames(1);
+
+			foreach (DropReciever target in new[] { party, bag })
+			{
+				PointerEventData p = Ui.Pointer();
+				p.pointerDrag = item;
+				p.pressPosition = p.position = new Vector2(item.transform.position.x, item.transform.position.y);
+				ExecuteEvents.Execute(item, p, ExecuteEvents.beginDragHandler);
+				float x = item.transform.position.x;
+				p.position += new Vector2(300, 200);
+				ExecuteEvents.Execute(item, p, ExecuteEvents.dragHandler);
+				Assert.Same(canvas.transform, item.transform.parent);
+				Assert.True(item.transform.position.x > x);
+				ExecuteEvents.Execute(target.gameObject, p, ExecuteEvents.dropHandler);
+				ExecuteEvents.Execute(item, p, ExecuteEvents.endDragHandler);
+				Assert.Equal("Slot", item.transform.parent.name);
+				Assert.Equal(new Vector2(10, 20), item.GetComponent<RectTransform>().anchoredPosition);
+			}
+			Assert.Equal(new[] { "Bag <- Item sword" }, dropped);
+		}
+
 	}
 }

@@ -47,6 +47,7 @@ public class UnitData : DataSetBase
 	public UnitData (UnitDataSet uds, int idx) {
 		Init ();
 		_index = idx;
+		_dominion = (uds.type == DataSetDef.STR_UNITDATASET_TYPE[3]) ? (int)UNIT_DOMINION.ENEMY : DataSetDef.PLYER_DOMINION;
 		UpdateSet (uds);
 		_unique = uds.name;
 		_levelData = new LevelData (uds.rank, 0, uds.growth);
@@ -114,7 +115,11 @@ public class UnitData : DataSetBase
 		_equips = DataSetDef.ListClassCopy (dat.equips);
 		_titles = DataSetDef.ListCopy (dat.titles);
 		_ranking = new RankingData (dat.ranking);
-		_skills = new SkillConfig.SkillDataControl (dat.skills);
+		// スキルは id と威力から作り直す (SkillBase の複製は戦闘中の参照まで複製するため)
+		_skills = new SkillConfig.SkillDataControl ();
+		foreach (SkillConfig.SkillBase sb in dat.skills.skills.skill) {
+			_skills.AddSkillsId (sb.id, sb.power);
+		}
 	}
 
 	/// <summary>

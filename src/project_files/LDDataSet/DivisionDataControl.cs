@@ -166,7 +166,7 @@ namespace DataSet
 
 		public void BackUpDivsSetAll()
 		{
-			for (int i = 0; i < DataSetDef.DIVISIONDATASET_UNITS; i++) {
+			for (int i = 0; i < player.Count; i++) {
 				BackUpDivsSet (i);
 			}
 		}

@@ -1,12 +1,13 @@
 // Stand-in for the Unity engine (Vector2, Vector3, Vector4 and the int vectors): not Unity's code; real vector maths.
 using System;
+using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
-	[Serializable]
+	[Serializable, DataContract]
 	public partial struct Vector2 : IEquatable<Vector2>
 	{
-		public float x, y;
+		[DataMember] public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public float this[int i] { get { return i == 0 ? x : (i == 1 ? y : throw new IndexOutOfRangeException()); } set { if (i == 0) { x = value; } else if (i == 1) { y = value; } else { throw new IndexOutOfRangeException(); } } }
@@ -63,10 +64,10 @@ namespace UnityEngine
 		public string ToString(string format) { return "(" + x.ToString(format) + ", " + y.ToString(format) + ")"; }
 	}
 
-	[Serializable]
+	[Serializable, DataContract]
 	public partial struct Vector3 : IEquatable<Vector3>
 	{
-		public float x, y, z;
+		[DataMember] public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 

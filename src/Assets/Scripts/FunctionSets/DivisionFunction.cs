@@ -103,7 +103,7 @@ namespace FunctionSets
 		{
 			int[] result = new int[3];
 			for (int j = 0; j < dv.unit.Count; j++) {
-				if (!dv.CheckUnits (j)) {
+				if (!dv.CheckUnit (j)) {
 					continue;
 				}
 				if (dv.unit [j].unitDatas.pay > -1 && dv.unit [j].unitDatas.pay <= 3) {

@@ -84,7 +84,8 @@ public static class ExtraConstants
 	//=====================================================================
 	// 拠点・内政 [難易度][カテゴリ:農業,魔術,工業,商業,医療,軍事]
 	//=====================================================================
-	public static readonly int[] BASEINFO_RANKLIMIT = { 10, 10, 8, 6, 5 };
+	/// <summary> 内政ランクの上限 (BaseInfo.rankLimit: 難易度の上限に届いたランクは [4] の上限で抑える) </summary>
+	public static readonly int[] BASEINFO_RANKLIMIT = { 10, 10, 10, 10, 10 };
 	public static readonly int COEF_BASEINFO_NEXT = 100;
 	public static readonly float[][] COEFF_CITY =
 	{
@@ -239,7 +240,8 @@ public static class ExtraConstants
 	public static readonly List<string> ITEM_USESKILL_HP = new List<string>() { "SB001" };
 	public static readonly List<string> ITEM_USESKILL_MP = new List<string>() { "SB002" };
 	public static readonly List<string> ITEM_USESKILL = new List<string>() { "SB001", "SB002", "SB003" };
-	public static readonly List<string> ITEM_CHECKSKILL = new List<string>() { "SB001", "SB002", "SB003" };
+	/// <summary> 対象の生死を問わないスキル (蘇生) </summary>
+	public static readonly List<string> ITEM_CHECKSKILL = new List<string>() { "SB003" };
 	/// <summary> 持っていると能力値が上がるアイテム {アイテムID, 加算値, ...} [耐性(STR_RESIST)] / [属性(STR_ATTRIBUTE)] </summary>
 	public static readonly string[][] ADDVALUEITEM_RESIST =
 	{

@@ -132,6 +132,11 @@ public partial class UserDataSet
 		ReadMasterData();
 		UpdateDic();
 		unitData.UpdateSet();
+		// スキルはセーブされないので能力と一緒に作り直す
+		foreach (List<UnitData> list in new[] { unitData.player, unitData.soushin, unitData.equip })
+		{
+			list.ForEach(ud => ud.GetStatusRefresh(ud.dominion));
+		}
 	}
 
 	/// <summary>

@@ -243,7 +243,7 @@ namespace DataSet
             get
             {
                 
-                return new ItemDataSet();
+                return this.datas;
             }
         }
 
@@ -256,7 +256,7 @@ namespace DataSet
             }
             set
             {
-                _max = value;
+                number = value;
             }
         }
 
@@ -274,7 +274,7 @@ namespace DataSet
         {
             get
             {
-                return new EquipType();
+                return this.datas.equipType;
             }
         }
 

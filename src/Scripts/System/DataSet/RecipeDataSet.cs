@@ -10,9 +10,9 @@ namespace DataSet
 		// DATA PRE
 		const int CONST_INDEX =	1;
 		const int CONST_ID =	2;
-		const int CONST_NAME =	3;
-		const int CONST_OPENLEVEL =	4;
-		const int CONST_OPENITEM =	5;
+		const int CONST_NAME =	4;
+		const int CONST_OPENLEVEL =	5;
+		const int CONST_OPENITEM =	3;
 		const int CONST_OPENSCENARIO =	6;
 		const int CONST_OPEN =	7;
 		const int CONST_REQUIREITEM =	8;

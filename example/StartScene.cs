@@ -67,6 +67,8 @@ public static class StartScene
 	public static GameStarter Create()
 	{
 		Application.dataPath = FindAssets();
+		// the user's local data folder, where BinaryLoad.GetSavePath puts the saves, exists as on a player's machine
+		Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
 
 		EventSystem eventSystem = CreateEventSystem();
 		GameObject events = eventSystem.gameObject;

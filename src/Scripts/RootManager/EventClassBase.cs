@@ -70,11 +70,15 @@ namespace CoreSystem
 			{
 				e.Parameters[p.Key] = p.Value;
 			}
+			// 同じ式が全てのイベントクラスに渡る: このクラスに無い関数やパラメーターは null (何もしない)
 			e.EvaluateFunction += (fname, args) =>
 			{
-				object[] values = args.EvaluateParameters();
-				MethodInfo mi = FindMethod(fname, values.Length);
-				args.Result = mi == null ? null : Invoke(mi, Convert(mi.GetParameters(), values));
+				MethodInfo mi = FindMethod(fname, args.Parameters.Length);
+				args.Result = mi == null ? null : Invoke(mi, Convert(mi.GetParameters(), args.EvaluateParameters()));
+			};
+			e.EvaluateParameter += (pname, args) =>
+			{
+				args.Result = null;
 			};
 			object ret = e.Evaluate();
 			foreach (var p in e.Parameters)

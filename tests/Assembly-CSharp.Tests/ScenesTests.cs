@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CoreSystem;
+using CoreSystem.RootManager;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace GameTests
+{
+	/// <summary>
+	/// A scene's objects as the scene file would hold them: the object, its [SetComponent] children, the fields set.
+	/// </summary>
+	static class SceneObjects
+	{
+		public static void Set(object target, string field, object value)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(target, value); return; }
+			}
+			throw new MissingFieldException(target.GetType().Name, field);
+		}
+
+		public static object Get(object target, string field)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null) { return f.GetValue(target); }
+			}
+			throw new MissingFieldException(target.GetType().Name, field);
+		}
+
+		/// <summary>An inactive object holding the components, with the children their [SetComponent] paths name.</summary>
+		public static GameObject Build(string name, Transform parent, params Type[] components)
+		{
+			var go = new GameObject(name, typeof(RectTransform));
+			go.SetActive(false);
+			if (parent != null) { go.transform.SetParent(parent, false); }
+			foreach (Type t in components) { go.AddComponent(t); }
+			Wire(go);
+			return go;
+		}
+
+		/// <summary>Sets the empty [SetComponent] fields of every component under the object (making the named children),
+		/// then lets the expanders take their parts (SetControlComponents).</summary>
+		public static void Wire(GameObject go)
+		{
+			for (int pass = 0; pass < 8; pass++)
+			{
+				bool added = false;
+				foreach (CoreSystem.Expander.ButtonExpander b in go.GetComponentsInChildren<CoreSystem.Expander.ButtonExpander>(true))
+				{
+					// a button as the UI makes it: its label, icon and check mark
+					if (b.transform.Find("Text") != null) { continue; }
+					Set(b, "m_MLabelTarget", Path(b.transform, "Text").gameObject.AddComponent<TMPro.TextMeshProUGUI>());
+					Set(b, "m_IconTarget", Path(b.transform, "Icon").gameObject.AddComponent<UnityEngine.UI.Image>());
+					Set(b, "m_CheckTarget", Path(b.transform, "Check").gameObject);
+				}
+				foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
+				{
+					// the UI controls' own parts (their texts, images and sliders); the sort and count controls are buttons
+					if (mb.GetType().Namespace != "CoreSystem.Expander" || mb is CoreSystem.Expander.ButtonExpander) { continue; }
+					if ((mb is CoreSystem.Expander.ValueSortUpControl || mb is CoreSystem.Expander.ValueCountUpControl) && mb.GetComponent<CoreSystem.Expander.ButtonExpander>() == null)
+					{
+						mb.gameObject.AddComponent<CoreSystem.Expander.ButtonExpander>();
+						added = true;
+					}
+					for (Type type = mb.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+					{
+						foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						{
+							if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(mb) as UnityEngine.Object) { continue; }
+							if (f.FieldType == typeof(TMPro.TextMeshProUGUI) || f.FieldType == typeof(UnityEngine.UI.Image) || f.FieldType == typeof(UnityEngine.UI.Slider))
+							{
+								f.SetValue(mb, Path(mb.transform, f.Name.TrimStart('_')).gameObject.AddComponent(f.FieldType));
+							}
+						}
+					}
+				}
+				foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) { added |= Fill(mb); }
+				if (!added) { break; }
+			}
+			foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				if (!(mb is CoreMonoBehaviour)) { mb.GetType().GetMethod("SetControlComponents", Type.EmptyTypes)?.Invoke(mb, null); }
+			}
+		}
+
+		/// <summary>An image table asset ([SetAsset]) as the project holds it: 16 entries each (no art: the images are none).</summary>
+		public static ScriptableObject Asset(Type type)
+		{
+			ScriptableObject so = ScriptableObject.CreateInstance(type);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!f.FieldType.IsArray) { continue; }
+				Array a = Array.CreateInstance(f.FieldType.GetElementType(), 16);
+				if (f.FieldType.GetElementType() == typeof(string)) { for (int i = 0; i < 16; i++) { a.SetValue(string.Empty, i); } }
+				f.SetValue(so, a);
+			}
+			return so;
+		}
+
+		static bool Fill(MonoBehaviour c)
+		{
+			bool added = false;
+			for (Type type = c.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetCustomAttribute<SetAssetAttribute>() != null && typeof(ScriptableObject).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
+					{
+						f.SetValue(c, Asset(f.FieldType));
+					}
+					var attr = f.GetCustomAttribute<SetComponentAttribute>();
+					if (attr == null) { continue; }
+					bool array = f.FieldType.IsArray;
+					Type ft = array ? f.FieldType.GetElementType() : f.FieldType;
+					int count = array ? attr.count : 1;
+					Array values = array ? f.GetValue(c) as Array : null;
+					if (array && (values == null || values.Length < count)) { values = Array.CreateInstance(ft, count); f.SetValue(c, values); }
+					for (int i = 0; i < count; i++)
+					{
+						object current = array ? values.GetValue(i) : f.GetValue(c);
+						if (current is UnityEngine.Object o && o) { continue; }
+						Transform t = Path(c.transform, string.Format(attr.path, i));
+						object value = null;
+						if (ft == typeof(GameObject)) { value = t.gameObject; }
+						else if (typeof(Component).IsAssignableFrom(ft) || ft.IsInterface)
+						{
+							value = t.GetComponent(ft);
+							if (value == null && !ft.IsAbstract && !ft.IsInterface) { value = t.gameObject.AddComponent(ft); added = true; }
+						}
+						if (value == null) { continue; }
+						if (array) { values.SetValue(value, i); } else { f.SetValue(c, value); }
+					}
+				}
+			}
+			return added;
+		}
+
+		static Transform Path(Transform root, string path)
+		{
+			if (string.IsNullOrEmpty(path) || path == "this" || path == ".") { return root; }
+			if (path.StartsWith("./")) { path = path.Substring(2); }
+			Transform t = root;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = t.Find(part);
+				if (next == null) { next = new GameObject(part, typeof(RectTransform)).transform; next.SetParent(t, false); }
+				t = next;
+			}
+			return t;
+		}
+	}
+
+	/// <summary>
+	/// The scene's "CoreSystem" (GameStarter, CoreModalControl, its FrontCanvas) in the node's scene, and the errors logged.
+	/// </summary>
+	sealed class SceneRun : IDisposable
+	{
+		public readonly List<string> Errors = new List<string>();
+		public CoreModalControl Modal;
+
+		/// <summary>A new game's data, at the node (the title when none is named), its scene loaded.</summary>
+		public SceneRun(string node = null)
+		{
+			TestEnvironment.NewGame();
+			if (node == null) { RootManager.GoToTitle(); } else { RootManager.GoToNode(node, "rootnode"); }
+			PlayerLoop.RunFrames(5);
+			Application.logMessageReceived += Log;
+		}
+
+		void Log(string message, string stack, LogType type)
+		{
+			if (type == LogType.Exception || type == LogType.Error) { Errors.Add(message); }
+		}
+
+		/// <summary>
+		/// The scene's objects awake in the same frame as its "CoreSystem" (GameStarter, CoreModalControl, the FrontCanvas
+		/// and the Dialog it holds), as when the scene loads. GameStarter starts first (its execution order) and
+		/// CoreModalControl holds back the controls that wait for it (IModalStartDelay), as its Awake does.
+		/// </summary>
+		public CoreModalControl Start(params GameObject[] sceneObjects)
+		{
+			Modal = StartScene.CreateSceneCoreSystem();
+			SceneObjects.Build("FrontCanvas", Modal.transform, typeof(FrontView)).SetActive(true);
+			SceneObjects.Build("Dialog", Modal.transform, typeof(CanvasGroup), typeof(DialogControl)).SetActive(true);
+			SceneObjects.Build("InformationCutin", Modal.transform, typeof(InformationCutinControl)).SetActive(true);
+			foreach (GameObject go in sceneObjects) { go.SetActive(true); }
+			Modal.EnabledDelayList(false);
+			return Modal;
+		}
+
+		/// <summary>Starts the scene and runs until the control is the open modal.</summary>
+		public T Open<T>(GameObject go, params GameObject[] others) where T : ControlBase
+		{
+			Start(others.Prepend(go).ToArray());
+			T control = go.GetComponent<T>();
+			Assert.True(RunUntil(() => Modal.IsStandby && Modal.avtiveGameObject == go && control.IsShow), string.Join("\n", Errors));
+			return control;
+		}
+
+		public DialogControl Dialog { get { return Modal.transform.Find("Dialog").GetComponent<DialogControl>(); } }
+
+		public bool RunUntil(Func<bool> done, int frames = 900) { return PlayerLoop.RunUntil(done, frames); }
+
+		public void Dispose() { Application.logMessageReceived -= Log; }
+	}
+
+	public class TitleTests
+	{
+		static GameObject TitleObjects()
+		{
+			GameObject title = SceneObjects.Build("Title", null, typeof(TitleScene.TitleView), typeof(TitleScene.TitleControl));
+			SceneObjects.Set(title.GetComponent<TitleScene.TitleView>(), "_Char", new UnityEngine.UI.Image[0]);
+			title.transform.Find("TitleCanvas/Title_Panel/Panel").gameObject.AddComponent<CanvasGroup>();
+			return title;
+		}
+
+		/// <summary>The screen a scene loaded additively holds (its root object carries the scene's name).</summary>
+		static readonly Dictionary<string, Type> Screens = new Dictionary<string, Type>
+		{
+			{ "SaveloadScene", typeof(SaveLoadControl) },
+			{ "OptionScene", typeof(OptionControl) },
+		};
+
+		[Theory]
+		[InlineData("OnStart", "start", "AdvViews")]
+		[InlineData("OnSceneRecollection", "special", "ExtraScene")]
+		[InlineData("OnLoadShow", "title", "SaveloadScene")]
+		[InlineData("OnOptionShow", "title", "OptionScene")]
+		public void TitleButtonsLeadToTheirNodeOrScreen(string button, string node, string scene)
+		{
+			GameObject screen = null;
+			Action<Scene, LoadSceneMode> loaded = (sc, mode) =>
+			{
+				if (mode == LoadSceneMode.Additive && Screens.ContainsKey(sc.name))
+				{
+					screen = SceneObjects.Build(sc.name, null, typeof(CanvasGroup), Screens[sc.name]);
+					screen.SetActive(true);
+				}
+			};
+			using (var run = new SceneRun())
+			{
+				SaveLoadControl.isLoad = false;
+				OptionControl.isLoad = false;
+				GameDataSaveSet.Instance.advDataControlUser.RecollectionMode = false;
+				TitleScene.TitleControl title = run.Open<TitleScene.TitleControl>(TitleObjects());
+				run.Modal.gameObject.AddComponent<SaveLoadMode>();
+				SceneManager.sceneLoaded += loaded;
+				try
+				{
+					typeof(TitleScene.TitleControl).GetMethod(button).Invoke(title, new object[] { null });
+					run.RunUntil(() => SceneManager.GetSceneByName(scene).isLoaded && run.Modal.IsStandby && (screen == null || run.Modal.avtiveGameObject == screen), 900);
+				}
+				finally { SceneManager.sceneLoaded -= loaded; }
+
+				Assert.Empty(run.Errors);
+				Assert.Equal(node, GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
+				Assert.True(SceneManager.GetSceneByName(scene).isLoaded);
+				Assert.Equal(button == "OnSceneRecollection", GameDataSaveSet.Instance.advDataControlUser.RecollectionMode);
+				if (Screens.ContainsKey(scene))
+				{
+					Assert.Equal(screen, run.Modal.avtiveGameObject);
+					Assert.Equal(new[] { screen, title.gameObject }, run.Modal.modalStack);
+				}
+				if (scene == "SaveloadScene")
+				{
+					Assert.Equal(SaveLoadControl.ModeType.Load, SceneObjects.Get(screen.GetComponent<SaveLoadControl>(), "_mode"));
+				}
+			}
+		}
+	}
+
+	public class HandoverTests
+	{
+		[Fact]
+		public void HandoverStartsTheNextGameWithTheClearedGameCarriedOver()
+		{
+			using (var run = new SceneRun())
+			{
+				UserDataSet.Save.gameData.clear = 1;
+				GameObject hand = SceneObjects.Build("Handover", null, typeof(TitleScene.TitleView), typeof(TitleScene.HandoverControl));
+				GameObject setting = SceneObjects.Build("SettingCanvas", null, typeof(GameSettingControl));
+				run.Start(hand, setting);
+				Assert.True(run.RunUntil(() => run.Modal.IsStandby && run.Modal.avtiveGameObject == setting));
+				Assert.Equal(new[] { setting, hand }, run.Modal.modalStack);
+
+				// a cleared game offers the take-over; take it and start
+				var control = setting.GetComponent<GameSettingControl>();
+				Assert.True(setting.transform.Find("Setting/takeOver/over1").gameObject.activeSelf);
+				control.OnTakeOver(new CoreSystem.Expander.ButtonEventData { buttonIndex = 1 });
+				control.OnInitStart(null);
+				Assert.True(run.RunUntil(() => run.Modal.IsStandby && run.Modal.avtiveGameObject == run.Dialog.gameObject));
+				run.Dialog.OnApply(null);
+
+				Assert.True(run.RunUntil(() => GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid == "start"), string.Join("\n", run.Errors));
+				Assert.Empty(run.Errors);
+				Assert.Equal(1, UserDataSet.Save.gameData.transfers);
+				Assert.Equal(1, UserDataSet.Save.gameData.clear);
+			}
+		}
+	}
+
+	public class ExtraTests
+	{
+		/// <summary>The extra scene: its control, the mode buttons and the CG, BGM, scenario and recollection pages.</summary>
+		static GameObject ExtraObjects()
+		{
+			GameObject extra = SceneObjects.Build("ExtraCanvas", null, typeof(ExtraScene.ExtraControl));
+			Transform t = extra.transform;
+			GameObject menu = SceneObjects.Build("menu", t, typeof(ExtraScene.ExtraButtonHandler));
+			GameObject cg = SceneObjects.Build("cg", t, typeof(ExtraScene.ExtraEventHandler), typeof(ExtraScene.ExtraCgHandler));
+			GameObject bgm = SceneObjects.Build("bgm", t, typeof(ExtraScene.ExtraBgmHandler));
+			GameObject all = SceneObjects.Build("all", t, typeof(ExtraScene.ExtraEventHandler), typeof(ExtraScene.ExtraAllHandler));
+			GameObject h = SceneObjects.Build("h", t, typeof(ExtraScene.ExtraEventHandler), typeof(ExtraScene.ExtraHHandler));
+			var buttons = menu.GetComponent<ExtraScene.ExtraButtonHandler>();
+			SceneObjects.Set(buttons, "_extraCg", cg.GetComponent<ExtraScene.ExtraCgHandler>());
+			SceneObjects.Set(buttons, "_extraBgm", bgm.GetComponent<ExtraScene.ExtraBgmHandler>());
+			SceneObjects.Set(buttons, "_extraAll", all.GetComponent<ExtraScene.ExtraAllHandler>());
+			SceneObjects.Set(buttons, "_extraH", h.GetComponent<ExtraScene.ExtraHHandler>());
+			SceneObjects.Set(extra.GetComponent<ExtraScene.ExtraControl>(), "_ExtraButton", buttons);
+			foreach (GameObject page in new[] { menu, cg, bgm, all, h }) { page.SetActive(true); }
+			return extra;
+		}
+
+		static T Field<T>(object o, string name) { return (T)SceneObjects.Get(o, name); }
+
+		[Fact]
+		public void ExtraListsTheUnlockedCgsBgmsAndScenesAndKeepsTheLockedShut()
+		{
+			using (var run = new SceneRun("Special"))
+			{
+				ExtraSceneDatas.Instance = null;
+				ExtraScene.ExtraControl.ResetScene();
+				Array.Clear(GameDatas.debugSwitch, 0, GameDatas.debugSwitch.Length);
+				var log = SystemDataSet.Save.advDataControl;
+				log.imageLog.Clear(); log.bgmLog.Clear(); log.scenarioLog.Clear();
+				log.SetImageLog("ev01_a");
+				log.SetBgmLog("td15_bgm01");
+				log.SetSceneLog("adv_sample");
+
+				GameObject extra = ExtraObjects();
+				run.Open<ExtraScene.ExtraControl>(extra);
+				Assert.Empty(run.Errors);
+
+				// CG page: ev01 seen (1 of 2 pictures), ev02 locked, the title picture always open
+				var items = Field<ExtraScene.ExtraCgButtonHandler[]>(extra.transform.Find("cg").GetComponent<ExtraScene.ExtraEventHandler>(), "_items");
+				var cgs = items.Take(3).Select(i => Field<CoreSystem.Expander.ExpanderData>(i, "_expanderData").Get<ExtraScene.ButtonDatas>()).ToArray();
+				Assert.Equal(new[] { true, false, true }, cgs.Select(d => d.view));
+				Assert.Equal(new[] { 1, 0, 0 }, cgs.Select(d => d.now));
+				Assert.Equal(new[] { true, false, true }, items.Take(3).Select(i => Field<CoreSystem.Expander.ButtonExpander>(i, "_buttons").interactable));
+				Assert.False(items[3].GetComponent<CoreSystem.Expander.ButtonExpander>().interactable);
+
+				// scenario page: the prologue played, the town scene not
+				var menu = extra.transform.Find("menu").GetComponent<ExtraScene.ExtraButtonHandler>();
+				menu.SetPages(new CoreSystem.Expander.ButtonEventData { buttonIndex = (int)ExtraScene.ExtraMode.ALL });
+				var scenes = Field<ExtraScene.ExtraCgButtonHandler[]>(extra.transform.Find("all").GetComponent<ExtraScene.ExtraEventHandler>(), "_items");
+				Assert.True(extra.transform.Find("all/panel").gameObject.activeSelf);
+				Assert.False(extra.transform.Find("cg/panel").gameObject.activeSelf);
+				Assert.Equal(new[] { true, false }, scenes.Take(2).Select(i => Field<CoreSystem.Expander.ButtonExpander>(i, "_buttons").interactable));
+
+				// BGM page: the first track heard and named, the second shut
+				menu.SetPages(new CoreSystem.Expander.ButtonEventData { buttonIndex = (int)ExtraScene.ExtraMode.BGM });
+				var bgm = extra.transform.Find("bgm").GetComponent<ExtraScene.ExtraBgmHandler>();
+				var tracks = Field<CoreSystem.Expander.ButtonExpander[]>(bgm, "_Tracks");
+				Assert.Equal(new[] { true, false }, tracks.Take(2).Select(b => b.interactable));
+				Assert.False(tracks[2].gameObject.activeSelf);
+				Assert.Equal("はじまり", Field<TMPro.TextMeshProUGUI>(bgm, "_TrackText").text);
+				bgm.ViewTrack(new CoreSystem.Expander.ButtonEventData { buttonIndex = 1 });
+				Assert.Equal(string.Empty, Field<TMPro.TextMeshProUGUI>(bgm, "_TrackText").text);
+
+				// a shut scenario does not play; a played one goes to its node again
+				var control = extra.GetComponent<ExtraScene.ExtraControl>();
+				Func<int, CoreSystem.Expander.ButtonEventData> click = i => new CoreSystem.Expander.ButtonEventData { expanderData = new[] { Field<CoreSystem.Expander.ExpanderData>(scenes[i], "_expanderData") } };
+				control.OnPlayShow(click(1));
+				PlayerLoop.RunFrames(30);
+				Assert.Equal("special", GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
+				control.OnPlayShow(click(0));
+				Assert.True(run.RunUntil(() => GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid == "start"));
+				Assert.Empty(run.Errors);
+			}
+		}
+	}
+}

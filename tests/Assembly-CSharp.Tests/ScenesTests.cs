@@ -64,8 +64,15 @@ namespace GameTests
 				}
 				foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
 				{
-					// the UI controls' own parts (their texts, images and sliders); the sort and count controls are buttons
+					// the UI controls' own parts (texts, images, sliders, buttons); the sort and count controls are buttons; a pages
+					// control has a page; a value list has its values
 					if (mb.GetType().Namespace != "CoreSystem.Expander" || mb is CoreSystem.Expander.ButtonExpander) { continue; }
+					if (mb is CoreSystem.Expander.ValuePagesControl && (int)Get(mb, "_max") == 0) { Set(mb, "_max", 1); }
+					if (mb is CoreSystem.Expander.ValueListControl values && values.Count == 0)
+					{
+						Set(values, "_block", Enumerable.Range(0, 6).Select(i => Path(values.transform, "block" + i).gameObject.AddComponent<CoreSystem.Expander.ValueControl>()).ToArray());
+						added = true;
+					}
 					if ((mb is CoreSystem.Expander.ValueSortUpControl || mb is CoreSystem.Expander.ValueCountUpControl) && mb.GetComponent<CoreSystem.Expander.ButtonExpander>() == null)
 					{
 						mb.gameObject.AddComponent<CoreSystem.Expander.ButtonExpander>();
@@ -76,10 +83,13 @@ namespace GameTests
 						foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						{
 							if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(mb) as UnityEngine.Object) { continue; }
-							if (f.FieldType == typeof(TMPro.TextMeshProUGUI) || f.FieldType == typeof(UnityEngine.UI.Image) || f.FieldType == typeof(UnityEngine.UI.Slider))
+							Type ft = f.FieldType;
+							if (ft == typeof(TMPro.TextMeshProUGUI) || ft == typeof(UnityEngine.UI.Image) || ft == typeof(UnityEngine.UI.Slider) || ft == typeof(CoreSystem.Expander.ButtonExpander))
 							{
-								f.SetValue(mb, Path(mb.transform, f.Name.TrimStart('_')).gameObject.AddComponent(f.FieldType));
+								f.SetValue(mb, Path(mb.transform, f.Name.TrimStart('_')).gameObject.AddComponent(ft));
+								added = true;
 							}
+							else if (ft == typeof(GameObject)) { f.SetValue(mb, Path(mb.transform, f.Name.TrimStart('_')).gameObject); }
 						}
 					}
 				}
@@ -90,6 +100,28 @@ namespace GameTests
 			{
 				if (!(mb is CoreMonoBehaviour)) { mb.GetType().GetMethod("SetControlComponents", Type.EmptyTypes)?.Invoke(mb, null); }
 			}
+		}
+
+		/// <summary>The blocks of a list (children of its "List", given to its ValueGameObjectListControl), awake.</summary>
+		public static GameObject[] Blocks(Transform list, int count, params Type[] components)
+		{
+			var blocks = new GameObject[count];
+			for (int i = 0; i < count; i++)
+			{
+				blocks[i] = Build("Block" + i, list.Find("List"), components);
+				blocks[i].SetActive(true);
+			}
+			Set(list.Find("List").GetComponent<CoreSystem.Expander.ValueGameObjectListControl>(), "_block", blocks);
+			return blocks;
+		}
+
+		/// <summary>An information panel (InfoHandlerBase) shows on its "panel".</summary>
+		public static T Info<T>(Transform t) where T : InfoHandlerBase
+		{
+			T info = t.GetComponent<T>();
+			Set(info, "_info", Path(t, "panel").gameObject);
+			Set(info, "_OnShow", true);
+			return info;
 		}
 
 		/// <summary>An image table asset ([SetAsset]) as the project holds it: 16 entries each (no art: the images are none).</summary>

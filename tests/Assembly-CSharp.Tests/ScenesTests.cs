@@ -420,4 +420,37 @@ namespace GameTests
 			}
 		}
 	}
+
+	public class JumpTests
+	{
+		[Theory]
+		[InlineData("Block1", "town", "")]
+		[InlineData("Block2", "town", "M0001")]
+		public void TheJumpSceneListsItsRoutesAndAButtonGoesToItsNodeWithItsMission(string block, string node, string mission)
+		{
+			using (var run = new SceneRun())
+			{
+				UserDataSet.Save.gameData.mission = string.Empty;
+				GameObject jump = SceneObjects.Build("JumpCanvas", null, typeof(DammyJumpControl));
+				GameObject panel = SceneObjects.Build("panel", jump.transform, typeof(DammyJumpHandler));
+				foreach (GameObject b in (GameObject[])SceneObjects.Get(panel.GetComponent<DammyJumpHandler>(), "buttons"))
+				{
+					// each route button with its label
+					b.AddComponent<UnityEngine.UI.Button>();
+					SceneObjects.Build("Text", b.transform, typeof(UnityEngine.UI.Text)).SetActive(true);
+				}
+				SceneObjects.Set(jump.GetComponent<DammyJumpControl>(), "_DammyJumpHandler", panel.GetComponent<DammyJumpHandler>());
+				run.Open<DammyJumpControl>(jump);
+
+				var buttons = (GameObject[])SceneObjects.Get(panel.GetComponent<DammyJumpHandler>(), "buttons");
+				Assert.Equal(new[] { "Block0", "Block1", "Block2" }, buttons.Where(b => b.activeSelf).Select(b => b.name));
+				Assert.Equal("町", buttons[1].transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+
+				buttons.Single(b => b.name == block).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+				Assert.True(run.RunUntil(() => GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid == node), string.Join("\n", run.Errors));
+				Assert.Equal(mission, UserDataSet.Save.gameData.mission);
+				Assert.Empty(run.Errors);
+			}
+		}
+	}
 }

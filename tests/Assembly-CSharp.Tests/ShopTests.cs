@@ -104,5 +104,28 @@ namespace GameTests
 				Assert.Empty(run.Errors);
 			}
 		}
+
+		[Fact]
+		public void APurchaseShortOfMaterialsIsRefusedThoughTheGoldIsThere()
+		{
+			using (var run = new SceneRun("Town"))
+			{
+				UserDataSet.Save.gameData.resource[0] = 500;
+				new ItemsJunctionFunction().AddItem("i6000", 1);
+				int potions = Count("i6001");
+				GameObject shop = ShopObjects();
+				run.Open<ShopControl>(shop);
+				shop.transform.Find("EventCanvas/itemList").GetComponent<ItemListHandler>().OnSetTab((int)ItemsJunction.FindType.use);
+				Click(Block(shop, "i6001"));
+
+				ButtonExpander done = shop.transform.Find("EventCanvas/controlpanel/done").GetComponent<ButtonExpander>();
+				Assert.False(done.interactable);
+				Click(done.gameObject);
+				Assert.Equal(500, UserDataSet.Save.gameData.resource[0]);
+				Assert.Equal(1, Count("i6000"));
+				Assert.Equal(potions, Count("i6001"));
+				Assert.Empty(run.Errors);
+			}
+		}
 	}
 }

@@ -384,6 +384,7 @@ namespace GameTests
 			SystemScenes.Open<CreateSaveLoadControl>();
 			OptionSaveSet.Save.currentUserPage = 0;
 			GameDataSaveSet.Instance.rootManagerSaveSet.SaveName = "Chapter1";
+			GameDataSaveSet.Instance.rootManagerSaveSet.SaveSubName = string.Empty;
 			UserDataSet.Save.gameData.progress = 23;
 			UserDataSet.Save.gameData.resource[0] = 4321;
 			int slot = OptionSaveSet.Save.GetSaveNumber(3);

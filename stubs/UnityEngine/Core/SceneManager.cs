@@ -32,6 +32,7 @@ namespace UnityEngine.SceneManagement
 	{
 		internal const string StartScene = "Start";
 		internal static readonly List<string> s_loaded = new List<string> { StartScene };
+		static readonly List<string> s_loading = new List<string>();	// queued loads: listed (not loaded) until the next frame, as in the engine
 		static readonly List<string> s_buildOrder = new List<string> { StartScene };
 		static string s_active = StartScene;
 
@@ -53,6 +54,7 @@ namespace UnityEngine.SceneManagement
 		{
 			s_loaded.Clear();
 			s_loaded.Add(StartScene);
+			s_loading.Clear();
 			s_active = StartScene;
 		}
 
@@ -68,7 +70,7 @@ namespace UnityEngine.SceneManagement
 			return true;
 		}
 		public static Scene GetSceneAt(int index) { return new Scene(s_loaded[index]); }
-		public static Scene GetSceneByName(string name) { return s_loaded.Contains(name) ? new Scene(name) : default(Scene); }
+		public static Scene GetSceneByName(string name) { return s_loaded.Contains(name) || s_loading.Contains(name) ? new Scene(name) : default(Scene); }
 		public static Scene GetSceneByBuildIndex(int buildIndex) { return GetSceneByName(NameOf(buildIndex)); }
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
@@ -89,12 +91,14 @@ namespace UnityEngine.SceneManagement
 		static void Queue(string sceneName, LoadSceneMode mode, AsyncOperation op)
 		{
 			Action before = PlayerLoop.s_pendingSceneLoad;
+			s_loading.Add(sceneName);
 			PlayerLoop.s_pendingSceneLoad = () => { before?.Invoke(); Load(sceneName, mode, op); };
 		}
 
 		static void Load(string sceneName, LoadSceneMode mode, AsyncOperation op)
 		{
 			Scene old = GetActiveScene();
+			s_loading.Remove(sceneName);
 			if (mode == LoadSceneMode.Single)
 			{
 				foreach (string s in s_loaded.ToList()) { sceneUnloaded?.Invoke(new Scene(s)); }

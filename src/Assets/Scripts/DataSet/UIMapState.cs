@@ -5,8 +5,8 @@ namespace DataSet
 	/// </summary>
 	public enum UIMapState
 	{
-		Non = 0,		// 未開始
-		first,			// ミッション開始直後
+		Non = -1,		// 未開始
+		first = 0,		// ミッション開始直後 (MapScene2Control は 0 でミッション開始を見る)
 		standby,		// 操作待ち
 		battle,			// 戦闘中
 		enemybattle,	// 敵の攻撃

@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CoreSystem;
+using CoreSystem.RootManager;
+using DataSet;
+using MapScene;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace GameTests
+{
+	/// <summary>
+	/// Builds a scene's objects as the scene file holds them: each component with the children its [SetComponent]
+	/// paths name (and their own), the references filled as the editor fills them; other fields set by name.
+	/// </summary>
+	public static class SceneObjects
+	{
+		public static void Set(object target, string field, object value)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(target, value); return; }
+			}
+			throw new MissingFieldException(target.GetType().Name, field);
+		}
+
+		public static T Get<T>(object target, string field)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null) { return (T)f.GetValue(target); }
+			}
+			throw new MissingFieldException(target.GetType().Name, field);
+		}
+
+		public static GameObject Child(GameObject parent, string path)
+		{
+			GameObject go = parent;
+			if (path == "this" || path == "." || string.IsNullOrEmpty(path)) { return go; }
+			foreach (string part in path.Split('/'))
+			{
+				if (part == ".") { continue; }
+				Transform t = go.transform.Find(part);
+				if (t == null)
+				{
+					var c = new GameObject(part);
+					c.transform.SetParent(go.transform, false);
+					t = c.transform;
+				}
+				go = t.gameObject;
+			}
+			return go;
+		}
+
+		public static T Add<T>(GameObject go) where T : Component { return (T)Add(go, typeof(T), 0); }
+
+		public static T Add<T>(GameObject parent, string path) where T : Component { return Add<T>(Child(parent, path)); }
+
+		static Component Add(GameObject go, Type type, int depth)
+		{
+			Component c = go.GetComponent(type) ?? go.AddComponent(type);
+			if (depth > 6) { return c; }
+			for (Type t = type; t != null && t != typeof(CoreMonoBehaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					SetComponentAttribute a = f.GetCustomAttribute<SetComponentAttribute>();
+					if (a == null) { continue; }
+					Type ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+					int n = f.FieldType.IsArray ? a.count : 1;
+					for (int i = 0; i < n; i++)
+					{
+						GameObject child = Child(go, string.Format(a.path, i));
+						if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component))
+						{
+							Add(child, ft, depth + 1);
+						}
+					}
+				}
+			}
+			c.GetType().GetMethod("SetControlComponents", Type.EmptyTypes)?.Invoke(c, null);
+			return c;
+		}
+	}
+
+	/// <summary>
+	/// The objects of the MapScene2 scene: the control with its view, target and line drawers and motion cue, the map
+	/// camera, the move handlers, the bottom menu and the side panel; one town target (its town, three units) as prefab.
+	/// </summary>
+	public sealed class MapScene2Objects
+	{
+		public GameObject Root;
+		public MapScene2Control Control;
+		public TargetDrawer Targets;
+		public Camera Camera;
+		public MapMove2CameraHandler MoveCamera;
+		public PhysicsRaycaster Raycaster;
+
+		/// <summary>The map takes input (its physics raycaster on), as between moves.</summary>
+		public bool InputOn { get { return Raycaster.enabled; } }
+
+		public static MapScene2Objects Create()
+		{
+			var s = new MapScene2Objects();
+			var prefabs = new GameObject("prefabs");
+			prefabs.SetActive(false);
+
+			// town model and the town target prefab
+			var townModel = new GameObject("town0");
+			townModel.transform.SetParent(prefabs.transform, false);
+			var emblem = new GameObject("emblem");
+			emblem.transform.SetParent(townModel.transform, false);
+			var th = townModel.AddComponent<TargetHandlerEmb>();
+			th.Emblems = emblem;
+			var towns = ScriptableObject.CreateInstance<TownPrefabObject>();
+			towns.datas = new[] { townModel };
+
+			var target = new GameObject("target");
+			target.transform.SetParent(prefabs.transform, false);
+			var mt = target.AddComponent<MapTarget2Handler>();
+			GameObject townGo = SceneObjects.Child(target, "town");
+			townGo.AddComponent<BoxCollider>();
+			var town = townGo.AddComponent<TargetTown2Handler>();
+			town._townPrefabObject = towns;
+			SceneObjects.Set(town, "_MapTargetHandler", mt);
+			mt.towns = town;
+			mt.targets = new TargetMotionHandlerBase[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject u = SceneObjects.Child(target, "unit" + i);
+				GameObject obj = SceneObjects.Child(u, "obj");
+				obj.AddComponent<BoxCollider>();
+				var um = u.AddComponent<TargetMotion2Handler>();
+				SceneObjects.Set(um, "_objects", obj);
+				SceneObjects.Set(um, "_index", i);
+				SceneObjects.Set(um, "_MapTargetHandler", mt);
+				mt.targets[i] = um;
+			}
+
+			var cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			s.Camera = cam.AddComponent<Camera>();
+			cam.transform.localEulerAngles = new Vector3(60f, 0f, 0f);
+
+			var root = new GameObject("MapScene2");
+			root.SetActive(false);
+			s.Root = root;
+			s.Control = SceneObjects.Add<MapScene2Control>(root);
+			s.Targets = root.GetComponent<TargetDrawer>();
+			var cue = SceneObjects.Add<MapMotionRPGCueControl>(root);
+
+			var moveCamera = SceneObjects.Add<MapMove2CameraHandler>(root, "MoveCamera");
+			s.MoveCamera = moveCamera;
+			SceneObjects.Set(moveCamera, "_cameraTrans", cam.transform);
+			var canvas = SceneObjects.Add<Canvas>(root, "MapCanvas");
+			canvas.gameObject.AddComponent<CanvasScaler>();
+			canvas.gameObject.AddComponent<GraphicRaycaster>();
+			var move2 = root.transform.Find("MapCanvas/move").GetComponent<MapMove2Handler>();
+			SceneObjects.Set(move2, "_Canvas", canvas);
+			SceneObjects.Set(move2, "_camera", moveCamera);
+			SceneObjects.Set(move2, "_slider", SceneObjects.Add<Slider>(root, "MapCanvas/zoom"));
+			var crowd = SceneObjects.Add<MapMoveHandler>(root, "MapCanvas/crowd");
+			SceneObjects.Set(crowd, "_slider", move2.GetComponent<Slider>() ?? SceneObjects.Add<Slider>(root, "MapCanvas/zoom"));
+
+			SceneObjects.Set(s.Control, "_movecamera", moveCamera);
+			s.Raycaster = cam.AddComponent<PhysicsRaycaster>();
+			SceneObjects.Set(s.Control, "_PhysicsRaycaster", s.Raycaster);
+			SceneObjects.Set(s.Control, "_sceneMapBottomMenuHandler", SceneObjects.Add<SceneMapBottomMenuHandler>(root, "BottomCanvas"));
+			SceneObjects.Set(s.Control, "_charaSide", SceneObjects.Add<UnitScene.CharaSideHandler>(root, "SideCanvas"));
+
+			var view = root.GetComponent<MapScene2View>();
+			SceneObjects.Set(view, "_TargetDrawer", s.Targets);
+			SceneObjects.Set(view, "_LineDrawer", root.GetComponent<LineDrawer>());
+			SceneObjects.Set(view, "_maincamera", s.Camera);
+			SceneObjects.Set(view, "_movecamera", moveCamera);
+			SceneObjects.Set(view, "_BoxAudio", new AudioClip[3]);
+
+			var front = SceneObjects.Add<FrontView>(root, "FrontCanvas");
+			SceneObjects.Set(cue, "_MapMoveHandler", move2);
+			SceneObjects.Set(cue, "_FrontView", front);
+			SceneObjects.Set(cue, "_MapSceneEffectsHandler", SceneObjects.Add<MapSceneEffectsHandler>(root, "Effects"));
+
+			SceneObjects.Set(s.Targets, "_prefab", target);
+			SceneObjects.Set(s.Targets, "_list", SceneObjects.Child(root, "Targets").transform);
+			SceneObjects.Set(s.Targets, "_crowd", crowd);
+			SceneObjects.Set(s.Targets, "_mapSceneControl", s.Control);
+			SceneObjects.Set(s.Targets, "_maincamera", s.Camera);
+			return s;
+		}
+
+		/// <summary>The scene's "CoreSystem" object, with the information cut-in it holds.</summary>
+		public static CoreModalControl CreateCoreSystem()
+		{
+			CoreModalControl modal = StartScene.CreateSceneCoreSystem();
+			SceneObjects.Add<InformationCutinControl>(modal.gameObject, "InformationCutin");
+			return modal;
+		}
+
+		public MapTarget2Handler Target(int id) { return (MapTarget2Handler)Targets.GetTarget(id); }
+
+		/// <summary>Clicks a town on the map, as the pointer does.</summary>
+		public bool ClickTown(int id)
+		{
+			var ev = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+			return ExecuteEvents.Execute(Target(id).towns.gameObject, ev, ExecuteEvents.pointerClickHandler);
+		}
+	}
+
+	public class MapTests
+	{
+		/// <summary>
+		/// The order M0001 taken (as OrderControl.OnDone takes it: its map read), then its node "m0001": the MapScene2
+		/// scene's objects built and opened. Null when the map did not open.
+		/// </summary>
+		static MapScene2Objects OpenMap(Action before = null)
+		{
+			TestEnvironment.NewGame();
+			new FunctionSets.MissionJunction().SetMission("M0001");
+			before?.Invoke();
+			RootManager.GoToNode("m0001", "rootnode");
+			PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 10);
+			var map = MapScene2Objects.Create();
+			MapScene2Objects.CreateCoreSystem();
+			map.Root.SetActive(true);
+			bool open = PlayerLoop.RunUntil(() => map.Control.IsShow && map.InputOn
+				&& CoreModalControl.Instance.ModalState == CoreModalControl.State.Standby, 1200);
+			return open ? map : null;
+		}
+
+		/// <summary>Clicks a town and runs the move until the map takes input again; the player's unit positions on the way.</summary>
+		static List<Vector3> Move(MapScene2Objects map, int id)
+		{
+			MapTarget2Handler from = map.Target(UserDataSet.Save.mapData.StayPlyerIndex);
+			var path = new List<Vector3>();
+			Assert.True(map.ClickTown(id));
+			Assert.False(map.InputOn);
+			Assert.True(PlayerLoop.RunUntil(() => { path.Add(from.targets[0].transform.position); return map.InputOn; }, 1200));
+			return path;
+		}
+
+		static int[] Movable(MapScene2Objects map)
+		{
+			return map.Targets.targets.Where(t => t.towns.IsInput).Select(t => t.mapId).ToArray();
+		}
+
+		[Fact]
+		public void TheUnitMovesAlongTheRoadToALinkedTownAndATurnPasses()
+		{
+			// night: the map's night scene is the one loaded
+			MapScene2Objects map = OpenMap(() => UserDataSet.Save.gameData.weekTime.time = 1);
+			Assert.NotNull(map);
+			Assert.True(SceneManager.GetSceneByName("map01_night").isLoaded);
+
+			// the towns of the map table, the player at the start town, only the towns joined to it by an open road movable
+			Assert.Equal(9, map.Targets.targets.Count);
+			Assert.Equal(new Vector3(-30f, 0f, -10f), map.Target(1).transform.position);
+			Assert.Equal(0, UserDataSet.Save.mapData.StayPlyerIndex);
+			Assert.Equal(new[] { 1, 2 }, Movable(map));
+			int turns = UserDataSet.Save.gameData.missions;
+
+			// the lone town has no road: a click on it does nothing
+			map.ClickTown(8);
+			Assert.True(map.InputOn);
+			Assert.Equal(0, UserDataSet.Save.mapData.StayPlyerIndex);
+
+			List<Vector3> path = Move(map, 1);
+			Vector3 a = map.Target(0).transform.position, b = map.Target(1).transform.position;
+			Assert.Equal(a, path[0]);
+			Assert.Contains(path, p => Vector3.Distance(p, b) < 0.01f);
+			int arrive = path.FindIndex(p => Vector3.Distance(p, b) < 0.01f);
+			Assert.True(arrive > 10);
+			for (int i = 1; i <= arrive; i++)
+			{
+				Assert.True(Vector3.Distance(path[i], b) <= Vector3.Distance(path[i - 1], b));
+			}
+
+			// the unit stays at the town, which is the player's now (in the save), the roads from there open, a turn passed
+			Assert.Equal(1, UserDataSet.Save.mapData.StayPlyerIndex);
+			Assert.Equal(DataSetDef.PLYER_DOMINION, UserDataSet.Save.mapData.headData.datas[1].dominion);
+			Assert.True(map.Target(1).targets[0].IsActive);
+			Assert.False(map.Target(0).targets[0].IsActive);
+			Assert.Equal(new[] { 0, 3 }, Movable(map));
+			Assert.Equal(turns + 1, UserDataSet.Save.gameData.missions);
+			Vector3 cam = map.MoveCamera.transform.position;
+			Assert.Equal((b.x, b.z), (cam.x, cam.z));
+		}
+
+		[Theory]
+		[InlineData(false, new[] { 2, 3 })]
+		[InlineData(true, new[] { 2, 3, 5 })]
+		public void ALockedRoadOpensOnlyWithItsKey(bool key, int[] movable)
+		{
+			MapScene2Objects map = OpenMap(() => UserDataSet.Save.itemData.GetItem("K01-01").number = key ? 1 : 0);
+			Assert.NotNull(map);
+			int herbs = UserDataSet.Save.itemData.GetItem("i6000").number;
+
+			Move(map, 2);		// the bridge's box: two herbs
+			Assert.Equal(herbs + 2, UserDataSet.Save.itemData.GetItem("i6000").number);
+			Move(map, 4);		// the sealed gate: its road to the camp is locked by the key K01-01
+
+			Assert.Equal(4, UserDataSet.Save.mapData.StayPlyerIndex);
+			Assert.Equal(movable, Movable(map));
+			Assert.Equal(!key, UserDataSet.Save.mapData.headData.datas[4].IsLinkLock());
+		}
+	}
+}

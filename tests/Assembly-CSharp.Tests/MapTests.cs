@@ -163,6 +163,9 @@ namespace GameTests
 			canvas.gameObject.AddComponent<CanvasScaler>();
 			canvas.gameObject.AddComponent<GraphicRaycaster>();
 			var move2 = root.transform.Find("MapCanvas/move").GetComponent<MapMove2Handler>();
+			canvas.GetComponent<CanvasScaler>().referenceResolution = new Vector2(1280f, 720f);
+			move2.gameObject.AddComponent<RectTransform>().sizeDelta = new Vector2(1280f, 720f);
+			SceneObjects.Set(move2, "_limitBaseEnable", true);
 			SceneObjects.Set(move2, "_Canvas", canvas);
 			SceneObjects.Set(move2, "_camera", moveCamera);
 			SceneObjects.Set(move2, "_slider", SceneObjects.Add<Slider>(root, "MapCanvas/zoom"));
@@ -308,6 +311,127 @@ namespace GameTests
 			Assert.Equal(4, UserDataSet.Save.mapData.StayPlyerIndex);
 			Assert.Equal(movable, Movable(map));
 			Assert.Equal(!key, UserDataSet.Save.mapData.headData.datas[4].IsLinkLock());
+		}
+
+		[Fact]
+		public void DraggingTheMapScrollsTheCameraNoFurtherThanTheOutermostTowns()
+		{
+			MapScene2Objects map = OpenMap();
+			Assert.NotNull(map);
+			Vector3 start = map.MoveCamera.transform.position;
+			Drag(Screen.width / 2f, Screen.width / 2f - 160f);		// 160 pixels: 10 units (16 a unit)
+			Assert.Equal(start.x + 10f, map.MoveCamera.transform.position.x, 3);
+			Assert.Equal(start.z, map.MoveCamera.transform.position.z, 3);
+
+			for (int i = 0; i < 2; i++)
+			{
+				Drag(Screen.width - 1f, 1f);							// far past the easternmost town (x 80)
+			}
+			Assert.Equal(80f, map.MoveCamera.transform.position.x, 3);
+		}
+
+		/// <summary>A mouse drag across the screen, left button held.</summary>
+		static void Drag(float fromX, float toX)
+		{
+			Input.mousePosition = new Vector3(fromX, Screen.height / 2f, 0f);
+			Input.SetKey(KeyCode.Mouse0, true);
+			PlayerLoop.RunFrames(2);
+			Input.mousePosition = new Vector3(toX, Screen.height / 2f, 0f);
+			PlayerLoop.RunFrames(2);
+			Input.SetKey(KeyCode.Mouse0, false);
+			PlayerLoop.RunFrames(2);
+		}
+
+		/// <summary>
+		/// NTDijkstra runs its own sample searches in Start and logs them: a route from start to goal, one node a line
+		/// (on a tree of 21 nodes with a locked node, then on a 7x5 grid with costs and a locked square), and the squares
+		/// reachable within 3 from square 17.
+		/// </summary>
+		[Fact]
+		public void NTDijkstraLogsTheShortestRoutesOfItsSampleMaps()
+		{
+			TestEnvironment.Fresh();
+			var lines = new List<string>();
+			Application.LogCallback log = (text, stack, type) => lines.Add(text);
+			Application.logMessageReceived += log;
+			try
+			{
+				new GameObject("dijkstra").AddComponent<NTDijkstra.NTDijkstra>();
+				PlayerLoop.RunFrames(2);
+			}
+			finally
+			{
+				Application.logMessageReceived -= log;
+			}
+
+			var routes = new List<List<int>>();
+			foreach (string l in lines)
+			{
+				string[] w = l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length == 0 || !int.TryParse(w[0], out int n)) { continue; }
+				if (l.EndsWith("スタート")) { routes.Add(new List<int>()); }
+				routes[routes.Count - 1].Add(n);
+			}
+			Assert.Equal(new[] { 0, 2, 5, 9, 10, 14, 15, 17, 18, 20 }, routes[0]);		// around the cost-10 nodes 6 and 16
+			Assert.Equal(new[] { 2, 5, 9, 10, 14, 15, 17, 18 }, routes[1]);
+			Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 12, 19, 20, 27, 34 }, routes[2]);		// cost 13, round the locked square 18
+			Assert.Equal(3, routes.Count);
+			Assert.Contains("□□■□□□□\n□■■■□□□\n■■■■□□□\n□□□□□□□\n□□□□□□□\n", lines);
+		}
+
+		/// <summary>The emblem of a town's model: shown while the town is not the player's.</summary>
+		static bool Emblem(MapScene2Objects map, int id)
+		{
+			return map.Target(id).targetHandler.Emblems.activeSelf;
+		}
+
+		[Fact]
+		public void AReopenedMapShowsWhichTownsThePlayerHolds()
+		{
+			// back on the map in the middle of the mission (as after a battle or a scene): the towns held are in the save
+			MapScene2Objects map = OpenMap(() =>
+			{
+				MapDataControl md = UserDataSet.Save.mapData;
+				md.mapstate = UIMapState.standby;
+				md.StayPlyerIndex = 1;
+				foreach (int id in new[] { 0, 1, 4 })
+				{
+					md.headData.datas[id].dominion = DataSetDef.PLYER_DOMINION;
+				}
+			});
+			Assert.NotNull(map);
+			Assert.False(Emblem(map, 0));
+			Assert.False(Emblem(map, 1));
+			Assert.True(Emblem(map, 3));		// the enemy's
+			Assert.True(Emblem(map, 4));		// the player's, but its gate still locked
+			Assert.Equal(new[] { 0, 3 }, Movable(map));		// the roads from where the unit stands
+		}
+
+		[Fact]
+		public void TheEditorTownHandlerKeepsTheLastModelItIsGiven()
+		{
+			TestEnvironment.Fresh();
+			var models = new GameObject("models");
+			models.SetActive(false);
+			var towns = ScriptableObject.CreateInstance<TownPrefabObject>();
+			towns.datas = new[] { new GameObject("castle"), new GameObject("village") };
+			foreach (GameObject m in towns.datas)
+			{
+				m.transform.SetParent(models.transform, false);
+			}
+			var go = new GameObject("town");
+			go.transform.position = new Vector3(5f, 0f, 7f);
+			var edit = go.AddComponent<TargetTown2EditHandler>();
+			edit._townPrefabObject = towns;
+
+			edit.SetEditTown(1);
+			edit.SetEditTown(0);
+			PlayerLoop.RunFrames(1);
+
+			Assert.Equal(1, go.transform.childCount);
+			Assert.Same(edit.Town.transform, go.transform.GetChild(0));
+			Assert.Equal("castle(Clone)", edit.Town.name);
+			Assert.Equal(new Vector3(5f, 0f, 7f), edit.Town.transform.position);
 		}
 	}
 }

@@ -91,6 +91,23 @@ namespace GameTests
 	}
 
 	/// <summary>
+	/// The player closing each information cut-in at once: their prefabs (Resources/InformationCutin/...) are not
+	/// written, so InformationCutinControl marks one shown and nothing would close it.
+	/// </summary>
+	public sealed class CutinCloser : MonoBehaviour
+	{
+		void LateUpdate()
+		{
+			InformationCutinControl c = InformationCutinControl.Instance;
+			if (c != null && c.IsShow && c.execQueue != null)
+			{
+				c.execQueue = null;
+				c.IsShow = false;
+			}
+		}
+	}
+
+	/// <summary>
 	/// The objects of the MapScene2 scene: the control with its view, target and line drawers and motion cue, the map
 	/// camera, the move handlers, the bottom menu and the side panel; one town target (its town, three units) as prefab.
 	/// </summary>
@@ -203,26 +220,17 @@ namespace GameTests
 		{
 			CoreModalControl modal = StartScene.CreateSceneCoreSystem();
 			SceneObjects.Add<InformationCutinControl>(modal.gameObject, "InformationCutin");
+			modal.gameObject.AddComponent<CutinCloser>();
 			return modal;
 		}
 
 		public MapTarget2Handler Target(int id) { return (MapTarget2Handler)Targets.GetTarget(id); }
 
-		/// <summary>Clicks a town on the map, as the pointer does.</summary>
-		public bool ClickTown(int id)
-		{
-			var ev = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-			return ExecuteEvents.Execute(Target(id).towns.gameObject, ev, ExecuteEvents.pointerClickHandler);
-		}
-	}
-
-	public class MapTests
-	{
 		/// <summary>
 		/// The order M0001 taken (as OrderControl.OnDone takes it: its map read), then its node "m0001": the MapScene2
 		/// scene's objects built and opened. Null when the map did not open.
 		/// </summary>
-		static MapScene2Objects OpenMap(Action before = null)
+		public static MapScene2Objects Open(Action before = null)
 		{
 			TestEnvironment.NewGame();
 			new FunctionSets.MissionJunction().SetMission("M0001");
@@ -238,26 +246,36 @@ namespace GameTests
 		}
 
 		/// <summary>Clicks a town and runs the move until the map takes input again; the player's unit positions on the way.</summary>
-		static List<Vector3> Move(MapScene2Objects map, int id)
+		public List<Vector3> Move(int id)
 		{
-			MapTarget2Handler from = map.Target(UserDataSet.Save.mapData.StayPlyerIndex);
+			MapTarget2Handler from = Target(UserDataSet.Save.mapData.StayPlyerIndex);
 			var path = new List<Vector3>();
-			Assert.True(map.ClickTown(id));
-			Assert.False(map.InputOn);
-			Assert.True(PlayerLoop.RunUntil(() => { path.Add(from.targets[0].transform.position); return map.InputOn; }, 1200));
+			Assert.True(ClickTown(id));
+			Assert.False(InputOn);
+			Assert.True(PlayerLoop.RunUntil(() => { path.Add(from.targets[0].transform.position); return InputOn; }, 1200));
 			return path;
 		}
 
-		static int[] Movable(MapScene2Objects map)
+		public int[] Movable()
 		{
-			return map.Targets.targets.Where(t => t.towns.IsInput).Select(t => t.mapId).ToArray();
+			return Targets.targets.Where(t => t.towns.IsInput).Select(t => t.mapId).ToArray();
 		}
 
+		/// <summary>Clicks a town on the map, as the pointer does.</summary>
+		public bool ClickTown(int id)
+		{
+			var ev = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+			return ExecuteEvents.Execute(Target(id).towns.gameObject, ev, ExecuteEvents.pointerClickHandler);
+		}
+	}
+
+	public class MapTests
+	{
 		[Fact]
 		public void TheUnitMovesAlongTheRoadToALinkedTownAndATurnPasses()
 		{
 			// night: the map's night scene is the one loaded
-			MapScene2Objects map = OpenMap(() => UserDataSet.Save.gameData.weekTime.time = 1);
+			MapScene2Objects map = MapScene2Objects.Open(() => UserDataSet.Save.gameData.weekTime.time = 1);
 			Assert.NotNull(map);
 			Assert.True(SceneManager.GetSceneByName("map01_night").isLoaded);
 
@@ -265,7 +283,7 @@ namespace GameTests
 			Assert.Equal(9, map.Targets.targets.Count);
 			Assert.Equal(new Vector3(-30f, 0f, -10f), map.Target(1).transform.position);
 			Assert.Equal(0, UserDataSet.Save.mapData.StayPlyerIndex);
-			Assert.Equal(new[] { 1, 2 }, Movable(map));
+			Assert.Equal(new[] { 1, 2 }, map.Movable());
 			int turns = UserDataSet.Save.gameData.missions;
 
 			// the lone town has no road: a click on it does nothing
@@ -273,7 +291,7 @@ namespace GameTests
 			Assert.True(map.InputOn);
 			Assert.Equal(0, UserDataSet.Save.mapData.StayPlyerIndex);
 
-			List<Vector3> path = Move(map, 1);
+			List<Vector3> path = map.Move(1);
 			Vector3 a = map.Target(0).transform.position, b = map.Target(1).transform.position;
 			Assert.Equal(a, path[0]);
 			Assert.Contains(path, p => Vector3.Distance(p, b) < 0.01f);
@@ -289,7 +307,7 @@ namespace GameTests
 			Assert.Equal(DataSetDef.PLYER_DOMINION, UserDataSet.Save.mapData.headData.datas[1].dominion);
 			Assert.True(map.Target(1).targets[0].IsActive);
 			Assert.False(map.Target(0).targets[0].IsActive);
-			Assert.Equal(new[] { 0, 3 }, Movable(map));
+			Assert.Equal(new[] { 0, 3 }, map.Movable());
 			Assert.Equal(turns + 1, UserDataSet.Save.gameData.missions);
 			Vector3 cam = map.MoveCamera.transform.position;
 			Assert.Equal((b.x, b.z), (cam.x, cam.z));
@@ -300,23 +318,23 @@ namespace GameTests
 		[InlineData(true, new[] { 2, 3, 5 })]
 		public void ALockedRoadOpensOnlyWithItsKey(bool key, int[] movable)
 		{
-			MapScene2Objects map = OpenMap(() => UserDataSet.Save.itemData.GetItem("K01-01").number = key ? 1 : 0);
+			MapScene2Objects map = MapScene2Objects.Open(() => UserDataSet.Save.itemData.GetItem("K01-01").number = key ? 1 : 0);
 			Assert.NotNull(map);
 			int herbs = UserDataSet.Save.itemData.GetItem("i6000").number;
 
-			Move(map, 2);		// the bridge's box: two herbs
+			map.Move(2);		// the bridge's box: two herbs
 			Assert.Equal(herbs + 2, UserDataSet.Save.itemData.GetItem("i6000").number);
-			Move(map, 4);		// the sealed gate: its road to the camp is locked by the key K01-01
+			map.Move(4);		// the sealed gate: its road to the camp is locked by the key K01-01
 
 			Assert.Equal(4, UserDataSet.Save.mapData.StayPlyerIndex);
-			Assert.Equal(movable, Movable(map));
+			Assert.Equal(movable, map.Movable());
 			Assert.Equal(!key, UserDataSet.Save.mapData.headData.datas[4].IsLinkLock());
 		}
 
 		[Fact]
 		public void DraggingTheMapScrollsTheCameraNoFurtherThanTheOutermostTowns()
 		{
-			MapScene2Objects map = OpenMap();
+			MapScene2Objects map = MapScene2Objects.Open();
 			Assert.NotNull(map);
 			Vector3 start = map.MoveCamera.transform.position;
 			Drag(Screen.width / 2f, Screen.width / 2f - 160f);		// 160 pixels: 10 units (16 a unit)
@@ -389,7 +407,7 @@ namespace GameTests
 		public void AReopenedMapShowsWhichTownsThePlayerHolds()
 		{
 			// back on the map in the middle of the mission (as after a battle or a scene): the towns held are in the save
-			MapScene2Objects map = OpenMap(() =>
+			MapScene2Objects map = MapScene2Objects.Open(() =>
 			{
 				MapDataControl md = UserDataSet.Save.mapData;
 				md.mapstate = UIMapState.standby;
@@ -404,7 +422,7 @@ namespace GameTests
 			Assert.False(Emblem(map, 1));
 			Assert.True(Emblem(map, 3));		// the enemy's
 			Assert.True(Emblem(map, 4));		// the player's, but its gate still locked
-			Assert.Equal(new[] { 0, 3 }, Movable(map));		// the roads from where the unit stands
+			Assert.Equal(new[] { 0, 3 }, map.Movable());		// the roads from where the unit stands
 		}
 
 		[Fact]

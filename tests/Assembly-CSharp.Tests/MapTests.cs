@@ -221,6 +221,7 @@ namespace GameTests
 			CoreModalControl modal = StartScene.CreateSceneCoreSystem();
 			SceneObjects.Add<InformationCutinControl>(modal.gameObject, "InformationCutin");
 			modal.gameObject.AddComponent<CutinCloser>();
+			SceneObjects.Add<SaveLoadMode>(modal.gameObject, "SaveLoad");
 			return modal;
 		}
 
@@ -235,8 +236,12 @@ namespace GameTests
 			TestEnvironment.NewGame();
 			new FunctionSets.MissionJunction().SetMission("M0001");
 			before?.Invoke();
+			bool loaded = false;
+			Action<Scene, LoadSceneMode> onLoad = (scene, mode) => loaded |= scene.name == "MapScene2";
+			SceneManager.sceneLoaded += onLoad;
 			RootManager.GoToNode("m0001", "rootnode");
-			PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 10);
+			PlayerLoop.RunUntil(() => loaded, 30);
+			SceneManager.sceneLoaded -= onLoad;
 			var map = MapScene2Objects.Create();
 			MapScene2Objects.CreateCoreSystem();
 			map.Root.SetActive(true);

@@ -12,6 +12,17 @@ namespace GameTests
 {
 	public class MissionTests
 	{
+		/// <summary>A new game whose story has reached the given last main scenario (none played before it is logged).</summary>
+		public static void NewGameAt(string last)
+		{
+			TestEnvironment.NewGame();
+			GameDataSaveSet.Instance.advDataControlUser.ClearSceneLog();
+			if (last != null)
+			{
+				GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = last;
+			}
+		}
+
 		static RootManagerSaveSet Node { get { return GameDataSaveSet.Instance.rootManagerSaveSet; } }
 
 		/// <summary>
@@ -83,11 +94,7 @@ namespace GameTests
 		[InlineData("s0204", true, new[] { "M0001" })]
 		public void TheMissionsOfferedFollowTheStory(string last, bool played, string[] offered)
 		{
-			TestEnvironment.NewGame();
-			if (last != null)
-			{
-				GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = last;
-			}
+			NewGameAt(last);
 			if (played)
 			{
 				GameDataSaveSet.Instance.advDataControlUser.SetSceneLog("S_s0300;saveTagControl;");

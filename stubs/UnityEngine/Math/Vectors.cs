@@ -18,6 +18,7 @@ namespace UnityEngine
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
+		[System.Runtime.Serialization.IgnoreDataMember]	// not saved: a JSON save of the value would loop on it
 		public Vector2 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
 		public void Set(float nx, float ny) { x = nx; y = ny; }
@@ -85,6 +86,7 @@ namespace UnityEngine
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+		[System.Runtime.Serialization.IgnoreDataMember]	// not saved: a JSON save of the value would loop on it
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
 		public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }

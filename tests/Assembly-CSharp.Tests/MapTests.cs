@@ -222,6 +222,17 @@ namespace GameTests
 			SceneObjects.Add<InformationCutinControl>(modal.gameObject, "InformationCutin");
 			modal.gameObject.AddComponent<CutinCloser>();
 			SceneObjects.Add<SaveLoadMode>(modal.gameObject, "SaveLoad");
+			GameObject dialog = SceneObjects.Child(modal.gameObject, "Dialog");
+			dialog.SetActive(false);
+			SceneObjects.Child(dialog, "Panel/Back").AddComponent<RectTransform>();
+			SceneObjects.Child(dialog, "Panel").AddComponent<RectTransform>();
+			SceneObjects.Add<DialogControl>(dialog);
+			foreach (string b in new[] { "yesButton", "noButton" })
+			{
+				var button = dialog.transform.Find("Panel/Frame/" + b).GetComponent<CoreSystem.Expander.ButtonExpander>();
+				SceneObjects.Set(button, "m_MLabelTarget", SceneObjects.Add<TMPro.TextMeshProUGUI>(button.gameObject, "Label"));
+			}
+			dialog.SetActive(true);
 			return modal;
 		}
 

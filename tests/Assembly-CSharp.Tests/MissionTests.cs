@@ -10,6 +10,63 @@ using Xunit;
 
 namespace GameTests
 {
+	/// <summary>
+	/// The MissionScene scene's objects: the mission control with its list (five lines of list buttons), the mission's
+	/// info, the start button, the bottom menu and the heroines' panel.
+	/// </summary>
+	public sealed class MissionSceneObjects
+	{
+		public GameObject Root;
+		public MissionScene.MissionControl Control;
+		public CoreSystem.Expander.SimpleListBaseExpander List;
+		public CoreSystem.Expander.ButtonExpander Start;
+		public MissionScene.MissionInfoHandler Info;
+
+		public static MissionSceneObjects Create()
+		{
+			var s = new MissionSceneObjects();
+			var prefabs = new GameObject("prefabs");
+			prefabs.SetActive(false);
+			GameObject item = SceneObjects.Child(prefabs, "item");
+			item.AddComponent<RectTransform>();
+			SceneObjects.Set(SceneObjects.Add<MissionScene.ListButtonHandler>(item), "_cates", new Sprite[4]);
+
+			s.Root = new GameObject("MissionScene");
+			s.Root.SetActive(false);
+			s.Control = SceneObjects.Add<MissionScene.MissionControl>(s.Root);
+			s.List = SceneObjects.Get<CoreSystem.Expander.SimpleListBaseExpander>(s.Control, "_lists");
+			s.List.gameObject.AddComponent<RectTransform>();
+			SceneObjects.Set(s.List, "_Prefab", item);
+			SceneObjects.Set(s.List, "_ListCounts", new Vector2(1f, 5f));
+			s.Start = SceneObjects.Get<CoreSystem.Expander.ButtonExpander>(s.Control, "_startbutton");
+			s.Info = SceneObjects.Get<MissionScene.MissionInfoHandler>(s.Control, "_info");
+			SceneObjects.Set(s.Info, "_cates", new Sprite[4]);
+			foreach (CoreSystem.Expander.ValueControl v in SceneObjects.Get<CoreSystem.Expander.ValueControl[]>(s.Info, "_special"))
+			{
+				SceneObjects.Set(v, "m_targetImage", v.gameObject.AddComponent<UnityEngine.UI.Image>());
+			}
+			return s;
+		}
+
+		public string[] Names()
+		{
+			return List.buff.Select(b => b.GetComponent<MissionScene.ListButtonHandler>())
+				.Where(h => SceneObjects.Get<GameObject>(h, "_panel").activeSelf)
+				.Select(h => SceneObjects.Get<TMPro.TextMeshProUGUI>(h, "_name").text).ToArray();
+		}
+
+		/// <summary>The list's line clicked (the list button's select event, as the scene wires it), then the start button.</summary>
+		public void Select(int line)
+		{
+			Control.OnSelectSet(new CoreSystem.Expander.ButtonEventData { selectTarget = List.buff[line] });
+		}
+
+		public void ClickStart()
+		{
+			Control.OnDone(new CoreSystem.Expander.ButtonEventData { selectTarget = Start.gameObject });
+		}
+	}
+
 	public class MissionTests
 	{
 		/// <summary>A new game whose story has reached the given last main scenario (none played before it is logged).</summary>
@@ -101,6 +158,44 @@ namespace GameTests
 			}
 			MissionJunction.MissionsList list = new MissionJunctionFunction().GetItemDataList();
 			Assert.Equal(offered, list.Select(m => m.id).ToArray());
+		}
+
+		[Fact]
+		public void TheMissionSceneListsTheOpenMissionsAndTakingOnePaysItsMoves()
+		{
+			NewGameAt("s0204");
+			RootManager.GoToNode("Mission", "rootnode");
+			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MissionScene", 30));
+			MissionSceneObjects ms = MissionSceneObjects.Create();
+			MapScene2Objects.CreateCoreSystem();
+			ms.Root.SetActive(true);
+			Assert.True(PlayerLoop.RunUntil(() => ms.Control.IsShow && CoreModalControl.Instance.ModalState == CoreModalControl.State.Standby, 600));
+
+			Assert.Equal(new[] { "始まりの村", "東の砦" }, ms.Names());
+			Assert.False(ms.Start.interactable);
+
+			// M0002: its info; it costs 2 moves, the player has none: not taken, the player is told
+			ms.Select(1);
+			Assert.True(ms.Start.interactable);
+			Assert.Equal("東の砦", SceneObjects.Get<CoreSystem.Expander.ValueControl>(ms.Info, "_name").text);
+			Assert.Equal("K01-01", SceneObjects.Get<CoreSystem.Expander.ValueControl>(ms.Info, "_loseConditions").text);
+			Assert.Equal(0, UserDataSet.Save.gameData.moved);
+			ms.ClickStart();
+			Assert.True(PlayerLoop.RunUntil(() => DialogControl.Instance.execQueue != null, 30));
+			Assert.Equal("行動力が足りません。", DialogControl.Instance.execQueue.text);
+			DialogControl.Instance.OnCancel(null);		// its button (done)
+			Assert.True(PlayerLoop.RunUntil(() => !DialogControl.Instance.IsShow && CoreModalControl.Instance.ModalState == CoreModalControl.State.Standby, 60));
+			Assert.Equal("mission", Node.currentNode.guid);
+			Assert.Equal(0, UserDataSet.Save.gameData.moved);
+
+			// with 3 moves it is taken: 2 paid, the mission's node and its map
+			UserDataSet.Save.gameData.moved = 3;
+			ms.ClickStart();
+			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 600));
+			Assert.Equal("m0002", Node.currentNode.guid);
+			Assert.Equal(1, UserDataSet.Save.gameData.moved);
+			Assert.Equal("M0002", UserDataSet.Save.gameData.missionData.uid);
+			Assert.Equal("map01", UserDataSet.Save.mapData.headData.name);
 		}
 	}
 }

@@ -185,9 +185,10 @@ namespace GameTests
 			SceneObjects.Set(move2, "_limitBaseEnable", true);
 			SceneObjects.Set(move2, "_Canvas", canvas);
 			SceneObjects.Set(move2, "_camera", moveCamera);
-			SceneObjects.Set(move2, "_slider", SceneObjects.Add<Slider>(root, "MapCanvas/zoom"));
+			var zoom = SceneObjects.Add<Slider>(root, "MapCanvas/zoom");
+			SceneObjects.Set(move2, "_slider", zoom);
 			var crowd = SceneObjects.Add<MapMoveHandler>(root, "MapCanvas/crowd");
-			SceneObjects.Set(crowd, "_slider", move2.GetComponent<Slider>() ?? SceneObjects.Add<Slider>(root, "MapCanvas/zoom"));
+			SceneObjects.Set(crowd, "_slider", zoom);
 
 			SceneObjects.Set(s.Control, "_movecamera", moveCamera);
 			s.Raycaster = cam.AddComponent<PhysicsRaycaster>();
@@ -215,7 +216,7 @@ namespace GameTests
 			return s;
 		}
 
-		/// <summary>The scene's "CoreSystem" object, with the information cut-in it holds.</summary>
+		/// <summary>The scene's "CoreSystem" object, with the information cut-in, the save/load and the dialog it holds.</summary>
 		public static CoreModalControl CreateCoreSystem()
 		{
 			CoreModalControl modal = StartScene.CreateSceneCoreSystem();
@@ -239,8 +240,8 @@ namespace GameTests
 		public MapTarget2Handler Target(int id) { return (MapTarget2Handler)Targets.GetTarget(id); }
 
 		/// <summary>
-		/// The order M0001 taken (as OrderControl.OnDone takes it: its map read), then its node "m0001": the MapScene2
-		/// scene's objects built and opened. Null when the map did not open.
+		/// The order M0001 taken (as OrderControl.OnDone takes it), then its node "m0001" (which reads the map of its
+		/// option): the MapScene2 scene's objects built and opened. Null when the map did not open.
 		/// </summary>
 		public static MapScene2Objects Open(Action before = null)
 		{

@@ -14,7 +14,7 @@ namespace GameTests
 	/// <summary>
 	/// A scene's objects as the scene file would hold them: the object, its [SetComponent] children, the fields set.
 	/// </summary>
-	static class SceneObjects
+	static partial class SceneObjects
 	{
 		public static void Set(object target, string field, object value)
 		{

@@ -1277,11 +1277,11 @@ namespace CoreSystem.RootManager
 		public int SetPrologueLog()
 		{
 			AdvDataControlUser advDataControlUser = GameDataSaveSet.Instance.advDataControlUser;
-			advDataControlUser.SetSceneLog("S_s0003;saveTagControl");
-			advDataControlUser.SetSceneLog("S_s0004;saveTagControl");
-			advDataControlUser.SetSceneLog("S_s0004_2;saveTagControl");
-			advDataControlUser.SetSceneLog("S_s0005;saveTagControl");
-			advDataControlUser.SetSceneLog("S_s0006;saveTagControl");
+			advDataControlUser.SetSceneLog("S_s0003;saveTagControl;");
+			advDataControlUser.SetSceneLog("S_s0004;saveTagControl;");
+			advDataControlUser.SetSceneLog("S_s0004_2;saveTagControl;");
+			advDataControlUser.SetSceneLog("S_s0005;saveTagControl;");
+			advDataControlUser.SetSceneLog("S_s0006;saveTagControl;");
 			_Flg["lastMainScenario"] = "s0006";
 			AddSlgUnit("c");
 			FunctionDataSet.Instance.partyDataF.SetPartyData(UserDataSet.Save.partys.player, 2, UserDataSet.Save.divisions.player[3]);

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class OptionDecoder
 {
     /// <summary>
-    /// オプション (先頭はタグ名)
+    /// オプション (Encode では先頭にタグ名を入れる)
     /// </summary>
     protected List<string> _options = new List<string>();
 
@@ -25,12 +25,12 @@ public class OptionDecoder
     }
 
     /// <summary>
-    /// 分割済みのタグ文字列配列をオプションとして読み込む
+    /// 分割済みのタグ文字列配列 (先頭はタグ名) のオプション部分を読み込む
     /// </summary>
     protected void Load(string[] tag)
     {
         _options.Clear();
         if (tag == null) return;
-        _options.AddRange(tag);
+        for (int i = 1; i < tag.Length; i++) _options.Add(tag[i]);
     }
 }

@@ -179,6 +179,7 @@ namespace FunctionDataSets
 				DivisionData tempDD = new DivisionData( unit , thisIndex );
 
 				tempDD.mark = mark;
+				tempDD.partyIndex = partyIndex;
 
 				FunctionDataSet.Instance.calcStatusF.CalcStatusBattleEnemy( tempDD, true );
 

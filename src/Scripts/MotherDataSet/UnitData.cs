@@ -48,6 +48,7 @@ public class UnitData : DataSetBase
 		Init ();
 		_index = idx;
 		UpdateSet (uds);
+		_dominion = (uds.type == DataSetDef.STR_UNITDATASET_TYPE[3]) ? (int)UNIT_DOMINION.ENEMY : DataSetDef.PLYER_DOMINION;
 		_unique = uds.name;
 		_levelData = new LevelData (uds.rank, 0, uds.growth);
 		_levelData.SetExp (DataSetDef.MIN_LEVELDATA_LEVEL);

@@ -140,7 +140,7 @@ namespace BattleSystem.Selnevex
         private void RestartPosition(Vector2 pos, GameObject obj)
         {
             obj.GetComponent<RectTransform>().anchoredPosition = pos;
-            obj.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            obj.GetComponent<Graphic>().color = new Color(1, 1, 1, 1);
         }
 
         /// <summary>

@@ -349,7 +349,7 @@ namespace BattleSystem.Selnevex
 			Debug.Log("戦闘終了判定[全滅：" + CheckAllDeath() + "]" + "[制限：" + battleParty[1].EnemyPartyData.limit + " > " 
 				+ r + "]");
 			if(CheckAllDeath()) return true;
-			if(battleParty[1].EnemyPartyData.limit != 0 && battleParty[1].EnemyPartyData.limit > r) return true;
+			if(battleParty[1].EnemyPartyData.limit != 0 && battleParty[1].EnemyPartyData.limit <= r) return true;
 
 			return false;
 		}

@@ -4,13 +4,13 @@
 public partial class DataSetDef
 {
     /// <summary> 無しインデックス </summary>
-    public static readonly int UNINDEX = NONINDEX;
+    public static int UNINDEX { get { return NONINDEX; } }
     /// <summary> プレイヤー側の勢力 </summary>
-    public static readonly int PLAYER = PLYER_DOMINION;
+    public static int PLAYER { get { return PLYER_DOMINION; } }
     /// <summary> 戦闘に出るパーティの部隊数 </summary>
-    public static readonly int PARTYNUMBER = PARTYDATA_BATTLEMEMBER;
+    public static int PARTYNUMBER { get { return PARTYDATA_BATTLEMEMBER; } }
     /// <summary> 陣営毎の戦闘メンバー数 </summary>
-    public static readonly int SIZE_MEMBER = PARTYDATA_BATTLEMEMBER;
+    public static int SIZE_MEMBER { get { return PARTYDATA_BATTLEMEMBER; } }
     /// <summary> 陣営数 (味方、敵) </summary>
     public static readonly int SIZE_LEGIONS = 2;
     /// <summary> 攻撃演出の階層数 </summary>

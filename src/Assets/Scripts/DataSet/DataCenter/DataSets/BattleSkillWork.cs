@@ -170,7 +170,7 @@ namespace DataSet
 				this.skills     = new SkillConfig.SkillDataControl();
 				this.effectProc = DataSetDef.SetInitialize<int>(DataSetDef.ACTIVESKILLDATASET_EFFECT, 0);
 				this.effectProcIndex = DataSetDef.SetInitialize<int>(DataSetDef.ACTIVESKILLDATASET_EFFECT, -1);
-				this.pdatk		= atk.PLAYER ? UserDataSet.Save.partys.player : UserDataSet.Save.partys.enemy[defDiv.partyIndex];
+				this.pdatk		= atk.PLAYER ? UserDataSet.Save.partys.player : UserDataSet.Save.partys.enemy[atkDiv.partyIndex];
 				this.pddef		= def.PLAYER ? UserDataSet.Save.partys.player : UserDataSet.Save.partys.enemy[defDiv.partyIndex];
 				this.flgSB001003= false;
 				this.flgSC018	= false;

@@ -17,6 +17,7 @@ public class SpidersManager : MonoBehaviour {
 		spiders.RemoveAll(s => s == null);
 		foreach(RPGSpider s in spiders){
 			s.DistToTarget();
+			s.DistToPlayer();
 		}
 		spiders = spiders.OrderBy(s => s.DistToPlayer()).ToList();
 		SetIDs();

@@ -3,6 +3,8 @@ using BattleSystem.Selnevex;
 using CoreSystem;
 using CoreSystem.RootManager;
 using DataSet;
+using FunctionSets;
+using OrderScene;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -62,7 +64,7 @@ namespace GameTests
 					var enemyHp = battle.enemyStatus[i].transform.Find("HP").GetComponent<GaugeControl>();
 					Assert.Equal(enemy.division[i].hp.now, enemyHp.value);
 				}
-				Assert.True(enemy.division.Take(3).Any(d => d.hp.now < d.hp.max));
+				Assert.Contains(enemy.division.Take(3), d => d.hp.now < d.hp.max);
 				string order = battle.initiative.text.text;
 				Assert.Contains("レオン", order);
 				Assert.Contains("スライム", order);
@@ -74,6 +76,102 @@ namespace GameTests
 				Assert.Equal(-1, save.gameData.battleData.result);
 				Assert.All(battle.enemySprites.Take(3), u => Assert.False(u.sprite.enabled));
 			}
+		}
+
+		static string Node { get { return GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid; } }
+
+		static bool RunToScene(string scene)
+		{
+			return PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 600);
+		}
+
+		/// <summary>The mission M0001 ordered, then its event battle node entered: BattleScene with the mission's enemy party.</summary>
+		static UserDataSet EventBattle(params int[] members)
+		{
+			TestEnvironment.NewGame();
+			Random.InitState(7);
+			UserDataSet save = UserDataSet.Save;
+			for (int i = 0; i < members.Length; i++)
+			{
+				FunctionDataSet.Instance.partyDataF.SetPartyData(i, save.divisions.player[members[i]]);
+			}
+			new MissionJunction().SetMission("M0001");
+			RootManager.GoToNode("Battle", "rootnode");
+			Assert.True(RunToScene("BattleScene"));
+			return save;
+		}
+
+		[Fact]
+		public void TheWonBattlesResultAddsItsRewardsRaisesLevelsAndTheMissionResultReturnsToTheNode()
+		{
+			UserDataSet save = EventBattle(0, 1, 2);
+			UnitData leon = save.divisions.player[0].units[0];
+			int herbs = save.itemData.GetItem("i6000").number;
+			int herbsAfterBattle;
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Assert.True(save.gameData.battleData.events);
+				Assert.Equal("E0001", save.partys.enemy[0].EnemyPartyData.id);
+				Check(battle, battle.Auto());
+				Check(battle, battle.RunUntil(() => battle.result.isShow));
+
+				// experience, gold and ether of the three slimes (drop rows m1001) for each survivor; the levels rise
+				Assert.Equal(90, save.gameData.resource[0]);
+				Assert.Equal(30, save.gameData.resource[1]);
+				Assert.True(leon.levelData.exp > 0);
+				Assert.True(leon.levelData.level > 1);
+				int dropped = battle.calc.BTL_Player.work.com.drop.Where(d => d.id == "i6000").Sum(d => d.number);
+				herbsAfterBattle = save.itemData.GetItem("i6000").number;
+				Assert.Equal(herbs + dropped, herbsAfterBattle);
+
+				// the window closes and the event battle goes to the node's "win" out
+				Check(battle, battle.CloseResult());
+				Check(battle, battle.RunUntil(() => Node == "missionresult" && SceneManager.GetActiveScene().name == "MissionResultScene", 3000));
+			}
+
+			// the mission result scene ends the mission: its clear count, its rewards, then the node's "next" out
+			StartScene.CreateSceneCoreSystem();
+			new GameObject("MissionResult").AddComponent<MissionResultSceneControl>();
+			Assert.True(PlayerLoop.RunUntil(() => Node == "town", 300));
+			Assert.Equal(1, save.gameData.missionClear);
+			Assert.Equal(190, save.gameData.resource[0]);
+			Assert.Equal(herbsAfterBattle + 2, save.itemData.GetItem("i6000").number);
+		}
+
+		[Fact]
+		public void ALostBattleGivesNothingAndGoesToTheLoseNode()
+		{
+			UserDataSet save = EventBattle(0);
+			DivisionData leon = save.divisions.player[0];
+			leon.hp.now = 1;
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Check(battle, battle.Auto());
+				Check(battle, battle.RunUntil(() => Node == "town", 30000));
+				Assert.True(leon.DEATH);
+				Assert.Equal(1, battle.ctrl.battleResult);
+				Assert.False(battle.result.isShow);
+			}
+			Assert.Equal(0, save.gameData.resource[0]);
+			Assert.Equal(0, save.divisions.player[0].units[0].levelData.exp);
+			Assert.Equal(0, save.gameData.missionClear);
+		}
+
+		[Fact]
+		public void AnEscapeEndsTheBattleWithoutRewardsAndReturnsToTheMap()
+		{
+			UserDataSet save = NewBattle(0, false, 0, 1, 2);
+			OptionSaveSet.Save.defaultOption.optionDialog = false;
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Check(battle, battle.RunUntil(() => battle.ctrl.isInputMenu && battle.ctrl.procWaitSwitch == 1));
+				battle.ui.Escape(null);
+				Check(battle, battle.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 3000));
+				Assert.Equal(2, battle.ctrl.battleResult);
+				Assert.All(battle.calc.BTL_Enemy.division.Take(3), d => Assert.Equal(d.hp.max, d.hp.now));
+			}
+			Assert.Equal(0, save.gameData.resource[0]);
+			Assert.Equal(0, save.divisions.player[0].units[0].levelData.exp);
 		}
 	}
 }

@@ -185,7 +185,7 @@ public static class ExtraConstants
 	public static readonly int MIN_CORRECTION_BUFF_TOTAL_INITIATIVE = 0;
 	public static readonly int MAX_CORRECTION_BUFF_TOTAL_INITIATIVE = 1000;
 	public static readonly int MIN_CORRECTION_DEBUFF_TOTAL_INITIATIVE = 0;
-	public static readonly int MAX_CORRECTION_DEBUFF_TOTAL_INITIATIVE = 900;
+	public static readonly int MAX_CORRECTION_DEBUFF_TOTAL_INITIATIVE = 990;	// スロウ (SE019) の上限 99％鈍足化
 	public static readonly int MIN_CORRECTION_PARTY_TOTAL_INITIATIVE = -500;
 	public static readonly int MAX_CORRECTION_PARTY_TOTAL_INITIATIVE = 1000;
 

@@ -86,7 +86,7 @@ namespace FunctionDataSets
         }
         public bool CheckEscape(PartyData player, PartyData enemy)
         {
-            return DataSetDef.Rand1000() <= this.CalcEscape(player, enemy) ? true : false;
+            return DataSetDef.Rand1000() < this.CalcEscape(player, enemy) ? true : false;
         }
         #endregion
 

@@ -179,7 +179,15 @@ namespace GameTests
 			Assert.Equal(new[] { 157, 157, 157 }, player.work.addExp.Take(3));
 			Assert.All(player.work.com.drop, d => Assert.Contains(d.id, new[] { "i6000", "i6001" }));
 
+			// the passive AG002 of a member (an opening skill, computed at the battle's start) adds its power to the gold
+			Condition(player.division[0], "AG002", 500);
+			Rules.ExecCalcBattleInitSkillCalcAll(player);
+			Rules.CalcBTLGold(player, calc.BTL_Enemy);
+			Assert.Equal(135, player.work.addGold);
+
 			// a harder difficulty pays half as much again; a dead member earns no experience
+			calc = Battle(0, 0, 1, 2);
+			player = calc.BTL_Player;
 			UserDataSet.Save.gameData.difficulty = 3;
 			player.division[2].hp.now = 0;
 			Rules.CheckDropItem(player, calc.BTL_Enemy);
@@ -199,7 +207,7 @@ namespace GameTests
 		}
 
 		[Theory]
-		[InlineData(0, 250, 350)]     // slimes (level 2) against level 1: 10%
+		[InlineData(0, 250, 350)]    // slimes (level 2) against level 1: 10%
 		[InlineData(1, 0, 0)]        // the orcs' party starts a quest: no escape
 		[InlineData(3, 0, 0)]        // a dragon of more than twice the level: no escape
 		public void AnEscapeSucceedsByTheLevelsAndNeverFromAQuestParty(int enemyParty, int min, int max)

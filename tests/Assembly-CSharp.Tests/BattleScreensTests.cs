@@ -5,6 +5,7 @@ using CoreSystem.RootManager;
 using DataSet;
 using FunctionSets;
 using OrderScene;
+using BattleSystem_DORREZO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -172,6 +173,24 @@ namespace GameTests
 			}
 			Assert.Equal(0, save.gameData.resource[0]);
 			Assert.Equal(0, save.divisions.player[0].units[0].levelData.exp);
+		}
+
+		[Theory]
+		[InlineData(0, 1, "MapScene", "battle")]              // no result yet: back to the map scene
+		[InlineData(1, 0, "MissionClearScene", "battle")]     // a mission map ended: the mission clear scene
+		[InlineData(1, 1, "MissionResultScene", "missionresult")]   // an event map won: the node's "win"
+		[InlineData(2, 1, "FrontScene", "town")]              // an event map lost: the node's "lose"
+		public void TheFinalResultGoesOnByTheMapsResult(int result, int mode, string scene, string node)
+		{
+			EventBattle(0);
+			SceneManager.LoadScene("FinalResultScene");
+			PlayerLoop.RunFrames(1);
+			UserDataSet.Save.mapData.result = result;
+			UserDataSet.Save.mapData.headData.mode = mode;
+			StartScene.CreateSceneCoreSystem();
+			new GameObject("FinalResult").AddComponent<FinalResultControl>();
+			Assert.True(RunToScene(scene));
+			Assert.Equal(node, Node);
 		}
 	}
 }

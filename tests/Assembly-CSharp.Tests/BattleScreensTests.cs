@@ -162,15 +162,20 @@ namespace GameTests
 		public void AnEscapeEndsTheBattleWithoutRewardsAndReturnsToTheMap()
 		{
 			UserDataSet save = NewBattle(0, false, 0, 1, 2);
-			OptionSaveSet.Save.defaultOption.optionDialog = false;
-			using (BattleScene battle = BattleScene.Open())
+			bool dialog = OptionSaveSet.Save.defaultOption.optionDialog;
+			OptionSaveSet.Save.defaultOption.optionDialog = false;     // the player's option: no confirmation
+			try
 			{
-				Check(battle, battle.RunUntil(() => battle.ctrl.isInputMenu && battle.ctrl.procWaitSwitch == 1));
-				battle.ui.Escape(null);
-				Check(battle, battle.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 3000));
-				Assert.Equal(2, battle.ctrl.battleResult);
-				Assert.All(battle.calc.BTL_Enemy.division.Take(3), d => Assert.Equal(d.hp.max, d.hp.now));
+				using (BattleScene battle = BattleScene.Open())
+				{
+					Check(battle, battle.RunUntil(() => battle.ctrl.isInputMenu && battle.ctrl.procWaitSwitch == 1));
+					battle.ui.Escape(null);
+					Check(battle, battle.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 3000));
+					Assert.Equal(2, battle.ctrl.battleResult);
+					Assert.All(battle.calc.BTL_Enemy.division.Take(3), d => Assert.Equal(d.hp.max, d.hp.now));
+				}
 			}
+			finally { OptionSaveSet.Save.defaultOption.optionDialog = dialog; }
 			Assert.Equal(0, save.gameData.resource[0]);
 			Assert.Equal(0, save.divisions.player[0].units[0].levelData.exp);
 		}

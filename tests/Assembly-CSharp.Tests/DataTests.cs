@@ -43,7 +43,7 @@ namespace GameTests
 			Assert.Contains(LDRecipeDataSet.Instance, a => a.id == "R0012");
 			// bad index (unit) and empty id (drop): reported by the pre-processor, not loaded
 			Assert.DoesNotContain(UserDataSet.unitDataSet, a => a.id == "c9999");
-			Assert.Equal(new[] { "D0001", "D0002" }, LDDropDataSet.Instance.Select(a => a.id));
+			Assert.Equal(new[] { "m1001", "m1002" }, LDDropDataSet.Instance.Select(a => a.id));
 			Assert.Contains(log, l => l.Contains("_index = -5") && l.Contains("は空白もしくは不正な値です"));
 			Assert.Contains(log, l => l.Contains("LDUnitDataSet 18行目"));
 			Assert.Contains(log, l => l.Contains("_idが空白です"));

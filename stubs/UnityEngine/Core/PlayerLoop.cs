@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's frame loop: not Unity's code. The host (the example, or a test) calls
-// PlayerLoop.RunFrames / RunUntil; each frame advances Time, then runs Start, Update, the coroutines, LateUpdate,
+// PlayerLoop.RunFrames / RunUntil; each frame advances Time, then runs Start, Update, the coroutines, LateUpdate
+// (scripts in their [DefaultExecutionOrder], else in the order they woke),
 // the end-of-frame coroutines, the delayed destroys and a pending scene load, in the engine's order.
 using System;
 using System.Collections;
@@ -66,10 +67,24 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
+		static readonly Dictionary<Type, int> s_order = new Dictionary<Type, int>();
+
+		/// <summary>[DefaultExecutionOrder] of a script (0 without it)</summary>
+		static int Order(MonoBehaviour mb)
+		{
+			Type t = mb.GetType();
+			if (!s_order.TryGetValue(t, out int o))
+			{
+				var a = (DefaultExecutionOrder)Attribute.GetCustomAttribute(t, typeof(DefaultExecutionOrder), true);
+				s_order[t] = o = a == null ? 0 : a.order;
+			}
+			return o;
+		}
+
 		static List<MonoBehaviour> Live()
 		{
 			s_behaviours.RemoveAll(m => !m);
-			return s_behaviours.ToList();
+			return s_behaviours.OrderBy(Order).ToList();
 		}
 
 		/// <summary>全オブジェクトを破棄し時間を戻す (テストの初期化用)</summary>

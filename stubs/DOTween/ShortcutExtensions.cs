@@ -228,10 +228,6 @@ namespace DG.Tweening
 		{
 			return Make.Alpha(target, () => target.GetColor(property), c => target.SetColor(property, c), endValue, duration);
 		}
-		public static TweenerCore<Color, Color, ColorOptions> DOColor(this Material target, Color endValue, float duration)
-		{
-			return Make.Col(target, () => target.color, c => target.color = c, endValue, duration);
-		}
 		public static TweenerCore<float, float, FloatOptions> DOFloat(this Material target, float endValue, string property, float duration)
 		{
 			return Make.Float(target, () => target.GetFloat(property), v => target.SetFloat(property, v), endValue, duration);
@@ -239,10 +235,6 @@ namespace DG.Tweening
 		public static TweenerCore<float, float, FloatOptions> DOFade(this AudioSource target, float endValue, float duration)
 		{
 			return Make.Float(target, () => target.volume, v => target.volume = v, Mathf.Clamp01(endValue), duration);
-		}
-		public static TweenerCore<Color, Color, ColorOptions> DOColor(this Light target, Color endValue, float duration)
-		{
-			return Make.Col(target, () => target.color, c => target.color = c, endValue, duration);
 		}
 		public static TweenerCore<float, float, FloatOptions> DOIntensity(this Light target, float endValue, float duration)
 		{
@@ -321,17 +313,9 @@ namespace DG.Tweening
 		{
 			return Make.Offset(target, () => target.localPosition, Make.Snap3(v => target.localPosition = v, snapping), strength, duration, () => Make.Shake(duration, strength, vibrato, randomness, fadeOut));
 		}
-		public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
-		{
-			return DOShakeRotation(target, duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
-		}
 		public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
 		{
 			return Make.Offset(target, () => target.localEulerAngles, v => target.localRotation = Quaternion.Euler(v), strength, duration, () => Make.Shake(duration, strength, vibrato, randomness, fadeOut));
-		}
-		public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
-		{
-			return DOShakeScale(target, duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
 		}
 		public static Tweener DOShakeScale(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
 		{

@@ -70,9 +70,7 @@ namespace DG.Tweening
 	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 	public enum PathType { Linear, CatmullRom, CubicBezier }
 	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
-	public enum UpdateType { Normal, Late, Fixed, Manual }
 	public enum AutoPlay { None, AutoPlaySequences, AutoPlayTweeners, All }
-	public interface IDOTweenInit { }
 
 	public abstract class Tween
 	{
@@ -211,17 +209,6 @@ namespace DG.Tweening
 
 		internal virtual void OnKilled() { }
 
-		internal void DoRestart(bool includeDelay)
-		{
-			if (!active || parent != null) { return; }
-			if (includeDelay) { elapsedDelay = 0f; }
-			position = 0f;
-			completedLoops = 0;
-			complete = false;
-			playing = true;
-			if (setupDone) { Rewind(); }
-		}
-
 		internal virtual void Rewind() { Render(0, 0f); }
 	}
 
@@ -259,13 +246,6 @@ namespace DG.Tweening
 			}
 			items.Add(new Item { pos = at, tween = t, callback = callback });
 			duration = Mathf.Max(duration, at + (t != null ? t.delay + t.FullDuration : 0f));
-		}
-
-		internal void Shift(float by)
-		{
-			foreach (Item it in items) { it.pos += by; }
-			duration += by;
-			lastInsert += by;
 		}
 
 		internal override void Setup() { }
@@ -348,7 +328,6 @@ namespace DG.Tweening
 		public static bool defaultAutoKill = true;
 		public static AutoPlay defaultAutoPlay = AutoPlay.All;
 		public static float timeScale = 1f;
-		public static bool useSafeMode = true;
 
 		static readonly List<Tween> s_tweens = new List<Tween>();
 		static TweenRunner s_runner;
@@ -412,29 +391,10 @@ namespace DG.Tweening
 			finally { s_skipInnerCallbacks = old; }
 		}
 
-		public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null) { if (useSafeMode.HasValue) { DOTween.useSafeMode = useSafeMode.Value; } return null; }
-
 		public static Sequence Sequence() { return new Sequence(); }
-
-		public static TweenerCore<float, float, Plugins.Options.FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-		{
-			return Make.Float(null, getter, setter, endValue, duration);
-		}
 		public static TweenerCore<int, int, Plugins.Options.NoOptions> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
 		{
 			return Make.Value<int, Plugins.Options.NoOptions>(null, getter, setter, endValue, duration, (a, b, x) => (int)Math.Round(a + (b - a) * (double)x), (a, b) => a + b);
-		}
-		public static TweenerCore<Vector2, Vector2, Plugins.Options.VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-		{
-			return Make.V2(null, getter, setter, endValue, duration);
-		}
-		public static TweenerCore<Vector3, Vector3, Plugins.Options.VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-		{
-			return Make.V3(null, getter, setter, endValue, duration);
-		}
-		public static TweenerCore<Color, Color, Plugins.Options.ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-		{
-			return Make.Col(null, getter, setter, endValue, duration);
 		}
 
 		public static int Kill(object targetOrId, bool complete = false)
@@ -456,33 +416,6 @@ namespace DG.Tweening
 			int n = 0;
 			Completing(withCallbacks, () => n = ForEach(t => t.loops >= 0, t => t.DoComplete()));
 			return n;
-		}
-		internal static void Complete(Tween t, bool withCallbacks) { Completing(withCallbacks, t.DoComplete); }
-		public static int PauseAll() { return ForEach(t => t.playing, t => t.playing = false); }
-		public static int PlayAll() { return ForEach(t => !t.playing, t => TweenExtensions.Play(t)); }
-		public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-		{
-			return ForEach(t => t.Matches(targetOrId) && (!alsoCheckIfIsPlaying || t.playing), t => { }) > 0;
-		}
-		public static int TotalPlayingTweens() { return ForEach(t => t.playing, t => { }); }
-	}
-
-	public static class DOVirtual
-	{
-		public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
-		{
-			return DOTween.Sequence().AppendInterval(delay).OnStepComplete(callback).SetUpdate(ignoreTimeScale);
-		}
-
-		public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
-		{
-			float v = from;
-			return DOTween.To(() => v, x =>
-			{
-				v = x;
-				try { onVirtualUpdate?.Invoke(x); }
-				catch (Exception ex) { Debug.LogException(ex); }
-			}, to, duration);
 		}
 	}
 }

@@ -6,6 +6,5 @@ namespace cakeslice
 	public class Outline : MonoBehaviour
 	{
 		public bool eraseRenderer;
-		public int color;
 	}
 }

@@ -7,11 +7,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-	public enum SystemLanguage { Japanese = 22, English = 10, Unknown = 43 }
 	public enum StackTraceLogType { None, ScriptOnly, Full }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum ThreadPriority { Low, BelowNormal, Normal, High }
 
 	public static partial class Application
 	{
@@ -30,22 +26,10 @@ namespace UnityEngine
 			}
 			set { s_persistent = value; PlayerPrefs.Reload(); }
 		}
-		public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), companyName, productName); } }
 		public static string companyName { get; set; } = "DefaultCompany";
 		public static string productName { get; set; } = "Assembly-CSharp";
-		public static string identifier { get { return "com." + companyName + "." + productName; } }
 		public static string version { get; set; } = "1.0";
 		public static string unityVersion { get { return "2019.4.0f1"; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool isFocused { get { return true; } }
-		public static bool runInBackground { get; set; }
-		public static int targetFrameRate { get; set; } = -1;
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.Japanese; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
-		public static ThreadPriority backgroundLoadingPriority { get; set; }
 		public static bool isQuitting { get; private set; }
 
 		public static event LogCallback logMessageReceived;
@@ -65,9 +49,7 @@ namespace UnityEngine
 			Debug.Log("Application.Quit(" + exitCode + ")");
 			quitting?.Invoke();
 		}
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 		public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) { }
-		public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
 	}
 
 	public static partial class PlayerPrefs
@@ -96,19 +78,11 @@ namespace UnityEngine
 			Values[key] = JsonSerializer.SerializeToElement(value);
 			Save();
 		}
-
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) { Save(); } }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
@@ -117,7 +91,6 @@ namespace UnityEngine
 	}
 
 	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-	public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
 
 	public partial struct Resolution
 	{
@@ -131,41 +104,26 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1920;
 		public static int height { get; private set; } = 1080;
-		public static float dpi { get { return 96f; } }
 		public static bool fullScreen { get; set; }
-		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; }
 		public static bool autorotateToPortraitUpsideDown { get; set; }
 		public static bool autorotateToLandscapeLeft { get; set; }
 		public static bool autorotateToLandscapeRight { get; set; }
-		public static int sleepTimeout { get; set; }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
-		public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; fullScreen = mode != FullScreenMode.Windowed; }
-		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 	}
 
 	public static partial class Caching
 	{
 		public static bool ready { get { return true; } }
-		public static bool ClearCache() { return true; }
 	}
 
 	public static partial class SystemInfo
 	{
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static string deviceModel { get { return "PC"; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
 		public static string graphicsDeviceName { get { return "Null Device"; } }
 		public static Rendering.GraphicsDeviceType graphicsDeviceType { get { return Rendering.GraphicsDeviceType.Null; } }
 		public static int graphicsMemorySize { get { return 0; } }
-		public static int systemMemorySize { get { return 0; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static bool supportsImageEffects { get { return false; } }
 	}
 }
 

@@ -15,14 +15,7 @@ namespace UnityEngine
 	public partial interface ILogger : ILogHandler
 	{
 		bool logEnabled { get; set; }
-		LogType filterLogType { get; set; }
-		ILogHandler logHandler { get; set; }
-		void Log(object message);
 		void Log(LogType logType, object message);
-		void Log(string tag, object message);
-		void LogWarning(string tag, object message);
-		void LogError(string tag, object message);
-		bool IsLogTypeAllowed(LogType logType);
 	}
 
 	public partial class Logger : ILogger
@@ -32,11 +25,7 @@ namespace UnityEngine
 		public LogType filterLogType { get; set; } = LogType.Log;
 		public ILogHandler logHandler { get; set; }
 		public bool IsLogTypeAllowed(LogType t) { return logEnabled && (t == LogType.Exception || t <= filterLogType); }
-		public void Log(object message) { Log(LogType.Log, message); }
 		public void Log(LogType logType, object message) { if (IsLogTypeAllowed(logType)) { logHandler.LogFormat(logType, null, "{0}", message); } }
-		public void Log(string tag, object message) { Log(LogType.Log, tag + ": " + message); }
-		public void LogWarning(string tag, object message) { Log(LogType.Warning, tag + ": " + message); }
-		public void LogError(string tag, object message) { Log(LogType.Error, tag + ": " + message); }
 		public void LogFormat(LogType logType, Object context, string format, params object[] args) { if (IsLogTypeAllowed(logType)) { logHandler.LogFormat(logType, context, format, args); } }
 		public void LogException(Exception exception, Object context) { if (logEnabled) { logHandler.LogException(exception, context); } }
 	}
@@ -53,10 +42,8 @@ namespace UnityEngine
 		}
 
 		static readonly ILogger s_logger = new Logger(new ConsoleHandler());
-		public static ILogger unityLogger { get { return s_logger; } }
 		[Obsolete] public static ILogger logger { get { return s_logger; } }
 		public static bool isDebugBuild { get { return true; } }
-		public static bool developerConsoleVisible { get; set; }
 
 		static void Write(LogType type, string message)
 		{
@@ -66,28 +53,14 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { s_logger.Log(LogType.Log, message); }
-		public static void Log(object message, Object context) { s_logger.Log(LogType.Log, message); }
 		public static void LogFormat(string format, params object[] args) { s_logger.LogFormat(LogType.Log, null, format, args); }
-		public static void LogFormat(Object context, string format, params object[] args) { s_logger.LogFormat(LogType.Log, context, format, args); }
 		public static void LogWarning(object message) { s_logger.Log(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { s_logger.Log(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { s_logger.LogFormat(LogType.Warning, null, format, args); }
 		public static void LogError(object message) { s_logger.Log(LogType.Error, message); }
-		public static void LogError(object message, Object context) { s_logger.Log(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { s_logger.LogFormat(LogType.Error, null, format, args); }
 		public static void LogException(Exception exception) { s_logger.LogException(exception, null); }
 		public static void LogException(Exception exception, Object context) { s_logger.LogException(exception, context); }
-		public static void LogAssertion(object message) { s_logger.Log(LogType.Assert, message); }
-		public static void Assert(bool condition) { if (!condition) { s_logger.Log(LogType.Assert, "Assertion failed"); } }
-		public static void Assert(bool condition, object message) { if (!condition) { s_logger.Log(LogType.Assert, message); } }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
-		public static void ClearDeveloperConsole() { }
 	}
 
 	public partial class UnityException : Exception

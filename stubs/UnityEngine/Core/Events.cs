@@ -11,32 +11,20 @@ namespace UnityEngine.Events
 	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-	public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
-	public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
-
 	[Serializable]
 	public abstract partial class UnityEventBase
 	{
 		protected readonly List<Delegate> m_Calls = new List<Delegate>();
 		protected void Add(Delegate d) { if (d != null) { m_Calls.Add(d); } }
 		protected void Remove(Delegate d) { m_Calls.Remove(d); }
-		protected void Call(params object[] args)
-		{
-			foreach (Delegate d in m_Calls.ToArray()) { d.DynamicInvoke(args); }
-		}
 		public void RemoveAllListeners() { m_Calls.RemoveAll(d => !m_Persistent.Contains(d)); }
 		public int GetPersistentEventCount() { return m_Persistent.Count; }
-		public string GetPersistentMethodName(int index) { return string.Empty; }
-		public Object GetPersistentTarget(int index) { return null; }
-		public void SetPersistentListenerState(int index, UnityEventCallState state) { }
-		internal int ListenerCount { get { return m_Calls.Count; } }
 	}
 
 	[Serializable]
 	public partial class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 		public void Invoke() { foreach (Delegate d in m_Calls.ToArray()) { ((UnityAction)d)(); } }
 	}
 
@@ -52,15 +40,6 @@ namespace UnityEngine.Events
 	public partial class UnityEvent<T0, T1> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
 		public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in m_Calls.ToArray()) { ((UnityAction<T0, T1>)d)(arg0, arg1); } }
-	}
-
-	[Serializable]
-	public partial class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (Delegate d in m_Calls.ToArray()) { ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2); } }
 	}
 }

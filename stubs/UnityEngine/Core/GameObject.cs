@@ -43,7 +43,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-		public bool isStatic { get; set; }
 		public SceneManagement.Scene scene { get { return new SceneManagement.Scene(_keepOnLoad ? "DontDestroyOnLoad" : transform.root.gameObject._sceneName); } }
 		public bool CompareTag(string t) { return tag == t; }
 
@@ -57,7 +56,6 @@ namespace UnityEngine
 				return _activeSelf && (p == null || p.gameObject.activeInHierarchy);
 			}
 		}
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -137,20 +135,13 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return ComponentList.FirstOrDefault(c => c && type.IsInstanceOfType(c)); }
-		public Component GetComponent(string type) { return ComponentList.FirstOrDefault(c => c && c.GetType().Name == type); }
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { return ComponentList.Where(c => c && c is T).Cast<T>().ToArray(); }
 		public Component[] GetComponents(Type type) { return ComponentList.Where(c => c && type.IsInstanceOfType(c)).ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			var list = new List<Component>();
@@ -161,19 +152,6 @@ namespace UnityEngine
 			}
 			return list.ToArray();
 		}
-		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
-		public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-		public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
-		public Component GetComponentInParent(Type type, bool includeInactive)
-		{
-			for (Transform t = _transform; t != null; t = t.parent)
-			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) { continue; }
-				Component c = t.gameObject.GetComponent(type);
-				if (c != null) { return c; }
-			}
-			return null;
-		}
 		public T[] GetComponentsInParent<T>(bool includeInactive = false)
 		{
 			var list = new List<T>();
@@ -183,9 +161,6 @@ namespace UnityEngine
 			}
 			return list.ToArray();
 		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -195,14 +170,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && mb) { found |= mb.CallMessage(methodName, value); }
 			}
 			if (!found && options == SendMessageOptions.RequireReceiver) { Debug.LogError("SendMessage " + methodName + " has no receiver!"); }
-		}
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject g in Subtree().ToList()) { if (g.activeInHierarchy) { g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver); } }
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = _transform; t != null; t = t.parent) { t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver); }
 		}
 
 		public static GameObject Find(string name)
@@ -220,17 +187,7 @@ namespace UnityEngine
 			}
 			return s_all.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return s_all.FirstOrDefault(g => g && g.activeInHierarchy && g.tag == tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return s_all.Where(g => g && g.activeInHierarchy && g.tag == tag).ToArray(); }
-
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			var go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>();
-			return go;
-		}
 
 		internal override void DestroyNow()
 		{
@@ -298,5 +255,4 @@ namespace UnityEngine
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

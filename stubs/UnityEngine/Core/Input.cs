@@ -23,11 +23,8 @@ namespace UnityEngine
 
 	public partial struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static partial class Input
@@ -56,9 +53,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_now.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_now.Contains(key) && !s_before.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !s_now.Contains(key) && s_before.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(ToKey(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(ToKey(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(ToKey(name)); }
 		public static bool anyKey { get { return s_now.Count > 0; } }
 		public static bool anyKeyDown { get { foreach (KeyCode k in s_now) { if (!s_before.Contains(k)) { return true; } } return false; } }
 
@@ -92,7 +86,6 @@ namespace UnityEngine
 		}
 		public static bool GetButton(string buttonName) { foreach (KeyCode k in Button(buttonName)) { if (GetKey(k)) { return true; } } return false; }
 		public static bool GetButtonDown(string buttonName) { foreach (KeyCode k in Button(buttonName)) { if (GetKeyDown(k)) { return true; } } return false; }
-		public static bool GetButtonUp(string buttonName) { foreach (KeyCode k in Button(buttonName)) { if (GetKeyUp(k)) { return true; } } return false; }
 
 		public static float GetAxisRaw(string axisName)
 		{
@@ -112,14 +105,10 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static Vector3 mousePosition { get; set; }
 		public static Vector2 mouseScrollDelta { get; set; }
-		public static bool mousePresent { get { return true; } }
 
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
-		public static Touch[] touches { get { return new Touch[0]; } }
 		public static bool touchSupported { get { return false; } }
 		public static bool multiTouchEnabled { get; set; }
-		public static string inputString { get { return string.Empty; } }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 	}
 }

@@ -13,9 +13,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool _started;
 		[NonSerialized] internal bool _enabledState;
 
-		public bool useGUILayout { get; set; } = true;
-		public bool runInEditMode { get; set; }
-
 		static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static MethodInfo FindMethod(Type type, string name)
@@ -124,12 +121,5 @@ namespace UnityEngine
 		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
-		public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

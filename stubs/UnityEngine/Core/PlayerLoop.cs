@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		internal static void Register(MonoBehaviour mb) { s_behaviours.Add(mb); }
 
-		public static int FrameCount { get { return Time.frameCount; } }
-
 		/// <summary>n フレーム進める</summary>
 		public static void RunFrames(int n)
 		{
@@ -137,10 +135,6 @@ namespace UnityEngine
 		internal static void CancelInvokes(MonoBehaviour owner, string method)
 		{
 			s_invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_invokes.Any(e => e.owner == (object)owner && (method == null || e.method == method));
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -259,7 +253,6 @@ namespace UnityEngine
 	}
 
 	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
-	public sealed partial class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract partial class CustomYieldInstruction : IEnumerator
 	{
@@ -307,7 +300,5 @@ namespace UnityEngine
 		public bool isDone { get { return Time.frameCount >= _doneFrame; } }
 		public float progress { get { return isDone ? 1f : 0.9f; } }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed { add { if (isDone) { value(this); } else { _completed += value; } } remove { _completed -= value; } }
 	}
 }

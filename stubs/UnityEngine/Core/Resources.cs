@@ -38,7 +38,6 @@ namespace UnityEngine
 			MonoBehaviour.FindMethod(type, "OnEnable")?.Invoke(so, null);
 			return so;
 		}
-		public void SetDirty() { }
 	}
 
 	public static partial class Resources
@@ -131,7 +130,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			var list = new List<Object>();
@@ -147,15 +145,5 @@ namespace UnityEngine
 			}
 			return list.ToArray();
 		}
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), _doneFrame = Time.frameCount }; }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { _doneFrame = Time.frameCount }; }
-		public static void UnloadAsset(Object assetToUnload) { }
-	}
-
-	public partial class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
 	}
 }

@@ -14,11 +14,8 @@ namespace UnityEngine.SceneManagement
 		readonly string _name;
 		internal Scene(string name) { _name = name; }
 		public string name { get { return _name; } }
-		public string path { get { return "Assets/Scenes/" + _name + ".unity"; } }
-		public int buildIndex { get { return SceneManager.BuildIndex(_name); } }
 		public bool isLoaded { get { return _name != null && SceneManager.s_loaded.Contains(_name); } }
 		public int handle { get { return _name == null ? 0 : _name.GetHashCode(); } }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 		public bool IsValid() { return _name != null; }
 		public GameObject[] GetRootGameObjects() { return GameObject.Roots(_name).ToArray(); }
 		public static bool operator ==(Scene a, Scene b) { return a._name == b._name; }
@@ -48,7 +45,6 @@ namespace UnityEngine.SceneManagement
 			if (!s_buildOrder.Contains(name)) { s_buildOrder.Add(name); }
 			return s_buildOrder.IndexOf(name);
 		}
-		static string NameOf(int buildIndex) { return buildIndex >= 0 && buildIndex < s_buildOrder.Count ? s_buildOrder[buildIndex] : "Scene" + buildIndex; }
 
 		internal static void Reset()
 		{
@@ -59,7 +55,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static int sceneCount { get { return s_loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return s_buildOrder.Count; } }
 		public static Scene GetActiveScene() { return new Scene(s_active); }
 		public static bool SetActiveScene(Scene scene)
 		{
@@ -71,16 +66,11 @@ namespace UnityEngine.SceneManagement
 		}
 		public static Scene GetSceneAt(int index) { return new Scene(s_loaded[index]); }
 		public static Scene GetSceneByName(string name) { return s_loaded.Contains(name) || s_loading.Contains(name) ? new Scene(name) : default(Scene); }
-		public static Scene GetSceneByBuildIndex(int buildIndex) { return GetSceneByName(NameOf(buildIndex)); }
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameOf(sceneBuildIndex), mode); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(sceneName, mode, null); }
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(NameOf(sceneBuildIndex), mode); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var op = new AsyncOperation { _doneFrame = int.MaxValue };
@@ -123,9 +113,6 @@ namespace UnityEngine.SceneManagement
 			UnloadNow(sceneName);
 			return new AsyncOperation { _doneFrame = Time.frameCount };
 		}
-		public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
-		public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(NameOf(sceneBuildIndex)); }
-		[Obsolete] public static bool UnloadScene(string sceneName) { UnloadNow(sceneName); return true; }
 
 		static void UnloadNow(string sceneName)
 		{

@@ -5,21 +5,12 @@ namespace UnityEngine
 	{
 		static float s_time, s_unscaled;
 		public static float time { get { return s_time; } }
-		public static float timeSinceLevelLoad { get { return s_time - s_levelLoad; } }
 		internal static float s_levelLoad;
-		public static float unscaledTime { get { return s_unscaled; } }
 		public static float realtimeSinceStartup { get { return s_unscaled; } }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return s_time; } }
-		public static float fixedUnscaledTime { get { return s_unscaled; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		public static float captureDeltaTime { get; set; }
-		public static int captureFramerate { get; set; }
 
 		internal static void Advance(float dt)
 		{

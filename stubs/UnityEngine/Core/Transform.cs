@@ -78,10 +78,6 @@ namespace UnityEngine
 			_parent.Children.Remove(this);
 			_parent.Children.Insert(Mathf.Clamp(index, 0, _parent.Children.Count), this);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (Transform c in Children.ToArray()) { c.SetParent(null); } }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) { if (t == (object)p) { return true; } } return false; }
 
 		public Transform Find(string n)
 		{
@@ -93,7 +89,6 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; hasChanged = true; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; hasChanged = true; } }
@@ -114,45 +109,22 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position);
 			Vector3 s = lossyScale;
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
-
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(euler);
 			if (relativeTo == Space.Self) { localRotation = _localRotation * q; } else { rotation = q * rotation; }
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) { localRotation = _localRotation * q; } else { rotation = q * rotation; }
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { if (target != null) { LookAt(target.position); } }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
@@ -166,8 +138,6 @@ namespace UnityEngine
 
 	public sealed partial class RectTransform : Transform
 	{
-		public enum Edge { Left, Right, Top, Bottom }
-		public enum Axis { Horizontal, Vertical }
 
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
@@ -183,11 +153,6 @@ namespace UnityEngine
 		{
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
-		public Vector3 anchoredPosition3D
-		{
-			get { return localPosition; }
-			set { localPosition = value; }
 		}
 
 		Vector2 ParentSize { get { return parent is RectTransform p ? p.rect.size : Vector2.zero; } }
@@ -212,27 +177,6 @@ namespace UnityEngine
 			set { Vector2 d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); }
 		}
 
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Vector2 s = sizeDelta;
-			int i = (int)axis;
-			s[i] = size - ParentSize[i] * (anchorMax[i] - anchorMin[i]);
-			sizeDelta = s;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			Vector2 min = anchorMin, max = anchorMax;
-			min[axis] = end ? 1f : 0f; max[axis] = min[axis];
-			anchorMin = min; anchorMax = max;
-			Vector2 s = sizeDelta; s[axis] = size; sizeDelta = s;
-			Vector2 p = anchoredPosition;
-			p[axis] = end ? -inset - size * (1f - pivot[axis]) : inset + size * pivot[axis];
-			anchoredPosition = p;
-		}
-
 		public void GetLocalCorners(Vector3[] corners)
 		{
 			Rect r = rect;
@@ -246,6 +190,5 @@ namespace UnityEngine
 			GetLocalCorners(corners);
 			for (int i = 0; i < 4; i++) { corners[i] = TransformPoint(corners[i]); }
 		}
-		public void ForceUpdateRectTransforms() { }
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEditor.Events
 {
 	public static class UnityEventTools
 	{
-		public static void AddPersistentListener(UnityEvent e, UnityAction call) { e.AddPersistent(call); }
 		public static void AddPersistentListener<T0>(UnityEvent<T0> e, UnityAction<T0> call) { e.AddPersistent(call); }
 		public static void AddPersistentListener<T0, T1>(UnityEvent<T0, T1> e, UnityAction<T0, T1> call) { e.AddPersistent(call); }
 	}

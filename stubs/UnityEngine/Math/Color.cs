@@ -19,16 +19,7 @@ namespace UnityEngine
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return gray; } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public float this[int i]
-		{
-			get { switch (i) { case 0: return r; case 1: return g; case 2: return b; case 3: return a; default: throw new IndexOutOfRangeException(); } }
-			set { switch (i) { case 0: r = value; break; case 1: g = value; break; case 2: b = value; break; case 3: a = value; break; default: throw new IndexOutOfRangeException(); } }
-		}
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-		public float maxColorComponent { get { return Mathf.Max(Mathf.Max(r, g), b); } }
 
 		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
 		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
@@ -43,32 +34,6 @@ namespace UnityEngine
 
 		public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(x, y, t); }
 		public static Color LerpUnclamped(Color x, Color y, float t) { return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-
-		public static Color HSVToRGB(float h, float s, float v)
-		{
-			if (s == 0f) { return new Color(v, v, v); }
-			h = Mathf.Repeat(h, 1f) * 6f;
-			int i = Mathf.FloorToInt(h);
-			float f = h - i, p = v * (1f - s), q = v * (1f - s * f), t = v * (1f - s * (1f - f));
-			switch (i % 6)
-			{
-				case 0: return new Color(v, t, p);
-				case 1: return new Color(q, v, p);
-				case 2: return new Color(p, v, t);
-				case 3: return new Color(p, q, v);
-				case 4: return new Color(t, p, v);
-				default: return new Color(v, p, q);
-			}
-		}
-		public static void RGBToHSV(Color c, out float h, out float s, out float v)
-		{
-			float max = c.maxColorComponent, min = Mathf.Min(Mathf.Min(c.r, c.g), c.b), d = max - min;
-			v = max;
-			s = max > 0f ? d / max : 0f;
-			if (d == 0f) { h = 0f; return; }
-			if (max == c.r) { h = (c.g - c.b) / d; } else if (max == c.g) { h = 2f + (c.b - c.r) / d; } else { h = 4f + (c.r - c.g) / d; }
-			h = Mathf.Repeat(h / 6f, 1f);
-		}
 
 		public bool Equals(Color o) { return r == o.r && g == o.g && b == o.b && a == o.a; }
 		public override bool Equals(object o) { return o is Color c && Equals(c); }
@@ -107,7 +72,6 @@ namespace UnityEngine
 			}
 			catch (FormatException) { return false; }
 		}
-		public static string ToHtmlStringRGB(Color c) { Color32 x = c; return string.Format("{0:X2}{1:X2}{2:X2}", x.r, x.g, x.b); }
 		public static string ToHtmlStringRGBA(Color c) { Color32 x = c; return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", x.r, x.g, x.b, x.a); }
 	}
 }

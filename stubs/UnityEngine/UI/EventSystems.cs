@@ -9,11 +9,11 @@ namespace UnityEngine.EventSystems
 {
 	public partial interface IEventSystemHandler { }
 	public partial interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public partial interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public partial interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public partial interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public partial interface IPointerExitHandler : IEventSystemHandler { }
+	public partial interface IPointerDownHandler : IEventSystemHandler { }
+	public partial interface IPointerUpHandler : IEventSystemHandler { }
 	public partial interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public partial interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
+	public partial interface IInitializePotentialDragHandler : IEventSystemHandler { }
 	public partial interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public partial interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public partial interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
@@ -33,15 +33,12 @@ namespace UnityEngine.EventSystems
 	{
 		protected bool m_Used;
 		public virtual void Reset() { m_Used = false; }
-		public virtual void Use() { m_Used = true; }
-		public virtual bool used { get { return m_Used; } }
 	}
 
 	public partial class BaseEventData : AbstractEventData
 	{
 		readonly EventSystem m_EventSystem;
 		public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-		public BaseInputModule currentInputModule { get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; } }
 		public GameObject selectedObject
 		{
 			get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
@@ -59,50 +56,22 @@ namespace UnityEngine.EventSystems
 	public partial struct RaycastResult
 	{
 		public GameObject gameObject { get; set; }
-		public BaseRaycaster module;
-		public float distance;
-		public float index;
-		public int depth;
-		public int sortingLayer;
-		public int sortingOrder;
-		public Vector3 worldPosition;
-		public Vector3 worldNormal;
-		public Vector2 screenPosition;
-		public bool isValid { get { return gameObject != null; } }
-		public void Clear() { this = default(RaycastResult); }
 	}
 
 	public partial class PointerEventData : BaseEventData
 	{
 		public enum InputButton { Left, Right, Middle }
-		public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public List<GameObject> hovered = new List<GameObject>();
 		public GameObject pointerEnter { get; set; }
-		public GameObject lastPress { get; private set; }
-		GameObject m_PointerPress;
-		public GameObject pointerPress { get { return m_PointerPress; } set { if (m_PointerPress != value) { lastPress = m_PointerPress; m_PointerPress = value; } } }
-		public GameObject rawPointerPress { get; set; }
 		public GameObject pointerDrag { get; set; }
-		public GameObject pointerClick { get; set; }
 		public RaycastResult pointerCurrentRaycast { get; set; }
-		public RaycastResult pointerPressRaycast { get; set; }
-		public bool eligibleForClick { get; set; }
-		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
-		public float clickTime { get; set; }
 		public int clickCount { get; set; }
 		public Vector2 scrollDelta { get; set; }
-		public bool useDragThreshold { get; set; }
 		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-		public Camera enterEventCamera { get { return null; } }
-		public Camera pressEventCamera { get { return null; } }
-		public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-		public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
 	}
 
 	public static partial class ExecuteEvents
@@ -116,11 +85,7 @@ namespace UnityEngine.EventSystems
 		}
 
 		public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
@@ -149,24 +114,6 @@ namespace UnityEngine.EventSystems
 			}
 			return handlers.Count > 0;
 		}
-
-		public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-		{
-			GameObject h = GetEventHandler<T>(root);
-			if (h != null) { Execute(h, eventData, callbackFunction); }
-			return h;
-		}
-
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Any(); }
-
-		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-		{
-			for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-			{
-				if (CanHandleEvent<T>(t.gameObject)) { return t.gameObject; }
-			}
-			return null;
-		}
 	}
 
 	public partial class UIBehaviour : MonoBehaviour
@@ -177,15 +124,8 @@ namespace UnityEngine.EventSystems
 		protected virtual void OnDisable() { }
 		protected virtual void OnDestroy() { }
 		public virtual bool IsActive() { return isActiveAndEnabled; }
-		protected virtual void OnRectTransformDimensionsChange() { }
-		protected virtual void OnBeforeTransformParentChanged() { }
-		protected virtual void OnTransformParentChanged() { }
-		protected virtual void OnDidApplyAnimationProperties() { }
-		protected virtual void OnCanvasGroupChanged() { }
-		protected virtual void OnCanvasHierarchyChanged() { }
 		protected virtual void OnValidate() { }
 		protected virtual void Reset() { }
-		public bool IsDestroyed() { return !this; }
 	}
 
 	public partial class EventSystem : UIBehaviour
@@ -202,11 +142,7 @@ namespace UnityEngine.EventSystems
 
 		public GameObject firstSelectedGameObject { get; set; }
 		public bool sendNavigationEvents { get; set; } = true;
-		public int pixelDragThreshold { get; set; } = 10;
-		public bool alreadySelecting { get { return m_Selecting; } }
 		public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-		[Obsolete] public GameObject lastSelectedGameObject { get { return null; } }
-		public bool isFocused { get { return true; } }
 		public BaseInputModule currentInputModule { get { return GetComponent<BaseInputModule>(); } }
 
 		protected override void OnEnable() { base.OnEnable(); s_systems.Add(this); }
@@ -233,8 +169,6 @@ namespace UnityEngine.EventSystems
 
 		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { raycastResults.Clear(); }
 		public bool IsPointerOverGameObject() { return false; }
-		public bool IsPointerOverGameObject(int pointerId) { return false; }
-		public void UpdateModules() { }
 
 		protected virtual void Update()
 		{
@@ -247,14 +181,7 @@ namespace UnityEngine.EventSystems
 	public abstract partial class BaseInputModule : UIBehaviour
 	{
 		protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
-		public BaseInput input { get; } = new BaseInput();
 		public abstract void Process();
-		public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
-		public virtual bool ShouldActivateModule() { return enabled && gameObject.activeInHierarchy; }
-		public virtual void ActivateModule() { }
-		public virtual void DeactivateModule() { }
-		public virtual void UpdateModule() { }
-		public virtual bool IsModuleSupported() { return true; }
 		protected static MoveDirection DetermineMoveDirection(float x, float y)
 		{
 			if (new Vector2(x, y).sqrMagnitude < 0.36f) { return MoveDirection.None; }
@@ -263,19 +190,8 @@ namespace UnityEngine.EventSystems
 		}
 	}
 
-	public partial class BaseInput : UIBehaviour
-	{
-		public virtual Vector2 mousePosition { get { return Input.mousePosition; } }
-		public virtual bool GetMouseButtonDown(int button) { return Input.GetMouseButtonDown(button); }
-		public virtual bool GetMouseButtonUp(int button) { return Input.GetMouseButtonUp(button); }
-		public virtual bool GetMouseButton(int button) { return Input.GetMouseButton(button); }
-		public virtual float GetAxisRaw(string axisName) { return Input.GetAxisRaw(axisName); }
-		public virtual bool GetButtonDown(string buttonName) { return Input.GetButtonDown(buttonName); }
-	}
-
 	public abstract partial class PointerInputModule : BaseInputModule
 	{
-		public const int kMouseLeftId = -1;
 	}
 
 	public partial class StandaloneInputModule : PointerInputModule
@@ -284,9 +200,6 @@ namespace UnityEngine.EventSystems
 		public string verticalAxis { get; set; } = "Vertical";
 		public string submitButton { get; set; } = "Submit";
 		public string cancelButton { get; set; } = "Cancel";
-		public float inputActionsPerSecond { get; set; } = 10f;
-		public float repeatDelay { get; set; } = 0.5f;
-		public bool forceModuleActive { get; set; }
 
 		public override void Process()
 		{
@@ -313,17 +226,13 @@ namespace UnityEngine.EventSystems
 	{
 		public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
 		public abstract Camera eventCamera { get; }
-		public virtual int sortOrderPriority { get { return int.MinValue; } }
-		public virtual int renderOrderPriority { get { return int.MinValue; } }
 	}
 
 	public partial class PhysicsRaycaster : BaseRaycaster
 	{
 		public override Camera eventCamera { get { return GetComponent<Camera>(); } }
-		public LayerMask eventMask { get; set; } = -1;
 		public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
 	}
-	public partial class Physics2DRaycaster : PhysicsRaycaster { }
 
 	public partial class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IDragHandler, IDropHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, ISelectHandler, IDeselectHandler, IScrollHandler, IMoveHandler, IUpdateSelectedHandler, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, ISubmitHandler, ICancelHandler
 	{
@@ -336,26 +245,20 @@ namespace UnityEngine.EventSystems
 		}
 
 		[SerializeField] List<Entry> m_Delegates = new List<Entry>();
-		public List<Entry> triggers { get { return m_Delegates; } set { m_Delegates = value; } }
-		[Obsolete] public List<Entry> delegates { get { return triggers; } set { triggers = value; } }
 
 		void Run(EventTriggerType id, BaseEventData data)
 		{
 			foreach (Entry e in m_Delegates.ToArray()) { if (e.eventID == id) { e.callback?.Invoke(data); } }
 		}
 		public virtual void OnPointerEnter(PointerEventData eventData) { Run(EventTriggerType.PointerEnter, eventData); }
-		public virtual void OnPointerExit(PointerEventData eventData) { Run(EventTriggerType.PointerExit, eventData); }
 		public virtual void OnDrag(PointerEventData eventData) { Run(EventTriggerType.Drag, eventData); }
 		public virtual void OnDrop(PointerEventData eventData) { Run(EventTriggerType.Drop, eventData); }
-		public virtual void OnPointerDown(PointerEventData eventData) { Run(EventTriggerType.PointerDown, eventData); }
-		public virtual void OnPointerUp(PointerEventData eventData) { Run(EventTriggerType.PointerUp, eventData); }
 		public virtual void OnPointerClick(PointerEventData eventData) { Run(EventTriggerType.PointerClick, eventData); }
 		public virtual void OnSelect(BaseEventData eventData) { Run(EventTriggerType.Select, eventData); }
 		public virtual void OnDeselect(BaseEventData eventData) { Run(EventTriggerType.Deselect, eventData); }
 		public virtual void OnScroll(PointerEventData eventData) { Run(EventTriggerType.Scroll, eventData); }
 		public virtual void OnMove(AxisEventData eventData) { Run(EventTriggerType.Move, eventData); }
 		public virtual void OnUpdateSelected(BaseEventData eventData) { Run(EventTriggerType.UpdateSelected, eventData); }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { Run(EventTriggerType.InitializePotentialDrag, eventData); }
 		public virtual void OnBeginDrag(PointerEventData eventData) { Run(EventTriggerType.BeginDrag, eventData); }
 		public virtual void OnEndDrag(PointerEventData eventData) { Run(EventTriggerType.EndDrag, eventData); }
 		public virtual void OnSubmit(BaseEventData eventData) { Run(EventTriggerType.Submit, eventData); }

@@ -32,24 +32,13 @@ namespace UnityEngine.UI
 	{
 		public Sprite highlightedSprite { get; set; }
 		public Sprite pressedSprite { get; set; }
-		public Sprite selectedSprite { get; set; }
 		public Sprite disabledSprite { get; set; }
-	}
-	[Serializable]
-	public partial class AnimationTriggers
-	{
-		public string normalTrigger { get; set; } = "Normal";
-		public string highlightedTrigger { get; set; } = "Highlighted";
-		public string pressedTrigger { get; set; } = "Pressed";
-		public string selectedTrigger { get; set; } = "Selected";
-		public string disabledTrigger { get; set; } = "Disabled";
 	}
 	[Serializable]
 	public partial struct Navigation
 	{
 		[Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
 		public Mode mode { get; set; }
-		public bool wrapAround { get; set; }
 		public Selectable selectOnUp { get; set; }
 		public Selectable selectOnDown { get; set; }
 		public Selectable selectOnLeft { get; set; }
@@ -60,11 +49,8 @@ namespace UnityEngine.UI
 	public partial class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
 	{
 		public enum Transition { None, ColorTint, SpriteSwap, Animation }
-		protected enum SelectionState { Normal, Highlighted, Pressed, Selected, Disabled }
 
 		static readonly List<Selectable> s_all = new List<Selectable>();
-		public static List<Selectable> allSelectablesArray { get { return s_all.ToList(); } }
-		public static int allSelectableCount { get { return s_all.Count; } }
 
 		[SerializeField] bool m_Interactable = true;
 		[SerializeField] Graphic m_TargetGraphic;
@@ -74,10 +60,8 @@ namespace UnityEngine.UI
 		public Transition transition { get; set; } = Transition.ColorTint;
 		public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
 		public SpriteState spriteState { get; set; }
-		public AnimationTriggers animationTriggers { get; set; } = new AnimationTriggers();
 		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
 		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
-		public Animator animator { get { return GetComponent<Animator>(); } }
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; if (!value && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject) { EventSystem.current.SetSelectedGameObject(null); } } }
 
 		protected override void Awake() { if (m_TargetGraphic == null) { m_TargetGraphic = GetComponent<Graphic>(); } }
@@ -94,28 +78,7 @@ namespace UnityEngine.UI
 			}
 			return true;
 		}
-
-		protected SelectionState currentSelectionState
-		{
-			get
-			{
-				if (!IsInteractable()) { return SelectionState.Disabled; }
-				if (m_Down && m_Pointer) { return SelectionState.Pressed; }
-				if (m_Selected) { return SelectionState.Selected; }
-				if (m_Pointer) { return SelectionState.Highlighted; }
-				return SelectionState.Normal;
-			}
-		}
 		protected virtual void InstantClearState() { m_Pointer = m_Down = m_Selected = false; }
-		protected virtual void DoStateTransition(SelectionState state, bool instant) { }
-		protected bool IsHighlighted() { return IsActive() && IsInteractable() && m_Pointer && !m_Down; }
-		protected bool IsPressed() { return IsActive() && IsInteractable() && m_Down && m_Pointer; }
-
-		public virtual void Select()
-		{
-			if (EventSystem.current == null || EventSystem.current.alreadySelecting) { return; }
-			EventSystem.current.SetSelectedGameObject(gameObject);
-		}
 
 		public virtual Selectable FindSelectableOnLeft() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnLeft : FindSelectable(Vector3.left); }
 		public virtual Selectable FindSelectableOnRight() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnRight : FindSelectable(Vector3.right); }
@@ -151,15 +114,7 @@ namespace UnityEngine.UI
 			}
 			if (next != null && next.IsActive()) { eventData.selectedObject = next.gameObject; }
 		}
-		public virtual void OnPointerDown(PointerEventData eventData)
-		{
-			if (eventData.button != PointerEventData.InputButton.Left) { return; }
-			if (IsInteractable() && navigation.mode != Navigation.Mode.None && EventSystem.current != null) { EventSystem.current.SetSelectedGameObject(gameObject, eventData); }
-			m_Down = true;
-		}
-		public virtual void OnPointerUp(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { m_Down = false; } }
 		public virtual void OnPointerEnter(PointerEventData eventData) { m_Pointer = true; }
-		public virtual void OnPointerExit(PointerEventData eventData) { m_Pointer = false; }
 		public virtual void OnSelect(BaseEventData eventData) { m_Selected = true; }
 		public virtual void OnDeselect(BaseEventData eventData) { m_Selected = false; }
 	}
@@ -181,11 +136,9 @@ namespace UnityEngine.UI
 
 	public partial class Toggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvasElement
 	{
-		public enum ToggleTransition { None, Fade }
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		[SerializeField] bool m_IsOn;
 		[SerializeField] ToggleGroup m_Group;
-		public ToggleTransition toggleTransition { get; set; } = ToggleTransition.Fade;
 		public Graphic graphic;
 		public ToggleEvent onValueChanged = new ToggleEvent();
 
@@ -222,9 +175,6 @@ namespace UnityEngine.UI
 		void InternalToggle() { if (IsActive() && IsInteractable()) { isOn = !isOn; } }
 		public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { InternalToggle(); } }
 		public virtual void OnSubmit(BaseEventData eventData) { InternalToggle(); }
-		public virtual void Rebuild(CanvasUpdate executing) { }
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 	}
 
 	public partial class ToggleGroup : UIBehaviour
@@ -251,8 +201,6 @@ namespace UnityEngine.UI
 			if (first != null) { foreach (Toggle t in m_Toggles.Where(t => t.isOn && t != first).ToList()) { t.isOn = false; } }
 		}
 		public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
-		public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
-		public Toggle GetFirstActiveToggle() { return ActiveToggles().FirstOrDefault(); }
 		public void SetAllTogglesOff() { SetAllTogglesOff(true); }
 		public void SetAllTogglesOff(bool sendCallback)
 		{
@@ -272,21 +220,11 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_WholeNumbers;
 		[SerializeField] protected float m_Value;
 		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
-
-		public RectTransform fillRect { get; set; }
-		public RectTransform handleRect { get; set; }
 		public Direction direction { get; set; }
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, true); } }
-		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, true); } }
 		public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value, true); } }
-		public float normalizedValue
-		{
-			get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); }
-			set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-		}
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
 		float ClampValue(float input)
 		{
@@ -315,29 +253,19 @@ namespace UnityEngine.UI
 			}
 		}
 		public virtual void OnDrag(PointerEventData eventData) { }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
-		public virtual void Rebuild(CanvasUpdate executing) { }
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 	}
 
 	public partial class Scrollbar : Selectable, IBeginDragHandler, IDragHandler, IInitializePotentialDragHandler, ICanvasElement
 	{
-		public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 		[Serializable] public class ScrollEvent : UnityEvent<float> { }
 		[SerializeField] float m_Value;
-		[SerializeField] float m_Size = 0.2f;
 		[SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
-		public RectTransform handleRect { get; set; }
-		public Direction direction { get; set; }
 		public int numberOfSteps { get; set; }
-		public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
 		public float value
 		{
 			get { float v = m_Value; if (numberOfSteps > 1) { v = Mathf.Round(v * (numberOfSteps - 1)) / (numberOfSteps - 1); } return v; }
 			set { Set(value, true); }
 		}
-		public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 		public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 		void Set(float input, bool sendCallback)
 		{
@@ -347,38 +275,18 @@ namespace UnityEngine.UI
 		}
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
 		public virtual void OnDrag(PointerEventData eventData) { }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
-		public virtual void Rebuild(CanvasUpdate executing) { }
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 	}
 
 	public partial class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler, IScrollHandler, ICanvasElement
 	{
-		public enum MovementType { Unrestricted, Elastic, Clamped }
-		public enum ScrollbarVisibility { Permanent, AutoHide, AutoHideAndExpandViewport }
 		[Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
-
-		[SerializeField] RectTransform m_Content;
 		[SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 		Vector2 m_Normalized = new Vector2(0f, 1f);
-
-		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public RectTransform viewport { get; set; }
 		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
-		public MovementType movementType { get; set; } = MovementType.Elastic;
-		public float elasticity { get; set; } = 0.1f;
-		public bool inertia { get; set; } = true;
-		public float decelerationRate { get; set; } = 0.135f;
 		public float scrollSensitivity { get; set; } = 1f;
 		public Scrollbar horizontalScrollbar { get; set; }
 		public Scrollbar verticalScrollbar { get; set; }
-		public ScrollbarVisibility horizontalScrollbarVisibility { get; set; }
-		public ScrollbarVisibility verticalScrollbarVisibility { get; set; }
-		public Vector2 velocity { get; set; }
-		public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public Vector2 normalizedPosition { get { return m_Normalized; } set { SetNormalized(value); } }
 		public float horizontalNormalizedPosition { get { return m_Normalized.x; } set { SetNormalized(new Vector2(value, m_Normalized.y)); } }
 		public float verticalNormalizedPosition { get { return m_Normalized.y; } set { SetNormalized(new Vector2(m_Normalized.x, value)); } }
 
@@ -391,19 +299,14 @@ namespace UnityEngine.UI
 			if (verticalScrollbar != null) { verticalScrollbar.SetValueWithoutNotify(v.y); }
 			m_OnValueChanged.Invoke(v);
 		}
-		public virtual void StopMovement() { velocity = Vector2.zero; }
 		public virtual void OnScroll(PointerEventData data)
 		{
 			Vector2 d = data.scrollDelta * 0.1f * scrollSensitivity;
 			SetNormalized(new Vector2(horizontal ? m_Normalized.x - d.x : m_Normalized.x, vertical ? m_Normalized.y + d.y : m_Normalized.y));
 		}
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { velocity = Vector2.zero; }
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
 		public virtual void OnEndDrag(PointerEventData eventData) { }
 		public virtual void OnDrag(PointerEventData eventData) { }
-		public virtual void Rebuild(CanvasUpdate executing) { }
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 		protected virtual void LateUpdate() { }
 	}
 
@@ -414,26 +317,16 @@ namespace UnityEngine.UI
 		{
 			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
-			public OptionData(Sprite image) { this.image = image; }
-			public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
 			public string text { get; set; }
-			public Sprite image { get; set; }
 		}
-		[Serializable] public class OptionDataList { public List<OptionData> options { get; set; } = new List<OptionData>(); }
 		[Serializable] public class DropdownEvent : UnityEvent<int> { }
 
 		[SerializeField] List<OptionData> m_Options = new List<OptionData>();
 		[SerializeField] int m_Value;
-		public RectTransform template { get; set; }
 		public Text captionText { get; set; }
-		public Image captionImage { get; set; }
-		public Text itemText { get; set; }
-		public Image itemImage { get; set; }
-		public float alphaFadeSpeed { get; set; } = 0.15f;
 		public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
 		public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 		public int value { get { return m_Value; } set { Set(value, true); } }
-		public void SetValueWithoutNotify(int input) { Set(input, false); }
 		void Set(int v, bool sendCallback)
 		{
 			v = Mathf.Clamp(v, 0, Mathf.Max(0, m_Options.Count - 1));
@@ -446,10 +339,6 @@ namespace UnityEngine.UI
 		{
 			if (captionText != null) { captionText.text = m_Options.Count > 0 && m_Value < m_Options.Count ? m_Options[m_Value].text : string.Empty; }
 		}
-		public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
-		public void AddOptions(List<string> options) { m_Options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
-		public void AddOptions(List<Sprite> options) { m_Options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
-		public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
 		public bool IsExpanded { get; private set; }
 		public void Show() { IsExpanded = true; }
 		public void Hide() { IsExpanded = false; }
@@ -460,55 +349,13 @@ namespace UnityEngine.UI
 
 	public partial class InputField : Selectable, IUpdateSelectedHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler, ISubmitHandler, ICanvasElement
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-		public enum InputType { Standard, AutoCorrect, Password }
-		public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
-		public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
-		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		[Serializable] public class EndEditEvent : UnityEvent<string> { }
-
-		[SerializeField] protected string m_Text = string.Empty;
-		public Text textComponent { get; set; }
-		public Graphic placeholder { get; set; }
-		public int characterLimit { get; set; }
-		public ContentType contentType { get; set; }
-		public InputType inputType { get; set; }
-		public LineType lineType { get; set; }
-		public CharacterValidation characterValidation { get; set; }
-		public bool readOnly { get; set; }
 		public bool isFocused { get; private set; }
-		public int caretPosition { get; set; }
-		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-		public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
-		public string text
-		{
-			get { return m_Text; }
-			set { SetText(value, true); }
-		}
-		public void SetTextWithoutNotify(string input) { SetText(input, false); }
-		void SetText(string value, bool sendCallback)
-		{
-			value = value ?? string.Empty;
-			if (characterLimit > 0 && value.Length > characterLimit) { value = value.Substring(0, characterLimit); }
-			if (m_Text == value) { return; }
-			m_Text = value;
-			if (textComponent != null) { textComponent.text = value; }
-			if (sendCallback) { onValueChanged.Invoke(value); }
-		}
 		public void ActivateInputField() { isFocused = true; }
-		public void DeactivateInputField() { if (isFocused) { isFocused = false; onEndEdit.Invoke(m_Text); } }
-		public void ForceLabelUpdate() { }
-		public void MoveTextEnd(bool shift) { caretPosition = m_Text.Length; }
 		public virtual void OnUpdateSelected(BaseEventData eventData) { }
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
 		public virtual void OnDrag(PointerEventData eventData) { }
 		public virtual void OnEndDrag(PointerEventData eventData) { }
 		public virtual void OnPointerClick(PointerEventData eventData) { ActivateInputField(); }
 		public virtual void OnSubmit(BaseEventData eventData) { ActivateInputField(); }
-		public virtual void Rebuild(CanvasUpdate update) { }
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 	}
 }

@@ -5,9 +5,6 @@ namespace CoreSystem.Expander
 	/// </summary>
 	public interface ICallButtonEvent
 	{
-		void TriggerEvent();
 		void ExecuteClick();
-		void ExecuteEnter();
-		void ExecuteSelect();
 	}
 }

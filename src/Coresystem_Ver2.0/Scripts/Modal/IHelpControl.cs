@@ -1,5 +1,3 @@
-using CoreSystem.Expander;
-
 namespace CoreSystem
 {
 	/// <summary>
@@ -7,19 +5,5 @@ namespace CoreSystem
 	/// </summary>
 	public interface IHelpControl
 	{
-		/// <summary>
-		/// 次のページ
-		/// </summary>
-		void OnNextDone(ButtonEventData b);
-
-		/// <summary>
-		/// 前のページ
-		/// </summary>
-		void OnRevDone(ButtonEventData b);
-
-		/// <summary>
-		/// 閉じる
-		/// </summary>
-		void OnCloseDone(ButtonEventData b);
 	}
 }

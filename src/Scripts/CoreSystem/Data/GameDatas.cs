@@ -14,7 +14,6 @@ namespace CoreSystem
 		void SaveData(string name);
 		void SaveData(string name, bool d);
 		void SaveDataPf(string name, bool d);
-		void LoadDataPf(string name);
 	}
 
 	/// <summary>
@@ -31,7 +30,6 @@ namespace CoreSystem
 		void Stor();
 		void Restor();
 		object GetSaveDataAttach(string filename);
-		object GetSaveDataAttachNew();
 	}
 
 	/// <summary>

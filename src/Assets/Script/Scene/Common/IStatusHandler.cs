@@ -5,7 +5,5 @@ namespace DivisionScene
   /// </summary>
   public interface IStatusHandler
   {
-    void SetData(params object[] obj);
-    void ClearData();
   }
 }

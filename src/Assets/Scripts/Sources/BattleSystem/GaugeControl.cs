@@ -32,9 +32,6 @@ namespace BattleSystem.Selnevex
 
         public int max { get { return maxValue; } }
 
-        /// <summary>値が変化中か</summary>
-        public bool isMove { get { return tween.IsPlaying(); } }
-
         Image Gauge { get { if (gauge == null) gauge = GetComponent<Image>(); return gauge; } }
 
         TextMeshProUGUI Text { get { if (text == null) text = GetComponent<TextMeshProUGUI>(); return text; } }

@@ -5,14 +5,5 @@ namespace CoreSystem
   /// </summary>
   public interface IGameStarterCallback
   {
-    /// <summary>
-    /// Awake のあと
-    /// </summary>
-    void AwakeCallBack();
-
-    /// <summary>
-    /// Start のあと
-    /// </summary>
-    void StartCallBack();
   }
 }

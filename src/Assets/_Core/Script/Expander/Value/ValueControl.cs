@@ -73,9 +73,7 @@ namespace CoreSystem.Expander
 		}
 
 		public TextMeshProUGUI TextTarget { get { return m_TextTarget; } }
-		public TextMeshProUGUI TextTarget2 { get { return m_TextTarget2; } }
 		public Image targetImage { get { return m_targetImage; } }
-		public bool IsCounting { get { return aniCount != 0; } }
 
 		//=========================================================================
 		protected virtual void Start()
@@ -114,13 +112,6 @@ namespace CoreSystem.Expander
 		{
 			m_max1 = max;
 			SetValue1(v1);
-		}
-
-		public void Set(double v1, double max, double v2, double max2)
-		{
-			m_value2 = v2;
-			m_max2 = max2;
-			Set(v1, max);
 		}
 
 		//=========================================================================

@@ -410,6 +410,37 @@ namespace GameTests
 				Assert.Empty(run.Errors);
 			}
 		}
+
+		[Fact]
+		public void AHeardBgmTrackClickedPlaysItsMusicAndTheStopButtonStopsIt()
+		{
+			using (var run = new SceneRun("Special"))
+			{
+				ExtraSceneDatas.Instance = null;
+				ExtraScene.ExtraControl.ResetScene();
+				SystemDataSet.Save.advDataControl.SetBgmLog("td15_bgm01");
+				GameObject extra = ExtraObjects();
+				run.Open<ExtraScene.ExtraControl>(extra);
+				var menu = extra.transform.Find("menu").GetComponent<ExtraScene.ExtraButtonHandler>();
+				menu.SetPages(new CoreSystem.Expander.ButtonEventData { buttonIndex = (int)ExtraScene.ExtraMode.BGM });
+
+				// the track buttons and the stop button call the page as the scene file wires them
+				var bgm = extra.transform.Find("bgm").GetComponent<ExtraScene.ExtraBgmHandler>();
+				var tracks = Field<CoreSystem.Expander.ButtonExpander[]>(bgm, "_Tracks");
+				Ui.Persist(tracks[0].onClick, bgm.SelectTrack);
+				Ui.Persist(Field<CoreSystem.Expander.ButtonExpander>(bgm, "_StopButton").onClick, bgm.BgmStop);
+				Ui.Click(tracks[0]);
+				var sound = CoreSystem.SoundManager.SoundManager5.Instance;
+				Assert.True(run.RunUntil(() => sound.bgm.Source.isPlaying), string.Join("\n", run.Errors));
+				Assert.Equal("td15_bgm01", sound.bgm.Source.clip.name);
+				Assert.Equal("はじまり", Field<TMPro.TextMeshProUGUI>(bgm, "_PlayTrackText").text);
+
+				Ui.Click(Field<CoreSystem.Expander.ButtonExpander>(bgm, "_StopButton"));
+				Assert.True(run.RunUntil(() => !sound.bgm.Source.isPlaying));
+				Assert.Equal(string.Empty, Field<TMPro.TextMeshProUGUI>(bgm, "_PlayTrackText").text);
+				Assert.Empty(run.Errors);
+			}
+		}
 	}
 
 	public class JumpTests

@@ -189,6 +189,14 @@ namespace GameTests
 			SceneObjects.Set(cue, "_FrontView", front);
 			SceneObjects.Set(cue, "_MapSceneEffectsHandler", SceneObjects.Add<MapSceneEffectsHandler>(root, "Effects"));
 
+			// the information panel each unit of a town is given on the map's canvas
+			var info = SceneObjects.Add<TargetInfoHandler>(prefabs, "info");
+			var lands = ScriptableObject.CreateInstance<LandImageObject>();
+			lands.sprites = Enumerable.Range(0, 4).Select(i => Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), Vector2.zero)).ToArray();
+			SceneObjects.Set(info, "_landImage", lands);
+			SceneObjects.Set(s.Targets, "_info", info.gameObject);
+			SceneObjects.Set(s.Targets, "_targetCanvas", SceneObjects.Child(root, "TargetCanvas").transform);
+
 			SceneObjects.Set(s.Targets, "_prefab", target);
 			SceneObjects.Set(s.Targets, "_list", SceneObjects.Child(root, "Targets").transform);
 			SceneObjects.Set(s.Targets, "_crowd", crowd);
@@ -407,6 +415,7 @@ namespace GameTests
 			// back on the map in the middle of the mission (as after a battle or a scene): the towns held are in the save
 			MapScene2Objects map = MapScene2Objects.Open(() =>
 			{
+				new FunctionSets.MissionJunction().SetMapdata(0);		// the map's first opening read its towns
 				MapDataControl md = UserDataSet.Save.mapData;
 				md.mapstate = UIMapState.standby;
 				md.StayPlyerIndex = 1;
@@ -421,6 +430,16 @@ namespace GameTests
 			Assert.True(Emblem(map, 3));		// the enemy's
 			Assert.True(Emblem(map, 4));		// the player's, but its gate still locked
 			Assert.Equal(new[] { 0, 3 }, map.Movable());		// the roads from where the unit stands
+
+			// the panel of the player's leading unit shows its division's life, and the land its leader moves on
+			TargetInfoHandler panel = map.Target(1).targets[0].targetinfo;
+			DivisionData leon = UserDataSet.Save.divisions.player[0];
+			panel.SetData(leon);
+			var life = SceneObjects.Get<CoreSystem.Expander.ValueControl>(panel, "_lifebar");
+			Assert.Equal(new double[] { leon.HP, leon.MAXHP }, new[] { life.value1, life.max1 });
+			Image land = SceneObjects.Get<Image>(panel, "_land");
+			Assert.True(land.enabled);
+			Assert.Same(SceneObjects.Get<LandImageObject>(panel, "_landImage").sprites[0], land.sprite);		// Leon walks (T001)
 		}
 
 		[Fact]

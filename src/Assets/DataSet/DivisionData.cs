@@ -1343,7 +1343,7 @@ namespace DataSet
 		/// <summary>指揮官のユニットデータを取得</summary>
 		public UnitData GetLeaderUnit()
 		{
-			UnitData result = LEADER;
+			UnitData result = units[(int)DataSetDef.E_UNITOBJECT.LEADER];
 			return result;
 		}
 		/// <summary>部隊配置位置を返す</summary>

@@ -7,9 +7,6 @@ namespace UnitScene
 	{
 		#region init(初期設定処理)
 		[SerializeField]
-		[SetComponent("this")]
-		GameObject _panel;
-		[SerializeField]
 		[SetComponent("unitList")]
 		UnitListHandler _unitList;
 		[SerializeField]

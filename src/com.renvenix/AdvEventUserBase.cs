@@ -111,20 +111,6 @@ namespace CoreSystem.AdvSystem
         }
 
         /// <summary>
-        /// フラグが true (数値なら 0 以外) なら 0 (ラベル 0 へ)、そうでなければ -1
-        /// </summary>
-        public int IsFlag(string name)
-        {
-            if (!_Flg.ContainsKey(name))
-            {
-                return -1;
-            }
-            var v = _Flg[name];
-            bool b = v is bool ? (bool)v : v is int ? (int)v != 0 : !string.IsNullOrEmpty(v as string);
-            return b ? 0 : -1;
-        }
-
-        /// <summary>
         /// 選んだ選択肢の番号をフラグに書く (SelectEvent で使う。選択時だけ動く)
         /// </summary>
         public int SetSelectFlag(string name)

@@ -50,10 +50,6 @@ namespace DataSet
 			option = DataSetDef.NULL;
 		}
 
-		public MapBaseDataSet(MapBaseDataSet d){
-			Set(d);
-		}
-
 		public void Set(MapBaseDataSet d){
 			id = d.id;
 			name = d.name;

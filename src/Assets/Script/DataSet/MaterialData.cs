@@ -17,12 +17,6 @@ namespace DataSet
             this._cost = 0;
         }
 
-        public MaterialData(MaterialData dat)
-        {
-            this._id = dat.id;
-            this._cost = dat.cost;
-        }
-
         [IgnoreDataMember] public string id { get { return this._id; } set { this._id = value; } }
         [IgnoreDataMember] public int cost { get { return this._cost; } set { this._cost = value; } }
     }

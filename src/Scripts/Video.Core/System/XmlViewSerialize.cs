@@ -16,7 +16,6 @@ namespace CoreSystem {
 		public Vector2Serialize () { x = 0; y = 0; }
 		public Vector2Serialize (float _x, float _y) { x = _x; y = _y; }
 		public Vector2Serialize (Vector2Serialize d) { x = d.x; y = d.y; }
-		public Vector2Serialize (Vector2 v) { x = v.x; y = v.y; }
 
 		public Vector2 ToVector2 () { return new Vector2(x, y); }
 		public static implicit operator Vector2 (Vector2Serialize d) { return d.ToVector2(); }

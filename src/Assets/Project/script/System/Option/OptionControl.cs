@@ -15,12 +15,6 @@ public class OptionControl : ControlBase, IOptionHandler
     public const string SceneName = "OptionScene";
 
     public static bool isLoad = false;
-    static bool _isTitle = false;
-
-    /// <summary>
-    /// タイトルから開いたか
-    /// </summary>
-    public static bool isTitle { get { return _isTitle; } }
 
     [SerializeField]
     private AudioClip _execAudio;
@@ -80,7 +74,6 @@ public class OptionControl : ControlBase, IOptionHandler
         if (!isLoad)
         {
             isLoad = true;
-            _isTitle = b;
             Debug.Log("OptionControl.OnShow = " + b);
             CoreModalControl.Instance.LoadScene(SceneName);
         }

@@ -45,7 +45,6 @@ namespace DG.Tweening
 			if (complete) { t.DoComplete(); }
 			t.DoKill();
 		}
-		public static bool IsPlaying(this Tween t) { return t != null && t.active && t.playing; }
 		public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new TweenWait(t, false); }
 	}
 }

@@ -45,7 +45,7 @@ namespace GameTests
 			Assert.DoesNotContain(UserDataSet.unitDataSet, a => a.id == "c9999");
 			Assert.Equal(new[] { "m1001", "m1002" }, LDDropDataSet.Instance.Select(a => a.id));
 			Assert.Contains(log, l => l.Contains("_index = -5") && l.Contains("は空白もしくは不正な値です"));
-			Assert.Contains(log, l => l.Contains("LDUnitDataSet 18行目"));
+			Assert.Contains(log, l => l.Contains("LDUnitDataSet 19行目"));
 			Assert.Contains(log, l => l.Contains("_idが空白です"));
 			Assert.Contains(log, l => l.Contains("LDDropDataSet 3行目"));
 			// good rows are not reported

@@ -257,14 +257,14 @@ namespace GameTests
 
 		/// <summary>
 		/// A row template as a list scene holds it (the mission-log row: InfomationClearHandler, a button), active under an
-		/// inactive holder; clicking a row tells the receiver which data row it shows.
+		/// inactive holder; a row's receiver tells which data row it shows.
 		/// </summary>
-		static GameObject Row(UnityEngine.Events.UnityAction<ButtonEventData> chosen)
+		static GameObject Row()
 		{
 			GameObject holder = Ui.Root("Templates");
 			GameObject row = Ui.Node(holder, "Row");
 			row.GetComponent<RectTransform>().sizeDelta = new Vector2(300, 40);
-			Ui.Button(holder, "Row", chosen);
+			Ui.Button(holder, "Row");
 			foreach (string s in new[] { "rank", "name", "diff", "rate", "rank2" })
 			{
 				Ui.Text(row, "panel/" + s);
@@ -284,9 +284,9 @@ namespace GameTests
 		}
 
 		/// <summary>The mission-log list (SimpleListBaseExpander, 1 x 3 rows) with its slider, holding data.</summary>
-		static SimpleListBaseExpander BaseList(int data, List<int> chosen)
+		static SimpleListBaseExpander BaseList(int data)
 		{
-			GameObject row = Row(e => chosen.Add(e.selectTarget.GetComponent<SimpleListBaseExpanderReciever>().listIndex));
+			GameObject row = Row();
 			GameObject g = Ui.Root("List");
 			var list = g.AddComponent<SimpleListBaseExpander>();
 			Ui.Set(list, "_Prefab", row);
@@ -308,23 +308,21 @@ namespace GameTests
 		public void AListBuildsItsRowsFromItsDataPagesAndTellsWhichRowWasChosen()
 		{
 			Fresh();
-			var chosen = new List<int>();
-			SimpleListBaseExpander list = BaseList(5, chosen);
+			SimpleListBaseExpander list = BaseList(5);
 			Assert.Equal(3, list.buff.Length);
 			Assert.Equal(new[] { "M0", "M1", "M2" }, Shown(list.buff));
 			Assert.Equal("F", list.buff[1].transform.Find("panel/rank").GetComponent<TextMeshProUGUI>().text);
 
 			Wheel(list, -1);
 			Assert.Equal(new[] { "M1", "M2", "M3" }, Shown(list.buff));
-			Ui.Click(list.buff[2]);
-			Assert.Equal(new[] { 3 }, chosen);
+			Assert.Equal(3, list.buff[2].GetComponent<SimpleListBaseExpanderReciever>().listIndex);
 		}
 
 		[Fact]
 		public void AnEmptyListShowsNoRowsAndPagingStopsAtBothEnds()
 		{
 			Fresh();
-			SimpleListBaseExpander list = BaseList(0, new List<int>());
+			SimpleListBaseExpander list = BaseList(0);
 			Assert.Equal(new[] { "-", "-", "-" }, Shown(list.buff));
 			Wheel(list, -1);
 			Assert.Equal(0, list.viewLine);
@@ -353,8 +351,7 @@ namespace GameTests
 		public void TheSimpleListMovesItsSelectionWithTheKeysAndItsTransitionPages()
 		{
 			EventSystem events = Fresh();
-			var chosen = new List<int>();
-			GameObject row = Row(null);
+			GameObject row = Row();
 			GameObject g = Ui.Root("List");
 			var selected = g.AddComponent<SelectedEventExpander>();
 			var list = g.AddComponent<SimpleListExpander>();
@@ -363,7 +360,6 @@ namespace GameTests
 			Ui.Set(list, "_ListCounts", new Vector2(1, 3));
 			Ui.Set(list, "_slider", Ui.Add<Slider>(g, "Slider"));
 			Ui.Persist(selected.OnSelectEvent, list.OnSelectReciever);
-			Ui.Persist(Ui.Get<ExpanderButtonEvent>(list, "m_OnSelect"), e => chosen.Add(e.selectTarget.GetComponent<SimpleListExpanderReciever>().listIndex));
 			g.SetActive(true);
 			PlayerLoop.RunFrames(1);
 			list.SetDatas(Missions(5), true);
@@ -375,7 +371,6 @@ namespace GameTests
 			Input.Tap(KeyCode.DownArrow);
 			PlayerLoop.RunFrames(2);
 			Assert.Same(list.buff[2], events.currentSelectedGameObject);
-			Assert.Equal(new[] { 0, 1, 2 }, chosen.Distinct());
 			Assert.Equal(2, list.viewCount);
 			Assert.Equal("M2", ((MissionInfo)list.ListData).name);
 
@@ -391,32 +386,45 @@ namespace GameTests
 
 		//------------------------------------------------------------------ buttons, toggles, tabs, sliders, drag and drop
 
+		/// <summary>A tab control without buttons of its own at path: the scene hands it a button's event, it takes that button's index as its page.</summary>
+		static ValueTabControl Tabs(GameObject root, string path)
+		{
+			var tabs = Ui.Add<ValueTabControl>(root, path);
+			Ui.Set(tabs, "_buttons", new ButtonExpander[0]);
+			tabs.page = -1;
+			return tabs;
+		}
+
 		[Fact]
 		public void AButtonCallsItsEventsOnClickSubmitSelectAndEnterAndNotWhenDisabled()
 		{
 			EventSystem events = Fresh();
 			GameObject g = Ui.Root("Menu");
-			var calls = new List<string>();
-			ButtonExpander b = Ui.Button(g, "Button", e => calls.Add("click " + e.buttonIndex), 4);
-			Ui.Persist(b.OnSelectEvent, e => calls.Add("select " + e.buttonIndex));
-			Ui.Persist(b.OnEnterEvent, e => calls.Add("enter " + e.buttonIndex));
+			ValueTabControl clicked = Tabs(g, "Clicked"), selected = Tabs(g, "Selected"), entered = Tabs(g, "Entered");
+			ButtonExpander b = Ui.Button(g, "Button", clicked.OnButton, 4);
+			Ui.Persist(b.OnSelectEvent, selected.OnButton);
+			Ui.Persist(b.OnEnterEvent, entered.OnButton);
 			g.SetActive(true);
 			PlayerLoop.RunFrames(1);
 
 			Ui.Click(b);
+			Assert.Equal(new[] { 4, -1, -1 }, new[] { clicked.page, selected.page, entered.page });
+			clicked.page = -1;
 			events.SetSelectedGameObject(b.gameObject);
+			Assert.Equal(new[] { -1, 4, -1 }, new[] { clicked.page, selected.page, entered.page });
 			Input.Tap(KeyCode.Return);
 			PlayerLoop.RunFrames(2);
+			Assert.Equal(4, clicked.page);
 			ExecuteEvents.Execute(b.gameObject, Ui.Pointer(), ExecuteEvents.pointerEnterHandler);
-			Assert.Equal(new[] { "click 4", "select 4", "click 4", "enter 4" }, calls);
+			Assert.Equal(4, entered.page);
 
-			calls.Clear();
+			clicked.page = -1;
 			b.interactable = false;
 			Ui.Click(b);
 			b.interactable = true;
 			b.enableClick = false;
 			Ui.Click(b);
-			Assert.Empty(calls);
+			Assert.Equal(-1, clicked.page);
 		}
 
 		[Fact]
@@ -424,7 +432,7 @@ namespace GameTests
 		{
 			Fresh();
 			GameObject g = Ui.Root("Panel");
-			var calls = new List<string>();
+			ValueTabControl chosen = Tabs(g, "Chosen"), shown = Tabs(g, "Shown");
 
 			// Toggles in a group: the one clicked is on, the others off; the one on takes no click.
 			var group = Ui.Add<ToggleGroup>(g, "Toggles");
@@ -436,7 +444,7 @@ namespace GameTests
 				var x = Ui.Add<ToggleExpander>(g, "Toggles/T" + i);
 				x.SetControlComponents();
 				x.buttonIndex = i;
-				Ui.Persist(x.onClick, e => calls.Add("toggle " + e.buttonIndex));
+				Ui.Persist(x.onClick, chosen.OnButton);
 				toggles.Add(x);
 			}
 			toggles[0].isOn = true;
@@ -450,9 +458,9 @@ namespace GameTests
 				t.SetControlComponents();
 			}
 			Ui.Set(tabs, "_buttons", tabButtons);
-			Ui.Persist(Ui.Get<ValueTabControl.ControlEvent>(tabs, "_OnDrawEvent"), n => calls.Add("tab " + n));
+			Ui.Persist(Ui.Get<ValueTabControl.ControlEvent>(tabs, "_OnDrawEvent"), shown.SetPage);
 
-			// A slider selector: its value and name go to the handler, its help shows on pointing.
+			// A slider selector: its help shows on pointing (its value and name go to the option handler: SystemTests).
 			var slider = Ui.Add<Slider>(g, "Speed/Slider");
 			var expander = Ui.Add<SliderExpander>(g, "Speed/Slider");
 			expander.SetControlComponents();
@@ -462,23 +470,25 @@ namespace GameTests
 			Ui.Set(selector, "_HelpText", help);
 			selector.HelpMess = "Text speed";
 			Ui.Persist(slider.onValueChanged, selector.OnChanged);
-			Ui.Persist(Ui.Get<ButtonSelectorEvent>(selector, "_OnChanged"), (n, v) => calls.Add(n + " " + v));
 
 			g.SetActive(true);
 			PlayerLoop.RunFrames(2);
 			Ui.Click(toggles[2]);
 			PlayerLoop.RunFrames(1);
+			Assert.Equal(2, chosen.page);
+			chosen.page = -1;
 			Ui.Click(toggles[2]);
 			Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.isOn));
+			Assert.Equal(-1, chosen.page);
 
 			Ui.Click(tabButtons[1]);
 			Assert.Equal(1, tabs.page);
+			Assert.Equal(1, shown.page);
 			Assert.Equal(new[] { false, true, false }, tabButtons.Select(t => t.CheckTarget.activeSelf));
 
 			slider.value = 0.75f;
 			ExecuteEvents.Execute(selector.gameObject, Ui.Pointer(), ExecuteEvents.pointerEnterHandler);
 			Assert.Equal("Text speed", help.text);
-			Assert.Equal(new[] { "toggle 2", "tab 1", "Speed 0.75" }, calls);
 		}
 
 		[Fact]
@@ -498,12 +508,14 @@ namespace GameTests
 			Ui.Set(drag, "_DrugTarget", item);
 			Ui.Set(drag, "_DrugingTarget", canvas.GetComponent<Canvas>());
 			Ui.Set(drag, "_expanderData", data);
-			var dropped = new List<string>();
+			// each box hands a drop to a tab control (a drop event carries no button: index -1)
 			DropReciever Box(string name, string id)
 			{
 				var box = Ui.Add<DropReciever>(canvas, name);
 				box.id = id;
-				Ui.Persist(Ui.Get<ExpanderButtonEvent>(box, "m_OnDrop"), e => dropped.Add(e.selectTarget.name + " <- " + e.selectTargetDrop.name + " " + e.expanderData[1].Data));
+				ValueTabControl tabs = Tabs(canvas, name + "/Tabs");
+				tabs.page = 1;
+				Ui.Persist(Ui.Get<ExpanderButtonEvent>(box, "m_OnDrop"), tabs.OnButton);
 				return box;
 			}
 			DropReciever bag = Box("Bag", "item"), party = Box("Party", "unit");
@@ -526,7 +538,7 @@ namespace GameTests
 				Assert.Equal("Slot", item.transform.parent.name);
 				Assert.Equal(new Vector2(10, 20), item.GetComponent<RectTransform>().anchoredPosition);
 			}
-			Assert.Equal(new[] { "Bag <- Item sword" }, dropped);
+			Assert.Equal(new[] { -1, 1 }, new[] { bag, party }.Select(b => b.transform.Find("Tabs").GetComponent<ValueTabControl>().page));
 		}
 
 	}

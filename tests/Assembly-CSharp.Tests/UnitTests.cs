@@ -14,8 +14,8 @@ namespace GameTests
 	public class UnitTests
 	{
 		/// <summary>
-		/// The unit formation scene (StoneScene): its control, the unit list (blocks that show and select a unit), the unit
-		/// information, and the party buttons and character list of the formation.
+		/// The unit formation scene (StoneScene): its control and the unit list (blocks that show and select a unit) with the
+		/// unit information.
 		/// </summary>
 		static GameObject StoneObjects()
 		{
@@ -29,26 +29,77 @@ namespace GameTests
 				SceneObjects.Set(block.GetComponent<UnitInfoReceiver>(), "_infoHandlerBase", units.dataInfo);
 			}
 			SceneObjects.Set(units.transform.Find("modes").GetComponent<ValueTabSwitchControl>(), "_enables", "111111111111111111111111");
+			return stone;
+		}
 
-			GameObject party = SceneObjects.Build("party", stone.transform.Find("EventCanvas"), typeof(CharaPartyHandler));
+		/// <summary>
+		/// The unit scene (UnitScene): its control; the chara list, whose chosen chara the chara information hands to the unit
+		/// and equipment shift panels; the party places; each panel's list of draggable blocks and its slot. The places and
+		/// the panels hand a change to the control, as the scene's listeners do.
+		/// </summary>
+		static GameObject UnitObjects()
+		{
+			GameObject scene = SceneObjects.Build("UnitCanvas", null, typeof(UnitControl));
+			UnitControl control = scene.GetComponent<UnitControl>();
+			Transform canvas = scene.transform.Find("EventCanvas");
+			GameObject party = SceneObjects.Build("party", canvas, typeof(CharaPartyHandler));
+			canvas.Find("unitShift").gameObject.AddComponent<CharaUnitShiftHandler>();
+			canvas.Find("itemShift").gameObject.AddComponent<CharaItemShiftHandler>();
+			SceneObjects.Wire(scene);
+
+			CharaListHandler charas = canvas.Find("charaList").GetComponent<CharaListHandler>();
+			charas.dataInfo = SceneObjects.Info<CharaInfoHandler>(SceneObjects.Build("charaInfo", charas.transform, typeof(CharaInfoHandler)).transform);
+			charas.unitInfo = SceneObjects.Info<UnitInfoHandler>(SceneObjects.Build("unitInfo", charas.transform, typeof(UnitInfoHandler)).transform);
+			charas.dataInfo.gameObject.SetActive(true);
+			charas.unitInfo.gameObject.SetActive(true);
+			foreach (GameObject block in SceneObjects.Blocks(charas.transform, 8, typeof(CharaListBlockHandler), typeof(CharaInfoReceiver)))
+			{
+				SceneObjects.Set(block.GetComponent<CharaInfoReceiver>(), "_ExpanderData", block.GetComponent<ExpanderData>());
+				SceneObjects.Set(block.GetComponent<CharaInfoReceiver>(), "_infoHandlerBase", charas.dataInfo);
+			}
+
 			var buttons = Enumerable.Range(0, 5).Select(i => SceneObjects.Build("button" + i, party.transform, typeof(ButtonExpander))).ToArray();
 			foreach (GameObject b in buttons) { b.SetActive(true); }
 			SceneObjects.Set(party.GetComponent<CharaPartyHandler>(), "_buttons", buttons.Select(b => b.GetComponent<ButtonExpander>()).ToArray());
-			// the formation swaps the two chosen places of the player's party
 			var swap = new CharaPartyHandler.CharaPartyHandlerEvent();
-			swap.AddListener(FunctionDataSet.Instance.partyDataF.SetPartyData);
+			Ui.Persist(swap, control.OnSetParty);
 			SceneObjects.Set(party.GetComponent<CharaPartyHandler>(), "_OnSetEvent", swap);
 			party.SetActive(true);
 
-			GameObject charas = SceneObjects.Build("charaList", stone.transform.Find("EventCanvas"), typeof(CharaListHandler));
-			CharaListHandler list = charas.GetComponent<CharaListHandler>();
-			list.dataInfo = SceneObjects.Info<CharaInfoHandler>(SceneObjects.Build("charaInfo", charas.transform, typeof(CharaInfoHandler)).transform);
-			list.unitInfo = SceneObjects.Info<UnitInfoHandler>(SceneObjects.Build("unitInfo", charas.transform, typeof(UnitInfoHandler)).transform);
-			list.dataInfo.gameObject.SetActive(true);
-			list.unitInfo.gameObject.SetActive(true);
-			SceneObjects.Blocks(charas.transform, 8, typeof(CharaListBlockHandler));
-			charas.SetActive(true);
-			return stone;
+			var shift = canvas.Find("unitShift").GetComponent<CharaUnitShiftHandler>();
+			UnitListHandler units = shift.transform.Find("unitList").GetComponent<UnitListHandler>();
+			units.dataInfo = SceneObjects.Info<UnitInfoHandler>(SceneObjects.Build("unitInfo", shift.transform, typeof(UnitInfoHandler)).transform);
+			SceneObjects.Set(units, "charaItem", true);
+			Draggable(SceneObjects.Blocks(units.transform, 12, typeof(UnitListBlockHandler)));
+			SceneObjects.Set(units.transform.Find("modes").GetComponent<ValueTabSwitchControl>(), "_enables", "111111111111111111111111");
+			SceneObjects.Set(shift, "_infoHandler", units.dataInfo);
+			SceneObjects.Set(shift, "_unitList", units);
+			var onSet = new CharaUnitShiftHandler.HandlerEvent();
+			Ui.Persist(onSet, control.OnSetUnit);
+			SceneObjects.Set(shift, "_OnSetEvent", onSet);
+			Slot(shift.transform, shift.OnSetEvent).GetComponent<UnitSetInfoReceiver>().pos = 1;
+			units.gameObject.SetActive(true);
+			units.dataInfo.gameObject.SetActive(true);
+
+			var itemShift = canvas.Find("itemShift").GetComponent<CharaItemShiftHandler>();
+			ItemListHandler items = itemShift.transform.Find("itemList").GetComponent<ItemListHandler>();
+			items.dataInfo = SceneObjects.Info<ItemInfoHandler>(SceneObjects.Build("itemInfo", itemShift.transform, typeof(ItemInfoHandler)).transform);
+			SceneObjects.Set(items, "charaItem", true);
+			Draggable(SceneObjects.Blocks(items.transform, 12, typeof(ItemListBlockHandler)));
+			SceneObjects.Set(items.transform.Find("filters").GetComponent<ValueTabSwitchControl>(), "_enables", "111111111111111111111111");
+			SceneObjects.Set(itemShift, "_infoHandler", items.dataInfo);
+			SceneObjects.Set(itemShift, "_itemList", items);
+			var onEquip = new CharaItemShiftHandler.HandlerEvent();
+			Ui.Persist(onEquip, control.OnSetEquip);
+			SceneObjects.Set(itemShift, "_OnSetEvent", onEquip);
+			Slot(itemShift.transform, itemShift.OnSetEvent);
+			items.gameObject.SetActive(true);
+
+			// the chara chosen goes to both panels
+			var chosen = SceneObjects.Get(charas.dataInfo, "_stackEvent") as InfoHandlerBase.InfoHandlerBaseStackEvent;
+			Ui.Persist(chosen, shift.OnSetBaseChara);
+			Ui.Persist(chosen, itemShift.OnSetBaseChara);
+			return scene;
 		}
 
 		static void Click(GameObject go)
@@ -69,14 +120,12 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void TheUnitListShowsTheUnitsAndTheFormationKeepsAFavouriteAndAPartySwap()
+		public void TheUnitListShowsTheUnitsAndTheFormationKeepsAFavourite()
 		{
 			using (var run = new SceneRun("Town"))
 			{
 				var user = UserDataSet.Save;
 				user.itemData.GetItem("g0001").open = true;     // the crest of the fire god: its unit joins
-				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 0, user.divisions.player[0]);
-				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 1, user.divisions.player[1]);
 
 				GameObject stone = StoneObjects();
 				run.Open<StoneControl>(stone);
@@ -96,20 +145,6 @@ namespace GameTests
 				units.OnSetBookmark(true);
 				Assert.True(user.unitData.soushin.Single(u => u.id == "g0001").favorite);
 				Assert.True(((StatusData)units.dataInfo.Stack).bookmark);
-
-				// two party places chosen one after the other swap; a place chosen twice is let go
-				CharaListHandler charas = stone.transform.Find("EventCanvas/charaList").GetComponent<CharaListHandler>();
-				charas.StartSetData();
-				Assert.Equal(new[] { "レオン", "セシル" }, Shown(charas));
-				GameObject[] places = stone.transform.Find("EventCanvas/party").GetComponentsInChildren<ButtonExpander>().Select(b => b.gameObject).ToArray();
-				Click(places[0]);
-				Click(places[0]);
-				Click(places[1]);
-				charas.GetItemsDataPage();
-				Assert.Equal(new[] { "レオン", "セシル" }, Shown(charas));
-				Click(places[0]);
-				charas.GetItemsDataPage();
-				Assert.Equal(new[] { "セシル", "レオン" }, Shown(charas));
 				Assert.Empty(run.Errors);
 			}
 		}
@@ -138,69 +173,59 @@ namespace GameTests
 		{
 			GameObject slot = SceneObjects.Build("slot", parent, typeof(DropReciever), typeof(UnitSetInfoReceiver));
 			var drop = new ExpanderButtonEvent();
-			drop.AddListener(onDrop);
+			Ui.Persist(drop, onDrop);
 			SceneObjects.Set(slot.GetComponent<DropReciever>(), "m_OnDrop", drop);
 			slot.SetActive(true);
 			return slot;
 		}
 
 		[Fact]
-		public void AUnitAndAnEquipmentDroppedOnACharaAreKeptInItsDivision()
+		public void TheUnitSceneKeepsAPartySwapAndTheUnitsAndEquipmentDroppedOnAChara()
 		{
 			using (var run = new SceneRun("Town"))
 			{
 				var user = UserDataSet.Save;
 				user.itemData.GetItem("g0001").open = true;
-				var status = new StatusJunctionFunction();
-				DivisionData leon = user.divisions.player[0];
+				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 0, user.divisions.player[0]);
+				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 1, user.divisions.player[1]);
+				DivisionData leon = user.divisions.player[0], cecil = user.divisions.player[1];
 
-				// the unit shift panel: the chara's units to choose from; the scene hands a set unit to the status junction
-				GameObject shiftGo = SceneObjects.Build("unitShift", null, typeof(CharaUnitShiftHandler));
-				UnitListHandler units = SceneObjects.Build("unitList", shiftGo.transform, typeof(UnitListHandler)).GetComponent<UnitListHandler>();
-				units.dataInfo = SceneObjects.Info<UnitInfoHandler>(SceneObjects.Build("unitInfo", shiftGo.transform, typeof(UnitInfoHandler)).transform);
-				SceneObjects.Set(units, "charaItem", true);
-				Draggable(SceneObjects.Blocks(units.transform, 12, typeof(UnitListBlockHandler)));
-				SceneObjects.Set(units.transform.Find("modes").GetComponent<ValueTabSwitchControl>(), "_enables", "111111111111111111111111");
-				var shift = shiftGo.GetComponent<CharaUnitShiftHandler>();
-				SceneObjects.Set(shift, "_infoHandler", units.dataInfo);
-				SceneObjects.Set(shift, "_unitList", units);
-				var onSet = new CharaUnitShiftHandler.HandlerEvent();
-				onSet.AddListener((pos, o) => status.SetCharaToUnit(units.charaID, ((StatusData)o).id, pos));
-				SceneObjects.Set(shift, "_OnSetEvent", onSet);
-				GameObject slot = Slot(shiftGo.transform, shift.OnSetEvent);
-				slot.GetComponent<UnitSetInfoReceiver>().pos = 1;
-				units.gameObject.SetActive(true);
-				units.dataInfo.gameObject.SetActive(true);
-				shiftGo.SetActive(true);
+				GameObject scene = UnitObjects();
+				run.Open<UnitControl>(scene);
+				Transform canvas = scene.transform.Find("EventCanvas");
+				CharaListHandler charas = canvas.Find("charaList").GetComponent<CharaListHandler>();
+				Assert.Equal(new[] { "レオン", "セシル" }, Shown(charas));
 
-				shift.OnSetBaseChara(status.GetCharaStatus(leon));
+				// two party places chosen one after the other swap; a place chosen twice is let go
+				GameObject[] places = canvas.Find("party").GetComponentsInChildren<ButtonExpander>().Select(b => b.gameObject).ToArray();
+				Click(places[0]);
+				Click(places[0]);
+				Click(places[1]);
+				Assert.Equal(new[] { "レオン", "セシル" }, Shown(charas));
+				Click(places[0]);
+				Assert.Equal(new[] { "セシル", "レオン" }, Shown(charas));
+				Assert.Equal(new[] { cecil.index, leon.index }, user.partys.GetDivs(0).Take(2));
+
+				// レオン chosen: the unit panel lists his units; the fire god dropped on his second place is kept
+				Click(Blocks(charas).Single(b => b.GetComponent<ExpanderData>().Get<StatusData>()?.name == "レオン"));
+				UnitListHandler units = canvas.Find("unitShift/unitList").GetComponent<UnitListHandler>();
 				Assert.Equal(new[] { "炎の創神" }, Shown(units));
 				GameObject block = Blocks(units)[0];
 				Transform list = block.transform.parent;
-				DragAndDrop(block, slot);
+				DragAndDrop(block, canvas.Find("unitShift/slot").gameObject);
 				Assert.Same(list, block.transform.parent);
 				Assert.Equal("g0001", leon.units[2]?.id);
-				Assert.Equal("g0001", status.GetCharaStatus(leon).unitlist[1]?.id);
+				Assert.Equal("g0001", ((StatusData)charas.dataInfo.Stack).unitlist[1]?.id);
 
-				// the equipment shift panel: the items the chara may equip; the scene hands a set item to the status junction
-				GameObject itemShiftGo = SceneObjects.Build("itemShift", null, typeof(CharaItemShiftHandler));
-				GameObject shop = ShopTests.ShopObjects();
-				ItemListHandler items = shop.transform.Find("EventCanvas/itemList").GetComponent<ItemListHandler>();
-				SceneObjects.Set(items, "charaItem", true);
-				GameObject[] itemBlocks = (GameObject[])SceneObjects.Get(items.transform.Find("List").GetComponent<ValueGameObjectListControl>(), "_block");
-				Draggable(itemBlocks);
-				var itemShift = itemShiftGo.GetComponent<CharaItemShiftHandler>();
-				SceneObjects.Set(itemShift, "_infoHandler", items.dataInfo);
-				SceneObjects.Set(itemShift, "_itemList", items);
-				var onEquip = new CharaItemShiftHandler.HandlerEvent();
-				onEquip.AddListener(o => status.SetCharaToEquip(items.charaID, ((ItemsData)o).id));
-				SceneObjects.Set(itemShift, "_OnSetEvent", onEquip);
-				GameObject equipSlot = Slot(itemShiftGo.transform, itemShift.OnSetEvent);
-				shop.SetActive(true);
-				itemShiftGo.SetActive(true);
-				itemShift.OnSetBaseChara(status.GetCharaStatus(leon));
-				Assert.Equal(new[] { "a0001", "e0001" }, itemBlocks.Select(b => b.GetComponent<ExpanderData>().Get<ItemsData>()?.id).Where(id => id != null));
-				DragAndDrop(itemBlocks[1], equipSlot);
+				// the sword dropped on his equipment; then the armour on セシル's
+				ItemListHandler items = canvas.Find("itemShift/itemList").GetComponent<ItemListHandler>();
+				GameObject Item(string id) { return Blocks(items).Single(b => b.GetComponent<ExpanderData>().Get<ItemsData>()?.id == id); }
+				GameObject equipSlot = canvas.Find("itemShift/slot").gameObject;
+				DragAndDrop(Item("e0001"), equipSlot);
+				Assert.Equal("e0001", leon.units[(int)E_UNITOBJECT.EQUIP]?.id);
+				Click(Blocks(charas).Single(b => b.GetComponent<ExpanderData>().Get<StatusData>()?.name == "セシル"));
+				DragAndDrop(Item("a0001"), equipSlot);
+				Assert.Equal("a0001", cecil.units[(int)E_UNITOBJECT.EQUIP]?.id);
 				Assert.Equal("e0001", leon.units[(int)E_UNITOBJECT.EQUIP]?.id);
 				Assert.Empty(run.Errors);
 			}

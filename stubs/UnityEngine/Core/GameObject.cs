@@ -177,7 +177,8 @@ namespace UnityEngine
 			if (name != null && name.Contains("/"))
 			{
 				string[] parts = name.Trim('/').Split('/');
-				foreach (GameObject root in s_all.Where(g => g && g.activeInHierarchy && g._transform.parent == null && g.name == parts[0]))
+				// "/A/B" starts at a root object; "A/B" at any object named A
+				foreach (GameObject root in s_all.Where(g => g && g.activeInHierarchy && (g._transform.parent == null || !name.StartsWith("/")) && g.name == parts[0]))
 				{
 					Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
 					if (parts.Length == 1) { return root; }

@@ -28,7 +28,17 @@ namespace UnityEditor.Events
 {
 	public static class UnityEventTools
 	{
-		public static void AddPersistentListener<T0>(UnityEvent<T0> e, UnityAction<T0> call) { e.AddPersistent(call); }
-		public static void AddPersistentListener<T0, T1>(UnityEvent<T0, T1> e, UnityAction<T0, T1> call) { e.AddPersistent(call); }
+		public static void AddPersistentListener<T0>(UnityEvent<T0> e, UnityAction<T0> call) { e.AddPersistent(Checked(call)); }
+		public static void AddPersistentListener<T0, T1>(UnityEvent<T0, T1> e, UnityAction<T0, T1> call) { e.AddPersistent(Checked(call)); }
+
+		// a scene file holds a listener as an object and a method name: its target must be a UnityEngine.Object
+		static Delegate Checked(Delegate call)
+		{
+			if (!(call.Target is UnityEngine.Object))
+			{
+				throw new ArgumentException("Could not register callback " + call.Method.Name + ": its target is not a UnityEngine.Object");
+			}
+			return call;
+		}
 	}
 }

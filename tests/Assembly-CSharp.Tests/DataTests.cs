@@ -265,6 +265,12 @@ namespace GameTests
 			Assert.Equal(60, recovery.GetUnitCost(leon));
 			recovery.UnitRecovery(leon);
 			Assert.Equal((leon.hp.max, 940), (leon.hp.now, U.forceData.resource[3].now));
+
+			// his division (he leads it alone) costs and heals the same, alone and among all divisions
+			leon.hp.now = leon.hp.max - 200;
+			Assert.Equal((60, 60), (recovery.GetDivisionCost(U.divisions.player[0]), recovery.GetAllDivisionCost()));
+			recovery.DivisionRecovery(U.divisions.player[0]);
+			Assert.Equal((leon.hp.max, 880), (leon.hp.now, U.forceData.resource[3].now));
 		}
 
 		[Fact]
@@ -331,6 +337,9 @@ namespace GameTests
 			F.divisionDataF.SetUnit(d, 0, 5, U.unitData.GetEquipDic("e0001"));
 			Assert.Equal(new[] { "c1008", "g0001", "-", "-", "-", "e0001" }, Units(d));
 			Assert.Equal(new[] { "g0001" }, F.divisionDataF.GetCrest(d).Select(u => u.id));
+			// its life is its units' (660 + 200 + 50); only the leader is paid: cost 1 x level 1 in money (pay 3)
+			Assert.Equal((910, 910), (d.HP, d.MAXHP));
+			Assert.Equal(new[] { 0, 0, 0, 1 }, new DivisionFunction().GetDivisionCost(d));
 			// the weapon's tactics replace the leader's
 			tactics = F.divisionDataF.GetActiveSkillIndex(d, out level);
 			Assert.Equal(new[] { "AS001", "AS201" }, tactics.Select(i => U.activeSkill.skills[i].datas.id));
@@ -345,6 +354,27 @@ namespace GameTests
 			Assert.Equal(2, d.target);
 			divisionF.SetDivisionTarget(8);
 			Assert.Equal(0, d.target);
+			divisionF.AllDivisionTarget(2);
+			Assert.Equal(2, d.target);
+		}
+
+		[Fact]
+		public void DivisionFunctionMovesUnitsBetweenTheDivisionsPlaces()
+		{
+			TestEnvironment.NewGame();
+			DivisionData leon = U.divisions.player[0];
+			F.itemDataF.AddNumberDE("g0001", 1);
+			F.divisionDataF.SetUnit(leon, 0, 1, U.unitData.GetSoushinDic("g0001"));
+			var divisionF = new DivisionFunction();
+
+			divisionF.SetDivision(0, 1, 0, 2);		// in one division: the places exchanged
+			Assert.Equal(new[] { "c1000", "-", "g0001", "-", "-", "-" }, Units(leon));
+
+			divisionF.SetUnitDivision(1, 0, 0);		// Cecil leaves her division for Leon's place
+			Assert.Equal(new[] { "c1001", "-", "g0001", "-", "-", "-" }, Units(leon));
+			Assert.Equal(new[] { "-", "-", "-", "-", "-", "-" }, Units(U.divisions.player[1]));
+			Assert.Same(leon, U.divisions.GetDivisionData(U.unitData.player[1]));
+			Assert.Equal(520 + 200, leon.MAXHP);
 		}
 
 		[Fact]

@@ -436,7 +436,7 @@ namespace GameTests
 			DivisionData leon = UserDataSet.Save.divisions.player[0];
 			panel.SetData(leon);
 			var life = SceneObjects.Get<CoreSystem.Expander.ValueControl>(panel, "_lifebar");
-			Assert.Equal(new double[] { leon.HP, leon.MAXHP }, new[] { life.value1, life.max1 });
+			Assert.Equal(new double[] { 500, 500 }, new[] { life.value1, life.max1 });		// Leon's own (he leads it alone)
 			Image land = SceneObjects.Get<Image>(panel, "_land");
 			Assert.True(land.enabled);
 			Assert.Same(SceneObjects.Get<LandImageObject>(panel, "_landImage").sprites[0], land.sprite);		// Leon walks (T001)

@@ -71,6 +71,7 @@ namespace DataSet
 			_equipNum = DataSetDef.NON_DIVISIONDATA_EQUIPNUM;
 			dominion = ud.dominion;
 			UserDataSet.Save.divisions.SetDivs(dominion, index, 0, index);
+			_leader = (int)DataSetDef.E_UNITOBJECT.LEADER;
 			_equips = DataSetDef.SetInitialize(DataSetDef.DIVISIONDATA_EQUIPS, (UnitData)null);
 			_mark = true;
 		}
@@ -654,9 +655,9 @@ namespace DataSet
 			get
 			{
 				List<UnitData> list = new List<UnitData>();
-				List<UnitData> list2 = ((!ENEMY) ? unitD.player : unitD.enemy);
 				for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 				{
+					List<UnitData> list2 = ((!ENEMY) ? unitD.udcList[i] : unitD.enemy);
 					if (divs[i] > DataSetDef.NONINDEX && divs[i] < list2.Count)
 					{
 						list.Add(list2[divs[i]]);
@@ -678,7 +679,7 @@ namespace DataSet
 			get
 			{
 				_divs = DataSetDef.SetList(_divs, DataSetDef.DIVISIONDATASET_DIVS, DataSetDef.NONINDEX);
-				return _divs;
+				return divisionD.GetDivs(dominion, index) ?? _divs;
 			}
 			set
 			{
@@ -1412,6 +1413,7 @@ namespace DataSet
 		/// <returns>0</returns>
 		public int RemovePlayerUnit(int divsIndex)
 		{
+			divisionD.SetDivs(dominion, index, divsIndex, DataSetDef.NONINDEX);
 			return 0;
 		}
 		/// <summary>ユニットデータの交換</summary>
@@ -1444,12 +1446,17 @@ namespace DataSet
 		/// <param name="ud">ユニットデータ</param>
 		public void SetUnit(int divsIndex, UnitData ud)
 		{
+			divisionD.SetDivs(dominion, index, divsIndex, ud.index);
+			ud.divisionIndex = index;
 		}
 		/// <summary>指揮官の入れ替え</summary>
 		/// <param name="divsIndex0">部隊配置位置</param>
 		/// <param name="divsIndex1">部隊配置位置</param>
 		public void ExchangeUnit(int divsIndex0, int divsIndex1)
 		{
+			int unitIndex = divs[divsIndex0];
+			divisionD.SetDivs(dominion, index, divsIndex0, divs[divsIndex1]);
+			divisionD.SetDivs(dominion, index, divsIndex1, unitIndex);
 		}
 
 	}

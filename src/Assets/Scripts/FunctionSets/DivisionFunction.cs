@@ -101,7 +101,7 @@ namespace FunctionSets
 
 		public int[] GetDivisionCost(DivisionData dv)
 		{
-			int[] result = new int[3];
+			int[] result = new int[4];
 			for (int j = 0; j < dv.unit.Count; j++) {
 				if (!dv.CheckUnit (j)) {
 					continue;

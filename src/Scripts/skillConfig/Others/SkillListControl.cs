@@ -128,7 +128,7 @@ namespace SkillConfig
         /// <returns></returns>
         public SkillBase getClassFindId(string s)
         {
-            return (SkillBase)Activator.CreateInstance(_idtypeDic[s]);
+            return _idtypeDic.ContainsKey(s) ? (SkillBase)Activator.CreateInstance(_idtypeDic[s]) : null;
         }
 
         /// <summary>

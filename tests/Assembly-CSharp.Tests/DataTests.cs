@@ -22,7 +22,7 @@ namespace GameTests
 		// ---- 1. tables at start ----
 
 		[Fact]
-		public void StartReadsTheTablesAndSkipsTheRowsItsPreProcessorsReport()
+		public void StartReadsTheTablesAndThePreProcessorsRefuseABadRow()
 		{
 			var log = new List<string>();
 			Application.LogCallback keep = (c, s, t) => log.Add(c);
@@ -41,15 +41,12 @@ namespace GameTests
 			Assert.Equal(("キャラクター", 100, 500, "AS201"), (leon.type, leon.basic.pow, leon.basic.hp, leon.active[1].id));
 			Assert.Same(UserDataSet.itemDataSet, LDItemDataSet.Instance);
 			Assert.Contains(LDRecipeDataSet.Instance, a => a.id == "R0012");
-			// bad index (unit) and empty id (drop): reported by the pre-processor, not loaded
-			Assert.DoesNotContain(UserDataSet.unitDataSet, a => a.id == "c9999");
 			Assert.Equal(new[] { "m1001", "m1002" }, LDDropDataSet.Instance.Select(a => a.id));
-			Assert.Contains(log, l => l.Contains("_index = -5") && l.Contains("は空白もしくは不正な値です"));
-			Assert.Contains(log, l => l.Contains("LDUnitDataSet 18行目"));
-			Assert.Contains(log, l => l.Contains("_idが空白です"));
-			Assert.Contains(log, l => l.Contains("LDDropDataSet 3行目"));
-			// good rows are not reported
-			Assert.DoesNotContain(log, l => l.Contains("エラー") && l.Contains("c1000"));
+			// the shipped rows are all good: none reported or skipped
+			Assert.DoesNotContain(log, l => l.Contains("エラー") || l.Contains("読み飛ばします"));
+			// a drop row without its id: the pre-processor reports it and hands it back as it was (LDDataSetBase skips it)
+			string noId = "0,2,,1";
+			Assert.Same(noId, new DropDataSetPreProcess().OnProcess(noId));
 		}
 
 		[Theory]

@@ -283,6 +283,8 @@ namespace GameTests
 			// night: the map's night scene is the one loaded
 			MapScene2Objects map = MapScene2Objects.Open(() => UserDataSet.Save.gameData.weekTime.time = 1);
 			Assert.NotNull(map);
+			// M0001 is the mission Ms101: its node's pre-event SetMapBgm() sets the map's music
+			Assert.Equal("musicaudio/td15_bgm15", CoreSystem.SoundManager.SoundManager5.Instance.bgm.file);
 			Assert.True(SceneManager.GetSceneByName("map01_night").isLoaded);
 
 			// the towns of the map table, the player at the start town, only the towns joined to it by an open road movable

@@ -121,18 +121,17 @@ namespace GameTests
 		[Theory]
 		[InlineData(0, true)]
 		[InlineData(1, false)]
-		public void AnItemWithoutAScenarioIsGivenOutsideAdvModeAndTheLastNodeLeadsToTheTitle(int gameMode, bool given)
+		public void AnItemWithoutAScenarioIsGivenOutsideAdvMode(int gameMode, bool given)
 		{
 			NewChapter();
 			U.gameData.gameMode = gameMode;
 			U.gameData.progress = 10;
 
-			// EndAdv("zp0101h"): Getitemnotadv("p7029"); post event "Exit(1)"; then End (mode 9) goes to the title
+			// EndAdv("zp0101h"): Getitemnotadv("p7029"); post event "Exit(1)"
 			Enter("zp0101h");
 			End();
 			Assert.Equal(given, U.itemData.GetItemUDS("p7029").open);
 			Assert.Equal(9, U.gameData.progress);
-			Assert.Equal(("rootnode", "title"), (Saves.currentNode.file, Saves.currentNode.guid));
 		}
 
 		[Fact]

@@ -50,7 +50,7 @@ namespace CoreSystem
 		}
 
 		/// <summary>
-		/// テキストの取得 (無い場合は名前を返す)
+		/// テキストの取得 (無い場合は空文字を返す)
 		/// </summary>
 		/// <param name="split">true: "\n" を改行にする</param>
 		public static string Get(string file, string name, bool split = true)
@@ -58,7 +58,7 @@ namespace CoreSystem
 			string[] cols;
 			if (name == null || !Load(file).TryGetValue(name, out cols))
 			{
-				return name;
+				return string.Empty;
 			}
 			int ix = (mode == "us" && cols.Length > 2 && cols[2].Length > 0) ? 2 : 1;
 			string s = cols[ix];
@@ -70,7 +70,7 @@ namespace CoreSystem
 		/// </summary>
 		public static List<string> GetList(string file, string name, bool split)
 		{
-			return new List<string>(Get(file, name, split).TrimEnd(',').Split(','));
+			return new List<string>(Get(file, name, split).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
 		}
 	}
 }

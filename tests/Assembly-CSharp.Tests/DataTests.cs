@@ -409,17 +409,22 @@ namespace GameTests
 			UnitData mirei = U.unitData.player[4];
 			HeroineData mother = U.heroineData[0];
 			EmployFunction employ = Hire(mirei, mother);
+			MedalDataSet title = LDMedalDataSet.Instance.Find(m => m.symbol == "SC002");
+			employ.employData.titles[0] = title;
+			employ.UpdateEmployData();
 
 			EmployData.EmployCost cost = employ.employData.cost;
-			// LP = unit cost; pay (type 3) = (10 + 5) x (cost + 2)^2; recipe R0004 needs one medal nobody has: one ragna
-			Assert.Equal((2, 240, 3, 1), (cost.addlp, cost.addpay, cost.addpaytype, cost.addmedal));
+			// LP = unit cost; pay (type 3) = (10 + title rank 2 + 5) x (cost + 2)^2; recipe R0004 needs one medal nobody has: one ragna
+			Assert.Equal((2, 272, 3, 1), (cost.addlp, cost.addpay, cost.addpaytype, cost.addmedal));
 			Assert.Equal(LDRecipeDataSet.Instance[4].mother[mother.mother], employ.employData.status.state);
 			Assert.Equal(string.Empty, employ.ErrorCheck());
 
 			employ.CreatePayed();
 			employ.OnCreateUnit();
 			Assert.Equal((1, mother.mother, 1, "新兵"), (mirei.release, mirei.parent, mirei.employ, mirei.unique));
-			Assert.Equal((1000 - 240, 98, 1, 4), (U.forceData.resource[3].now, mother.spawns.pointNow, mother.spawns.count, U.itemData.GetItem("E15-01").number));
+			Assert.Equal((1000 - 272, 98, 1, 4), (U.forceData.resource[3].now, mother.spawns.pointNow, mother.spawns.count, U.itemData.GetItem("E15-01").number));
+			// the hired unit bears the title and its skill
+			Assert.Equal((title.index, 1), (mirei.titles[0], mirei.skills.skills.skill.Count(s => s.id == "SC002")));
 		}
 
 		[Theory]

@@ -88,6 +88,7 @@ namespace GameTests
 				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 0, user.divisions.player[0]);
 				FunctionDataSet.Instance.partyDataF.SetPartyData(user.partys.player, 1, user.divisions.player[1]);
 				new ItemsJunctionFunction().AddItem("i6000", 3);
+				new ItemsJunctionFunction().AddItem("i6011", 1);
 
 				GameObject invent = OpenInventory(run);
 				Assert.Equal(new[] { "レオン", "セシル" }, Shown<StatusData>(invent, "chara/charaList").Select(d => d.name));
@@ -95,13 +96,17 @@ namespace GameTests
 				items.OnSetTab((int)ItemsJunction.FindType.use);
 				Assert.Equal(3, Shown<ItemsData>(invent, "item/itemList").Single(d => d.id == "i6000").count);
 
-				// a herb used on the wounded leader heals him and is spent; the list shows one less
-				DataSet.DivisionData leader = user.partys.player.division[0];
-				leader.hp.now = 1;
-				Assert.True(FunctionSet.Instance.itemUse.OnExecUsed("i6000", 1, "c1000"));
-				Assert.InRange(leader.hp.now, 2, leader.hp.max);
+				// a herb used on the wounded Cecil (not the hero, who is the user) heals Cecil and is spent; the list shows one less
+				DataSet.DivisionData leader = user.partys.player.division[0], cecil = user.partys.player.division[1];
+				leader.hp.now = cecil.hp.now = 1;
+				Assert.True(FunctionSet.Instance.itemUse.OnExecUsed("i6000", 1, "c1001"));
+				Assert.Equal((1, true), (leader.hp.now, cecil.hp.now > 1));
 				items.GetItemsDataPage();
 				Assert.Equal(2, Shown<ItemsData>(invent, "item/itemList").Single(d => d.id == "i6000").count);
+				// a revive brings the fallen Cecil back
+				cecil.hp.now = 0;
+				Assert.True(FunctionSet.Instance.itemUse.OnExecUsed("i6011", 1, "c1001"));
+				Assert.Equal((1, false), (leader.hp.now, cecil.DEATH));
 				Assert.Empty(run.Errors);
 			}
 		}

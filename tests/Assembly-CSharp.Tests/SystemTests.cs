@@ -113,9 +113,13 @@ namespace GameTests
 		/// <summary>A slot's or the info panel's texts and images (the paths SaveloadButtonHandler/SaveloadInfoHandler take).</summary>
 		static void SlotParts(GameObject g, SaveLoadControl control, bool info)
 		{
-			foreach (string s in new[] { "TextIndex", "TextTitle", "TextDate", "TextTime", "panel/Stage", "panel/Turn", "panel/Clear", "panel/Def", "panel/TextMemo", "panel/law", "panel/chaos", "panel/ruin", "panel/missionText", "panel/resource0", "panel/resource1", "panel/resource2", "panel/resource3" })
+			foreach (string s in new[] { "TextIndex", "TextTitle", "TextDate", "TextTime", "panel/Stage", "panel/Turn", "panel/Clear", "panel/Def", "panel/TextMemo", "panel/law", "panel/chaos", "panel/ruin", "panel/missionText" })
 			{
 				Ui.Text(g, s);
+			}
+			for (int i = 0; i < 4; i++)
+			{
+				Ui.Set(Ui.Add<ValueControl>(g, "panel/resource" + i), "m_TextTarget", Ui.Add<TextMeshProUGUI>(g, "panel/resource" + i));
 			}
 			Ui.Add<Image>(g, "panel/Turn/day");
 			Ui.Add<Image>(g, "panel/Turn/week");
@@ -341,6 +345,11 @@ namespace GameTests
 
 			help.OnCloseDone(null);
 			SystemScenes.Settle(() => !HelpControl.isLoad);
+
+			// A name with no pages opens nothing.
+			HelpControl.SetDataResource("help_none");
+			HelpControl.OnShow();
+			Assert.False(HelpControl.isLoad);
 		}
 
 		[Fact]
@@ -387,6 +396,8 @@ namespace GameTests
 			GameDataSaveSet.Instance.rootManagerSaveSet.SaveSubName = string.Empty;
 			UserDataSet.Save.gameData.progress = 23;
 			UserDataSet.Save.gameData.resource[0] = 4321;
+			UserDataSet.Save.gameData.resource[1] = 765;
+			UserDataSet.Save.gameData.missionData = DataSet.LDMissionDataSet.Instance[0];
 			int slot = OptionSaveSet.Save.GetSaveNumber(3);
 			GameDatas.Instance.savedataList[slot] = null;
 			BinaryLoad.DeleteSaveUser(slot);
@@ -408,6 +419,9 @@ namespace GameTests
 			ClickSlot(control, 3);
 			Assert.Equal(TextResource.Get("system_saveload", "dialog_overright"), SystemScenes.Answer(false));
 			Assert.Equal(shown, SystemScenes.Slot(control, 3));
+			// The info panel shows the slot's resources, its mission and the mission's comment.
+			Transform info = control.transform.Find("Panel/InfoBack/Info/panel");
+			Assert.Equal(new[] { "4321", "765", "始まりの村", "村を守れ" }, new[] { "resource0", "resource1", "missionText", "TextMemo" }.Select(p => info.Find(p).GetComponent<TextMeshProUGUI>().text));
 			SystemScenes.CloseSaveload(control);
 
 			// Played on: the slot still holds what was saved, and loading it brings it back.

@@ -119,7 +119,7 @@ public class UnitData : DataSetBase
 		// スキルは id と威力から作り直す (SkillBase の複製は戦闘中の参照まで複製するため)
 		_skills = new SkillConfig.SkillDataControl ();
 		foreach (SkillConfig.SkillBase sb in dat.skills.skills.skill) {
-			_skills.AddSkillsId (sb.id, sb.power);
+			_skills.AddSkillsId (sb.id, false, this, null, sb.power);
 		}
 	}
 

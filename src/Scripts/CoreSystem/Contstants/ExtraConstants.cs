@@ -238,10 +238,10 @@ public static class ExtraConstants
 	public static readonly string[] UNDEL_SKILL_SE = { "SE008" };
 	/// <summary> アイテム使用で効くスキル </summary>
 	public static readonly List<string> ITEM_USESKILL_HP = new List<string>() { "SB001" };
-	public static readonly List<string> ITEM_USESKILL_MP = new List<string>() { "SB002" };
+	public static readonly List<string> ITEM_USESKILL_MP = new List<string>() { "SB003" };
 	public static readonly List<string> ITEM_USESKILL = new List<string>() { "SB001", "SB002", "SB003" };
 	/// <summary> 対象の生死を問わないスキル (蘇生) </summary>
-	public static readonly List<string> ITEM_CHECKSKILL = new List<string>() { "SB003" };
+	public static readonly List<string> ITEM_CHECKSKILL = new List<string>() { "SB002" };
 	/// <summary> 持っていると能力値が上がるアイテム {アイテムID, 加算値, ...} [耐性(STR_RESIST)] / [属性(STR_ATTRIBUTE)] </summary>
 	public static readonly string[][] ADDVALUEITEM_RESIST =
 	{

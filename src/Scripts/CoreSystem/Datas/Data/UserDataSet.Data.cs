@@ -175,6 +175,19 @@ public partial class UserDataSet
 	}
 
 	/// <summary>
+	/// セーブ情報: ミッション達成数、資源、ミッション名と説明
+	/// </summary>
+	public override void SetSaveInfomationData(UserSavedataAttach at, bool pt)
+	{
+		base.SetSaveInfomationData(at, pt);
+		at.values["missionClear"] = gameData.missionClear;
+		at.values["resource0"] = gameData.resource[0];
+		at.values["resource1"] = gameData.resource[1];
+		at.values["name"] = gameData.missionData.name;
+		at.values["comment"] = gameData.missionData.comments;
+	}
+
+	/// <summary>
 	/// 検索用辞書の更新
 	/// </summary>
 	public void UpdateDic()

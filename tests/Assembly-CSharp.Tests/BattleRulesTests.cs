@@ -206,6 +206,57 @@ namespace GameTests
 			Assert.All(calc.BTL_Player.work.addExp, e => Assert.Equal(0, e));
 		}
 
+		/// <summary>
+		/// The dragon uses AS902 (プレスターン: SE001 on the whole party) in a round of each seed, its effects set as
+		/// BattleControl sets them: how many times SE001 landed on セシル, who may hold the given passive (an ability of hers).
+		/// </summary>
+		static int PressTurnsOnCecil(string resistance = null)
+		{
+			int landed = 0;
+			for (int seed = 1; seed <= 10; seed++)
+			{
+				BattleCalc calc = Battle(3, 0, 1, 2);
+				DivisionData cecil = calc.BTL_Player.division[1];
+				if (resistance != null)
+				{
+					List<SkillData> ability = cecil.units[0].unitDatas.ability;
+					int slot = ability.FindIndex(a => string.IsNullOrEmpty(a.id));
+					SkillData kept = ability[slot];
+					ability[slot] = new SkillData { id = resistance, power = 9999 };
+					try { calc.ExecCalcBattleInitSkillCalcAll(); }
+					finally { ability[slot] = kept; }
+				}
+				Initiative dragon = Round(calc, "AS902", seed).Single(i => i.index == 5);
+				Random.InitState(seed);
+				Rules.BTLNegateInit(calc.BTL_Player, calc.BTL_Enemy);
+				Rules.BTLSetEffectAll(dragon);
+				if (cecil.units[0].skills.skills.CheckSkillId("SE001")) { landed++; }
+			}
+			return landed;
+		}
+
+		[Fact]
+		public void ASkillsConditionLandsThroughItsEffectsAndAResistanceHoldsItOff()
+		{
+			Assert.InRange(PressTurnsOnCecil(), 1, 10);
+			// 燃焼耐性 (AD001) raises her resistance to SE001 past the dragon's chance
+			Assert.Equal(0, PressTurnsOnCecil("AD001"));
+		}
+
+		/// <summary>レオン's ファイア (AS201) on the first slime, its effects set as BattleControl sets them.</summary>
+		[Fact]
+		public void FireDealsFireDamage()
+		{
+			BattleCalc calc = Battle(0, 0, 1, 2);
+			Initiative leon = Round(calc, "AS201").Single(i => i.index == 0);
+			Rules.BTLNegateInit(calc.BTL_Player, calc.BTL_Enemy);
+			Rules.BTLSetEffectAll(leon);
+			BattleSkillWork.BTLDefData slime = leon.atk.units[0].work.com.defDataList[0].defData[0];
+			Assert.True(slime.hit);
+			Assert.True(slime.damageHP[0] > 0);
+			Assert.Equal("火", DataSetDef.STR_ATTRIBUTE[slime.attri]);
+		}
+
 		[Theory]
 		[InlineData(0, 250, 350)]    // slimes (level 2) against level 1: 10%
 		[InlineData(1, 0, 0)]        // the orcs' party starts a quest: no escape

@@ -79,6 +79,20 @@ namespace GameTests
 			}
 		}
 
+		[Fact]
+		public void ABattleOfTheGoblinStartsAndEnds()
+		{
+			// ゴブリン (m0006) alone: the battle's start and its result take the talk of a living member of the party
+			NewBattle(0, false, 10);
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Check(battle, battle.Auto());
+				Check(battle, battle.RunUntil(() => battle.ctrl.battleProc == Proc.戦闘結果));
+				Assert.True(battle.calc.BTL_Enemy.DEATH);
+				Assert.Equal(-1, battle.ctrl.battleResult);
+			}
+		}
+
 		static string Node { get { return GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid; } }
 
 		static bool RunToScene(string scene)

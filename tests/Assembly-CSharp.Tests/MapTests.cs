@@ -443,6 +443,31 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void TheMonstersNestLeadsToTheBattleNodeAndItsWinToTheMissionResult()
+		{
+			// the party the order was taken with: レオン, セシル, アリア
+			MapScene2Objects map = MapScene2Objects.Open(() =>
+			{
+				for (int i = 0; i < 3; i++) { FunctionDataSet.Instance.partyDataF.SetPartyData(i, UserDataSet.Save.divisions.player[i]); }
+			});
+			Assert.NotNull(map);
+			map.Move(1);
+			// 魔物の巣 (its option "battle"): the mission node's out "battle", the mission's event battle
+			Assert.True(map.ClickTown(3));
+			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "BattleScene", 3000));
+			Assert.Equal("battle", GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
+			Assert.True(UserDataSet.Save.gameData.battleData.events);
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Assert.True(battle.Auto());
+				Assert.True(battle.CloseResult());
+				Assert.True(battle.RunUntil(() => SceneManager.GetActiveScene().name == "MissionResultScene", 3000));
+				Assert.Equal(-1, battle.ctrl.battleResult);
+			}
+			Assert.Equal("result", GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
+		}
+
+		[Fact]
 		public void TheEditorTownHandlerKeepsTheLastModelItIsGiven()
 		{
 			TestEnvironment.Fresh();

@@ -878,7 +878,10 @@ namespace MapScene {
 				{
 					CoreModalControl.Instance.RestorModalGoNode(ui.targetTown.option.TrimEnd(';'));
 				}
-				CoreModalControl.Instance.RestorModalGoScene("BattleScene");
+				else
+				{
+					CoreModalControl.Instance.RestorModalGoScene("BattleScene");
+				}
 			}
 
 		}

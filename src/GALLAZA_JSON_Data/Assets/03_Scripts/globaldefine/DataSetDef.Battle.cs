@@ -51,10 +51,10 @@ public partial class DataSetDef
     {
         DROP1 = 0, DROP2, DROP3, DROP4, DROP5
     }
-    /// <summary> 状態異常の判定値 (千分率、DPS計測の範囲) </summary>
+    /// <summary> 状態異常の判定値 (千分率、状態異常攻撃を省く無効化の範囲：無敵～予防) </summary>
     public enum ENUM_YM_FUNC_BASEPOWER
     {
-        DpsLowLimit = 0, HundredPercent = 1000, DpsHiLimit = 100000
+        DpsLowLimit = (int)ENUM_BATTLECALCF_NEGATE.無敵, HundredPercent = 1000, DpsHiLimit = (int)ENUM_BATTLECALCF_NEGATE.予防
     }
     /// <summary> 告死(SE010)・即死(SE011)の発動状態 </summary>
     public static class ENUM_SE010011

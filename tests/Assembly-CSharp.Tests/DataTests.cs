@@ -337,6 +337,8 @@ namespace GameTests
 			// its life is its units' (660 + 200 + 50); only the leader is paid: cost 1 x level 1 in money (pay 3)
 			Assert.Equal((910, 910), (d.HP, d.MAXHP));
 			Assert.Equal(new[] { 0, 0, 0, 1 }, new DivisionFunction().GetDivisionCost(d));
+			// its production: the leader's 工業 skill X003 (power 10) x the division's WIS 146 x difficulty 1's 1.2
+			Assert.Equal((146, 1752), (d.WIS, new DomesticFunction().GetDivisionPproduction(d)));
 			// the weapon's tactics replace the leader's
 			tactics = F.divisionDataF.GetActiveSkillIndex(d, out level);
 			Assert.Equal(new[] { "AS001", "AS201" }, tactics.Select(i => U.activeSkill.skills[i].datas.id));
@@ -370,6 +372,8 @@ namespace GameTests
 			divisionF.SetUnitDivision(1, 0, 0);		// Cecil leaves her division for Leon's place
 			Assert.Equal(new[] { "c1001", "-", "g0001", "-", "-", "-" }, Units(leon));
 			Assert.Equal(new[] { "-", "-", "-", "-", "-", "-" }, Units(U.divisions.player[1]));
+			Assert.Equal(-1, U.divisions.player[1].leader);		// her division has no leader left, so no production
+			Assert.NotEmpty(new DomesticFunction().GetAllPproduction());
 			Assert.Same(leon, U.divisions.GetDivisionData(U.unitData.player[1]));
 			Assert.Equal(520 + 200, leon.MAXHP);
 		}

@@ -275,6 +275,7 @@ namespace FunctionSets
 			//セット
 			DivisionData d = _user.divisions.player [td];
 			d.SetUnit (tn, fn);
+			SetLeaderIntegrityAll ();
 		}
 
 		/// <summary>
@@ -304,6 +305,7 @@ namespace FunctionSets
 				tdv.SetUnit (tn, tmp_f);
 				fdv.SetUnit (fn, tmp_t);
 			}
+			SetLeaderIntegrityAll ();
 		}
 
 

@@ -97,7 +97,11 @@ public static class ExtraConstants
 	};
 	public static readonly float[][] COEFF_SKILL =
 	{
-		new[] { 1.5f }, new[] { 1.2f }, new[] { 1.0f }, new[] { 0.8f }, new[] { 0.6f },
+		new[] { 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f },
+		new[] { 1.2f, 1.2f, 1.2f, 1.2f, 1.2f, 1.2f },
+		new[] { 1.0f, 1.0f, 1.0f, 1.0f, 1.0f, 1.0f },
+		new[] { 0.8f, 0.8f, 0.8f, 0.8f, 0.8f, 0.8f },
+		new[] { 0.6f, 0.6f, 0.6f, 0.6f, 0.6f, 0.6f },
 	};
 	public static readonly int[][] ADD_BASE =
 	{

@@ -1522,7 +1522,9 @@ public List<string> InternalSkillExecCalc(SkillsControl scSource,
                                             DataSet.DivisionData fromDiv,
                                             DataSet.UnitData fromUnit)
 {
-    return  new List<string>();
+    SkillsControl sc = new SkillsControl();
+	sc.skill = scSource.skill.FindAll((a) => a.mode == SkillBase.SkillMode.Internal);
+    return  sc.BattleSkillExecCalc(sc, fromDiv, null, fromUnit, null);
 }
 }
 }

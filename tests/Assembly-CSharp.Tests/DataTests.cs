@@ -372,8 +372,9 @@ namespace GameTests
 			divisionF.SetUnitDivision(1, 0, 0);		// Cecil leaves her division for Leon's place
 			Assert.Equal(new[] { "c1001", "-", "g0001", "-", "-", "-" }, Units(leon));
 			Assert.Equal(new[] { "-", "-", "-", "-", "-", "-" }, Units(U.divisions.player[1]));
-			Assert.Equal(-1, U.divisions.player[1].leader);		// her division has no leader left, so no production
-			Assert.NotEmpty(new DomesticFunction().GetAllPproduction());
+			Assert.Equal(-1, U.divisions.player[1].leader);		// her emptied division has no leader left
+			new DomesticFunction().GetAllPproduction();			// so the turn's production passes it by
+			Assert.Equal((132, 1584), (leon.WIS, leon.work.CalcX002[0]));	// and counts her 魔術 skill X002 (power 10 x WIS 132 x 1.2) for Leon's division
 			Assert.Same(leon, U.divisions.GetDivisionData(U.unitData.player[1]));
 			Assert.Equal(520 + 200, leon.MAXHP);
 		}

@@ -299,6 +299,46 @@ namespace GameTests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheTitleStartsANewGameFromTheStartDataAndASaveLoadedThereKeepsItsOwn()
+		{
+			Func<string> data = () => BinaryLoad.ObjectToJson(UserDataSet.Save, false);
+			using (var run = new SceneRun())
+			{
+				string start = data();
+				// a play: progress, a join, an item, gold; saved in slot 7
+				UserDataSet.Save.gameData.progress = 11;
+				UserDataSet.Save.unitData.GetPlayerDic("c1002").release = 1;
+				FunctionDataSet.Instance.itemDataF.AddNumber("i6000", 5);
+				UserDataSet.Save.gameData.resource[0] = 777;
+				GameDatas.Instance.SaveUserDatas(7, (Texture2D)null);
+				GameDatas.Instance.saveloadUserCheckAdd(7);
+				string played = data();
+
+				// back at the title: its start begins from the start data
+				TitleScene.TitleControl title = run.Open<TitleScene.TitleControl>(TitleObjects());
+				title.OnStart(null);
+				Assert.True(run.RunUntil(() => GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid == "start"));
+				Assert.Equal(start, data());
+
+				// at the title again, the save loaded there has its own data
+				RootManager.GoToTitle();
+				PlayerLoop.RunFrames(5);
+				run.Open<TitleScene.TitleControl>(TitleObjects());
+				try
+				{
+					GameDatas.Instance.LoadProcess(7);
+					PlayerLoop.RunFrames(5);
+				}
+				finally
+				{
+					GameDatas.isLoaded = false;
+				}
+				Assert.Equal(played, data());
+				Assert.Empty(run.Errors);
+			}
+		}
 	}
 
 	public class HandoverTests

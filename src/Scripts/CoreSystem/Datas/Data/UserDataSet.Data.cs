@@ -109,19 +109,11 @@ public partial class UserDataSet
 	}
 
 	/// <summary>
-	/// ユーザーデータの開始: 未作成ならゲームデータを作る
+	/// ユーザーデータの開始 (起動時とタイトル): マスターデータから新しいゲームデータを作る
 	/// </summary>
 	public override void Start()
 	{
-		ReadMasterData();
-		if (unitData.player.Count == 0)
-		{
-			OnDataReset();
-		}
-		else
-		{
-			UpdateDic();
-		}
+		OnDataReset();
 	}
 
 	/// <summary>

@@ -368,6 +368,8 @@ namespace GameTests
 
 			divisionF.SetDivision(0, 1, 0, 2);		// in one division: the places exchanged
 			Assert.Equal(new[] { "c1000", "-", "g0001", "-", "-", "-" }, Units(leon));
+			F.itemDataF.AddNumberDE("a0001", 1);	// the armour is equipment 1, as Cecil is unit 1
+			F.divisionDataF.SetUnit(U.divisions.player[2], 0, 5, U.unitData.GetEquipDic("a0001"));
 
 			divisionF.SetUnitDivision(1, 0, 0);		// Cecil leaves her division for Leon's place
 			Assert.Equal(new[] { "c1001", "-", "g0001", "-", "-", "-" }, Units(leon));
@@ -377,6 +379,11 @@ namespace GameTests
 			Assert.Equal((132, 1584), (leon.WIS, leon.work.CalcX002[0]));	// and counts her 魔術 skill X002 (power 10 x WIS 132 x 1.2) for Leon's division
 			Assert.Same(leon, U.divisions.GetDivisionData(U.unitData.player[1]));
 			Assert.Equal(520 + 200, leon.MAXHP);
+
+			divisionF.SetUnitDivision(0, 1, 0);		// Leon (unit 0) into her emptied division: the crest g0001 (crest 0) stays
+			Assert.Equal(new[] { "c1001", "-", "g0001", "-", "-", "-" }, Units(leon));
+			Assert.Equal(new[] { "c1002", "-", "-", "-", "-", "a0001" }, Units(U.divisions.player[2]));
+			Assert.Equal(new[] { (1, 0), (1, 0) }, new[] { "g0001", "a0001" }.Select(id => (U.itemData.GetItemUDS(id).number, U.itemData.GetItemUDS(id).COUNTDE)));
 		}
 
 		[Fact]

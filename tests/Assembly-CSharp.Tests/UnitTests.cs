@@ -43,9 +43,6 @@ namespace GameTests
 			UnitControl control = scene.GetComponent<UnitControl>();
 			Transform canvas = scene.transform.Find("EventCanvas");
 			GameObject party = SceneObjects.Build("party", canvas, typeof(CharaPartyHandler));
-			canvas.Find("unitShift").gameObject.AddComponent<CharaUnitShiftHandler>();
-			canvas.Find("itemShift").gameObject.AddComponent<CharaItemShiftHandler>();
-			SceneObjects.Wire(scene);
 
 			CharaListHandler charas = canvas.Find("charaList").GetComponent<CharaListHandler>();
 			charas.dataInfo = SceneObjects.Info<CharaInfoHandler>(SceneObjects.Build("charaInfo", charas.transform, typeof(CharaInfoHandler)).transform);
@@ -216,6 +213,8 @@ namespace GameTests
 				Assert.Same(list, block.transform.parent);
 				Assert.Equal("g0001", leon.units[2]?.id);
 				Assert.Equal("g0001", ((StatusData)charas.dataInfo.Stack).unitlist[1]?.id);
+				string[] Places() { return Enumerable.Range(0, 4).Select(i => canvas.Find("unitShift/chara/Block" + i).GetComponent<ExpanderData>().Get<StatusData>()?.id ?? "-").ToArray(); }
+				Assert.Equal(new[] { "-", "g0001", "-", "-" }, Places());	// his unit places show it at once
 
 				// the sword dropped on his equipment; then the armour on セシル's
 				ItemListHandler items = canvas.Find("itemShift/itemList").GetComponent<ItemListHandler>();
@@ -223,6 +222,7 @@ namespace GameTests
 				GameObject equipSlot = canvas.Find("itemShift/slot").gameObject;
 				DragAndDrop(Item("e0001"), equipSlot);
 				Assert.Equal("e0001", leon.units[(int)E_UNITOBJECT.EQUIP]?.id);
+				Assert.Equal("e0001", canvas.Find("itemShift/item/Block0").GetComponent<ExpanderData>().Get<ItemsData>()?.id);	// and his equipment place
 				Click(Blocks(charas).Single(b => b.GetComponent<ExpanderData>().Get<StatusData>()?.name == "セシル"));
 				DragAndDrop(Item("a0001"), equipSlot);
 				Assert.Equal("a0001", cecil.units[(int)E_UNITOBJECT.EQUIP]?.id);

@@ -122,7 +122,7 @@ namespace FunctionSets
 			for (int i = 0; i < _user.divisions.player.Count; i++) {
 				DivisionData fd = _user.divisions.player [i];
 				for (int j = 0; j < 6; j++) {
-					if (fd.divs [j] == fn) {
+					if (fd.divs [j] == fn && _user.unitData.udcList [j] == _user.unitData.player) {
 						fd.RemovePlayerUnit (j);
 						break;
 					}

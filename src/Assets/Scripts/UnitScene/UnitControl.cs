@@ -18,6 +18,10 @@ namespace UnitScene
 		UnitListHandler		_unitList;
 		[SerializeField, SetComponent("EventCanvas/itemShift/itemList")]
 		ItemListHandler		_itemList;
+		[SerializeField, SetComponent("EventCanvas/unitShift")]
+		CharaUnitShiftHandler	_unitShift;
+		[SerializeField, SetComponent("EventCanvas/itemShift")]
+		CharaItemShiftHandler	_itemShift;
 
 		void Start()
 		{
@@ -69,6 +73,7 @@ namespace UnitScene
 			new StatusJunctionFunction().SetCharaToUnit(_unitList.charaID, ((StatusData)o).id, pos);
 			_unitList.GetItemsDataPage();
 			_charaList.GetItemsDataPage();
+			_unitShift.ViewData(_charaList.dataInfo.GetStackData<StatusData>());
 		}
 
 		// キャラに装備をセット (CharaItemShiftHandler)
@@ -77,6 +82,7 @@ namespace UnitScene
 			new StatusJunctionFunction().SetCharaToEquip(_itemList.charaID, ((ItemsData)o).id);
 			_itemList.GetItemsDataPage();
 			_charaList.GetItemsDataPage();
+			_itemShift.ViewData(_charaList.dataInfo.GetStackData<StatusData>());
 		}
 	}
 }

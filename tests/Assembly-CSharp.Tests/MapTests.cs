@@ -243,6 +243,12 @@ namespace GameTests
 			RootManager.GoToNode("m0001", "rootnode");
 			PlayerLoop.RunUntil(() => loaded, 30);
 			SceneManager.sceneLoaded -= onLoad;
+			return Build();
+		}
+
+		/// <summary>The objects of the MapScene2 scene just loaded (by the node, or back from a battle), opened. Null when the map did not open.</summary>
+		public static MapScene2Objects Build()
+		{
 			var map = MapScene2Objects.Create();
 			MapScene2Objects.CreateCoreSystem();
 			map.Root.SetActive(true);
@@ -444,29 +450,72 @@ namespace GameTests
 			Assert.Same(SceneObjects.Get<LandImageObject>(panel, "_landImage").sprites[0], land.sprite);		// Leon walks (T001)
 		}
 
-		[Fact]
-		public void TheMonstersNestLeadsToTheBattleNodeAndItsWinToTheMissionResult()
+		/// <summary>M0001 taken with its party (レオン, セシル, アリア); the unit at 森の小道, then 魔物の巣 (an enemy town) clicked: the map's own battle.</summary>
+		static MapScene2Objects MapBattle()
 		{
-			// the party the order was taken with: レオン, セシル, アリア
 			MapScene2Objects map = MapScene2Objects.Open(() =>
 			{
 				for (int i = 0; i < 3; i++) { FunctionDataSet.Instance.partyDataF.SetPartyData(i, UserDataSet.Save.divisions.player[i]); }
 			});
 			Assert.NotNull(map);
 			map.Move(1);
-			// 魔物の巣 (its option "battle"): the mission node's out "battle", the mission's event battle
 			Assert.True(map.ClickTown(3));
 			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "BattleScene", 3000));
-			Assert.Equal("battle", GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
-			Assert.True(UserDataSet.Save.gameData.battleData.events);
+			Assert.Equal("m0001", Node);
+			Assert.False(UserDataSet.Save.gameData.battleData.events);
+			return map;
+		}
+
+		static string Node { get { return GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid; } }
+
+		[Fact]
+		public void M0001sMapBattleWonLeavesTheUnitOnTheNestAndTheMapGoesOn()
+		{
+			MapBattle();
 			using (BattleScene battle = BattleScene.Open())
 			{
 				Assert.True(battle.Auto());
 				Assert.True(battle.CloseResult());
-				Assert.True(battle.RunUntil(() => SceneManager.GetActiveScene().name == "MissionResultScene", 3000));
-				Assert.Equal(-1, battle.ctrl.battleResult);
+				Assert.True(battle.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 3000));
 			}
-			Assert.Equal("result", GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid);
+			// back on the map: the unit holds the nest, the mission goes on from there (its road to the camp, and on to the castle)
+			MapScene2Objects map = MapScene2Objects.Build();
+			Assert.NotNull(map);
+			Assert.Equal(3, UserDataSet.Save.mapData.StayPlyerIndex);
+			Assert.Equal(new[] { 1, 4, 5 }, map.Movable());
+			map.Move(5);
+			Assert.Equal(new[] { 3, 4, 6, 7 }, map.Movable());
+			Assert.Equal("m0001", Node);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void M0001sMapBattleLostOrEscapedEndsTheMission(bool escape)
+		{
+			MapBattle();
+			bool dialog = OptionSaveSet.Save.defaultOption.optionDialog;
+			OptionSaveSet.Save.defaultOption.optionDialog = false;
+			try
+			{
+				using (BattleScene battle = BattleScene.Open())
+				{
+					if (escape)
+					{
+						Assert.True(battle.RunUntil(() => battle.ctrl.isInputMenu && battle.ctrl.procWaitSwitch == 1));
+						battle.ui.Escape(null);
+					}
+					else
+					{
+						foreach (DivisionData d in battle.calc.BTL_Player.division.Where(d => !d.IsNull())) { d.hp.now = 1; }
+						Assert.True(battle.Auto());
+					}
+					Assert.True(battle.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 30000));
+				}
+			}
+			finally { OptionSaveSet.Save.defaultOption.optionDialog = dialog; }
+			MapScene2Objects.Build();
+			Assert.True(PlayerLoop.RunUntil(() => Node == "town", 1200));
 		}
 
 		[Fact]

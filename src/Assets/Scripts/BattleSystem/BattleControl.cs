@@ -1341,7 +1341,7 @@ namespace BattleSystem.Selnevex
             procWaitSwitch = 4;
             escape = true;
             battleResult = 2;
-            gamedata.battleData.result = -1;
+            gamedata.battleData.result = 1;
             Debug.Log("procWaitSwitch=" + procWaitSwitch);
             int liv = 0;
             for (int num = 0; num < 5; ++num)

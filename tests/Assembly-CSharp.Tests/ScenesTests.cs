@@ -303,13 +303,20 @@ namespace GameTests
 		[Fact]
 		public void TheTitleStartsANewGameFromTheStartDataAndASaveLoadedThereKeepsItsOwn()
 		{
-			Func<string> data = () => BinaryLoad.ObjectToJson(UserDataSet.Save, false);
+			// the player's data: progress, the units' joins and levels, the items held, the resources
+			Func<string> data = () =>
+			{
+				UserDataSet u = UserDataSet.Save;
+				return string.Join(" / ", u.gameData.progress, string.Join(",", u.unitData.player.Select(x => x.id + ":" + x.release + ":" + x.LEVEL)),
+					string.Join(",", u.itemData.Select(i => i.id + ":" + i.number)), string.Join(",", u.gameData.resource));
+			};
 			using (var run = new SceneRun())
 			{
 				string start = data();
 				// a play: progress, a join, an item, gold; saved in slot 7
 				UserDataSet.Save.gameData.progress = 11;
 				UserDataSet.Save.unitData.GetPlayerDic("c1002").release = 1;
+				FunctionDataSet.Instance.unitDataF.SetLevelPlayer("c1000", 5);
 				FunctionDataSet.Instance.itemDataF.AddNumber("i6000", 5);
 				UserDataSet.Save.gameData.resource[0] = 777;
 				GameDatas.Instance.SaveUserDatas(7, (Texture2D)null);

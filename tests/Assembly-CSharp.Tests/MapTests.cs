@@ -294,7 +294,7 @@ namespace GameTests
 			Assert.True(SceneManager.GetSceneByName("map01_night").isLoaded);
 
 			// the towns of the map table, the player at the start town, only the towns joined to it by an open road movable
-			Assert.Equal(9, map.Targets.targets.Count);
+			Assert.Equal(10, map.Targets.targets.Count);
 			Assert.Equal(new Vector3(-30f, 0f, -10f), map.Target(1).transform.position);
 			Assert.Equal(0, UserDataSet.Save.mapData.StayPlyerIndex);
 			Assert.Equal(new[] { 1, 2 }, map.Movable());
@@ -450,13 +450,18 @@ namespace GameTests
 			Assert.Same(SceneObjects.Get<LandImageObject>(panel, "_landImage").sprites[0], land.sprite);		// Leon walks (T001)
 		}
 
-		/// <summary>M0001 taken with its party (レオン, セシル, アリア); the unit at 森の小道, then 魔物の巣 (an enemy town) clicked: the map's own battle.</summary>
+		/// <summary>
+		/// M0001 taken at the order scene with its party (レオン, セシル, アリア); the unit at 森の小道, then 魔物の巣 (an
+		/// enemy town) clicked: the map's own battle.
+		/// </summary>
 		static MapScene2Objects MapBattle()
 		{
-			MapScene2Objects map = MapScene2Objects.Open(() =>
-			{
-				for (int i = 0; i < 3; i++) { FunctionDataSet.Instance.partyDataF.SetPartyData(i, UserDataSet.Save.divisions.player[i]); }
-			});
+			OrderSceneObjects order = OrderSceneObjects.Open();
+			for (int i = 0; i < 3; i++) { FunctionDataSet.Instance.partyDataF.SetPartyData(i, UserDataSet.Save.divisions.player[i]); }
+			order.Pick(0);
+			Assert.True(order.ClickDone());
+			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MapScene2", 600));
+			MapScene2Objects map = MapScene2Objects.Build();
 			Assert.NotNull(map);
 			map.Move(1);
 			Assert.True(map.ClickTown(3));
@@ -469,7 +474,7 @@ namespace GameTests
 		static string Node { get { return GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid; } }
 
 		[Fact]
-		public void M0001sMapBattleWonLeavesTheUnitOnTheNestAndTheMapGoesOn()
+		public void M0001sMapBattleWonTheMapGoesOnToTheCastleWhoseGoalClearsTheMission()
 		{
 			MapBattle();
 			using (BattleScene battle = BattleScene.Open())
@@ -484,8 +489,11 @@ namespace GameTests
 			Assert.Equal(3, UserDataSet.Save.mapData.StayPlyerIndex);
 			Assert.Equal(new[] { 1, 4, 5 }, map.Movable());
 			map.Move(5);
-			Assert.Equal(new[] { 3, 4, 6, 7 }, map.Movable());
+			Assert.Equal(new[] { 3, 4, 6, 7, 9 }, map.Movable());
 			Assert.Equal("m0001", Node);
+			// 魔王城, the goal (the win condition 魔王城に到達する): the map's end "win", the mission's result
+			Assert.True(map.ClickTown(7));
+			MissionTests.BackToTownWithM0001sReward();
 		}
 
 		[Theory]

@@ -100,8 +100,28 @@ namespace GameTests
 			return PlayerLoop.RunUntil(() => Node.currentNode.guid == "town" && SceneManager.GetActiveScene().name == "FrontScene", 600);
 		}
 
+		/// <summary>
+		/// The map's end reaching the MissionResultScene (the node "result"), then back to town: M0001's reward paid
+		/// there (resources 100/50, at difficulty 1 two herbs (i6000;2;), one more mission cleared), the map ended.
+		/// </summary>
+		public static void BackToTownWithM0001sReward()
+		{
+			GameData g = UserDataSet.Save.gameData;
+			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "MissionResultScene", 3000));
+			Assert.Equal("result", Node.currentNode.guid);
+			int chaos = g.resource[0], law = g.resource[1], cleared = g.missionClear;
+			int herbs = UserDataSet.Save.itemData.GetItem("i6000").number;
+			Assert.True(BackToTown());
+
+			Assert.Equal(1, g.difficulty);
+			Assert.Equal((chaos + 100, law + 50), (g.resource[0], g.resource[1]));
+			Assert.Equal(herbs + 2, UserDataSet.Save.itemData.GetItem("i6000").number);
+			Assert.Equal(cleared + 1, g.missionClear);
+			Assert.Equal(UIMapState.end, UserDataSet.Save.mapData.mapstate);
+		}
+
 		[Fact]
-		public void WinningTheMissionsEventBattleAtTheCastlePaysItsRewardAndReturnsToTown()
+		public void WinningTheMissionsEventBattleAtTheFortPaysItsRewardAndReturnsToTown()
 		{
 			MapScene2Objects map = MapScene2Objects.Open(() =>
 			{
@@ -109,35 +129,23 @@ namespace GameTests
 				for (int i = 0; i < 3; i++) { FunctionDataSet.Instance.partyDataF.SetPartyData(i, UserDataSet.Save.divisions.player[i]); }
 			});
 			Assert.NotNull(map);
-			GameData g = UserDataSet.Save.gameData;
-			int cleared = g.missionClear;
 
 			foreach (int town in new[] { 2, 4, 5 })		// the bridge (a box: 2 herbs), the gate (opened by the key), the camp
 			{
 				map.Move(town);
 			}
-			// the castle (its option "battle"): the mission node's out "battle", the mission's event battle; its win is the node's "win"
-			Assert.True(map.ClickTown(7));
+			// the fort (its option "battle"): the mission node's out "battle", the mission's event battle; its win is the node's "win"
+			Assert.True(map.ClickTown(9));
 			Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "BattleScene", 3000));
 			Assert.Equal("battle", Node.currentNode.guid);
-			Assert.True(g.battleData.events);
-			int chaos, law, herbs;
+			Assert.True(UserDataSet.Save.gameData.battleData.events);
 			using (BattleScene battle = BattleScene.Open())
 			{
 				Assert.True(battle.Auto());
 				Assert.True(battle.CloseResult());
 				Assert.True(battle.RunUntil(() => SceneManager.GetActiveScene().name == "MissionResultScene", 3000));
-				Assert.Equal("result", Node.currentNode.guid);
-				(chaos, law, herbs) = (g.resource[0], g.resource[1], UserDataSet.Save.itemData.GetItem("i6000").number);
 			}
-			Assert.True(BackToTown());
-
-			// M0001's reward: resources 100/50, at difficulty 1 two herbs (i6000;2;), one more mission cleared
-			Assert.Equal(1, g.difficulty);
-			Assert.Equal((chaos + 100, law + 50), (g.resource[0], g.resource[1]));
-			Assert.Equal(herbs + 2, UserDataSet.Save.itemData.GetItem("i6000").number);
-			Assert.Equal(cleared + 1, g.missionClear);
-			Assert.Equal(UIMapState.end, UserDataSet.Save.mapData.mapstate);
+			BackToTownWithM0001sReward();
 		}
 
 		[Fact]

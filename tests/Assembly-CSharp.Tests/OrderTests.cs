@@ -72,6 +72,21 @@ namespace GameTests
 			return s;
 		}
 
+		/// <summary>A new game whose story offers M0001 and M0002 (s0204), in town; the OrderScene scene's objects built and shown.</summary>
+		public static OrderSceneObjects Open()
+		{
+			MissionTests.NewGameAt("s0204");
+			RootManager.GoToNode("Town", "rootnode");
+			PlayerLoop.RunFrames(3);
+			SceneManager.LoadScene("OrderScene");		// the bottom menu's "order" (CoreModalControl.RestorModalGoScene)
+			PlayerLoop.RunFrames(1);
+			OrderSceneObjects order = Create();
+			MapScene2Objects.CreateCoreSystem();
+			order.Root.SetActive(true);
+			Assert.True(PlayerLoop.RunUntil(() => order.Control.IsShow && CoreModalControl.Instance.ModalState == CoreModalControl.State.Standby, 600));
+			return order;
+		}
+
 		static ValueListControl ValueList(GameObject parent, string path, int n)
 		{
 			var list = SceneObjects.Add<ValueListControl>(parent, path);
@@ -107,15 +122,7 @@ namespace GameTests
 		[Fact]
 		public void TheOrderListComesFromTheMissionsOfferedAndTakingOneGoesToItsMap()
 		{
-			MissionTests.NewGameAt("s0204");
-			RootManager.GoToNode("Town", "rootnode");
-			PlayerLoop.RunFrames(3);
-			SceneManager.LoadScene("OrderScene");		// the bottom menu's "order" (CoreModalControl.RestorModalGoScene)
-			PlayerLoop.RunFrames(1);
-			OrderSceneObjects order = OrderSceneObjects.Create();
-			MapScene2Objects.CreateCoreSystem();
-			order.Root.SetActive(true);
-			Assert.True(PlayerLoop.RunUntil(() => order.Control.IsShow && CoreModalControl.Instance.ModalState == CoreModalControl.State.Standby, 600));
+			OrderSceneObjects order = OrderSceneObjects.Open();
 
 			// the two orders offered, in table order, with their limits; the third block empty
 			Assert.Equal(new[] { "始まりの村", "東の砦" }, order.Blocks.Take(2).Select(b => Text(b, "_name")));
@@ -142,7 +149,7 @@ namespace GameTests
 			Assert.Equal("M0001", UserDataSet.Save.gameData.missionData.uid);
 			Assert.Equal(UIMapState.first, UserDataSet.Save.mapData.mapstate);
 			Assert.Equal("map01", UserDataSet.Save.mapData.headData.name);
-			Assert.Equal(9, UserDataSet.Save.mapData.Count);
+			Assert.Equal(10, UserDataSet.Save.mapData.Count);
 		}
 
 		static string Node() { return GameDataSaveSet.Instance.rootManagerSaveSet.currentNode.guid; }

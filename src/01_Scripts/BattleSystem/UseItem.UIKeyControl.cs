@@ -172,6 +172,7 @@ namespace BattleSystem.Selnevex
 					}
 					else
 					{
+						allys[p].SetActive(true);
 						allyFace[p].sprite = AssetLoad.Load<Sprite>($"faces@bf_{target.units[0].unitDatas.image}:E00");
 					}
 				}

@@ -219,6 +219,7 @@ namespace BattleSystem.Selnevex
                     allys[i].SetActive(false);
                     continue;
                 }
+                allys[i].SetActive(true);
                 allyFace[i].sprite = AssetLoad.Load<Sprite>("faces@bf_" + dd.units[0].unitDatas.image + ":E00");
             }
             selectAlly.SetActive(true);

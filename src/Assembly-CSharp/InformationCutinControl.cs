@@ -221,6 +221,10 @@ public class InformationCutinControl : ControlBase
 			_ViewBase = _infomationObject.GetComponent<ViewBase>();
 			CoreModalControl.Instance.ActiveModal( this.gameObject );
 		}
+		else
+		{
+			IsShow = false;
+		}
 	}
 	
 	
@@ -281,7 +285,10 @@ public class InformationCutinControl : ControlBase
 		}
 		else
 		{
-			OnEndDialog();
+			if(isDialog)
+			{
+				OnEndDialog();
+			}
 			isDialog = false;
 		}
 	}

@@ -156,12 +156,13 @@ public class ExtraBgmControl : CoreMonoBehaviour
     {
         if (tracks == -1) return;
 
-        if(played == 2)
+        if(played == 2 && playTracks == tracks)
         {
             SoundManager5.Instance.PlayPauseBgm(_TrackSlider.value);
             played = 1;
         } else
         {
+            if (played == 2) BgmStop();
             SoundManager5.Instance.PlayBgm("bgm/" + _datas[tracks].file, _TrackSlider.value);
             played = 1;
         }

@@ -20,8 +20,8 @@ namespace FunctionDataSets {
 		public int CalcRound ( int val , int digit ) {
 			int i = val / ( int )System.Math.Pow ( 10 , ( digit - 1 ) );
 			int e = i % 10;
-			i = e <= 4 ? i : i + 1;
-			i *= ( int )System.Math.Pow ( 10 , ( digit - 1 ) );
+			i = e <= 4 ? i / 10 : i / 10 + 1;
+			i *= ( int )System.Math.Pow ( 10 , digit );
 			return i;
 		}
 		#endregion

@@ -620,7 +620,7 @@ namespace CoreSystem.SoundManager
         }
         public void UpdateVideo(Action ac)
         {
-            var v = videoPlayer.isPlaying && videoPlayer.frame == (long)videoPlayer.frameCount;
+            var v = videoPlayer.isPlaying && videoPlayer.frame == (long)videoPlayer.frameCount - 1;
             if (v) { ac.Invoke(); }
         }
 
@@ -845,6 +845,7 @@ namespace CoreSystem.SoundManager
             {
                 p = audiox[0];
             }
+            p.name = n;
             p.Play(fn, dl, false, false);
         }
         /// <summary>
@@ -867,6 +868,7 @@ namespace CoreSystem.SoundManager
             {
                 p = audiox[0];
             }
+            p.name = n;
             p.Play(ac, dl, false, false);
         }
         /// <summary>
@@ -909,6 +911,7 @@ namespace CoreSystem.SoundManager
             {
                 p = audios[0];
             }
+            p.name = n;
             p.Play(fn, dl, false, false);
         }
         /// <summary>
@@ -925,6 +928,7 @@ namespace CoreSystem.SoundManager
                     break;
                 }
             }
+            p.name = n;
             p.Play(cp, dl, false, false);
         }
         /// <summary>

@@ -811,8 +811,8 @@ public class CoreModalControl : MonoBehaviour
     /// <returns>True:アクティブ/False:アクティブを外れている</returns>
     public bool IsActive(string str)
     {
-        GameObject obj = _controlList.First<GameObject>(a => a.name == str);
-        return obj != null && avtiveGameObject.name == obj.name;
+        GameObject obj = _controlList.FirstOrDefault<GameObject>(a => a.name == str);
+        return obj != null && avtiveGameObject != null && avtiveGameObject.name == obj.name;
     }
 
     /// <summary>

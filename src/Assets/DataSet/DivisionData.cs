@@ -70,7 +70,7 @@ namespace DataSet
 			ud.divisionIndex = i;
 			_equipNum = DataSetDef.NON_DIVISIONDATA_EQUIPNUM;
 			dominion = ud.dominion;
-			UserDataSet.Save.divisions.SetDivs(dominion, index, 0, index);
+			UserDataSet.Save.divisions.SetDivs(dominion, index, 0, ud.index);
 			_leader = (int)DataSetDef.E_UNITOBJECT.LEADER;
 			_equips = DataSetDef.SetInitialize(DataSetDef.DIVISIONDATA_EQUIPS, (UnitData)null);
 			_mark = true;
@@ -1141,7 +1141,8 @@ namespace DataSet
 		{
 			get
 			{
-				return LEVELTOTAL / CheckUnit();
+				int num = CheckUnit();
+				return (num > 0) ? LEVELTOTAL / num : 0;
 			}
 		}
 		/// <summary>レベル均値（全員）</summary>
@@ -1157,7 +1158,12 @@ namespace DataSet
 		{
 			get
 			{
-				UnitData uNIT = unit[MAXCOSTINDEX];
+				int idx = MAXCOSTINDEX;
+				if (idx <= DataSetDef.NONINDEX)
+				{
+					return 0;
+				}
+				UnitData uNIT = unit[idx];
 				int num = uNIT.MAXHP * uNIT.cost / 20;
 				return num;
 			}

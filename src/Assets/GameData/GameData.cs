@@ -347,8 +347,8 @@ namespace DataSet
         public void InitFinalResultData()
         {
             _finalRewardList = DataSetDef.SetInitialize(DataSetDef.GAMEDATA_FINALREWARDLIST, 0);
-            _finalViewList.Clear();
-            _finalItemList.Clear();
+            finalViewList.Clear();
+            finalItemList.Clear();
             Debug.Log("最終結果表示[_finalViewList]初期化：" + _finalViewList.Count);
             Debug.Log("最終結果表示[_finalItemList]初期化：" + _finalItemList.Count);
         }
@@ -443,7 +443,7 @@ namespace DataSet
         [IgnoreDataMember]
         public int countBattle{ get { return _countBattle = Math.Min(DataSetDef.MAX_COUNTBATTLE, Math.Max(DataSetDef.MIN_COUNTBATTLE, _countBattle)); } set { _countBattle = value; } }
         [IgnoreDataMember]
-        public List<int> resultBattle { get { for (int i = 0; i < _resultBattle.Count; i++) { _resultBattle[i] = Math.Min(DataSetDef.MAX_RESULT, Math.Max(DataSetDef.MIN_RESULT, _resultBattle[i])); } return _resultBattle; } set { _resultBattle = value; } }
+        public List<int> resultBattle { get { _resultBattle = _resultBattle ?? new List<int>(); for (int i = 0; i < _resultBattle.Count; i++) { _resultBattle[i] = Math.Min(DataSetDef.MAX_RESULT, Math.Max(DataSetDef.MIN_RESULT, _resultBattle[i])); } return _resultBattle; } set { _resultBattle = value; } }
         [IgnoreDataMember]
         public bool eventBattle { get { return _eventBattle; } set { _eventBattle = value; } }
         [IgnoreDataMember]

@@ -113,7 +113,7 @@ public class RPGSpiderControl : MonoBehaviour {
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit)) {
                     if (hit.transform.name.Contains("Spider")) {
-                        ApplyDamage(10, ray.direction, _type);
+                        if (hit.transform == transform) ApplyDamage(10, ray.direction, _type);
                     }
                     else {
                         target.transform.position = hit.point;

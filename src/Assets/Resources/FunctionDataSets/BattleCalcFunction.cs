@@ -167,7 +167,7 @@ namespace FunctionDataSets
             // 与ダメージカットLv(通常攻撃)
             divAtk.units[0].work.valAtkDamCut[0] = divAtk.units.Where(a => a != null).Sum(a => a.work.CalcAC003[0]);    // ダメージカットUP
             divAtk.units[0].work.valAtkDamCut[1] = divAtk.units[0].work.CalcSA004[0] + divAtk.units[0].work.CalcSC007[0];         // 戦闘スキル Lv2 + 粉砕
-            divAtk.units[0].work.valAtkDamCut[3] = pdatk.work.CalcAC003[0] + pdatk.work.CalcSA004[0] + divAtk.units[0].work.CalcSC007[0];
+            divAtk.units[0].work.valAtkDamCut[3] = pdatk.work.CalcAC003[0] + pdatk.work.CalcSA004[0] + pdatk.work.CalcSC007[0];
 
             Debug.Log($"valAtkDamCut" + string.Join(", valAtkDamCut", divAtk.units[0].work.valAtkDamCut.Select((value, index) => $"[{index}]{value}").ToArray()));
         }

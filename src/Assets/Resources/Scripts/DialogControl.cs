@@ -159,11 +159,17 @@ public class DialogControl : ControlBase, IDialogControl {
         _noButton.gameObject.SetActive(false);
         switch (execQueue.mode)
         {
+            case Mode.YesNoLock:
             case Mode.YesNo:
                 _yesButton.MLabelTarget.text = TextResource.Get("system_system", "yes_label", false);
                 _noButton.MLabelTarget.text = TextResource.Get("system_system", "no_label", false);
                 _yesButton.gameObject.SetActive(true);
                 _noButton.gameObject.SetActive(true);
+                ShowTextSetter(execQueue.title, execQueue.text);
+                break;
+            case Mode.Yes:
+                _yesButton.MLabelTarget.text = TextResource.Get("system_system", "yes_label", false);
+                _yesButton.gameObject.SetActive(true);
                 ShowTextSetter(execQueue.title, execQueue.text);
                 break;
             case Mode.Check:

@@ -55,6 +55,11 @@ namespace BattleSystem.Selnevex
             }
         }
 
+        private static DivisionData FindPartyDivision(string memberID)
+        {
+            return player.Find(a => a.units[0].id == memberID);
+        }
+
         public static IEnumerator CreateEquip()
         {
 
@@ -73,7 +78,8 @@ namespace BattleSystem.Selnevex
 
                         FunctionDataSet.Instance.itemDataF.AddNumberDE(palyerPartyData[i].equip, 1);
 
-                        FunctionDataSet.Instance.divisionDataF.SetUnit(partydata[i], 0, 5, dat);
+                        var division = FindPartyDivision(palyerPartyData[i].memberID);
+                        if (division.IsNull() == false) FunctionDataSet.Instance.divisionDataF.SetUnit(division, 0, 5, dat);
                     }
 
                     yield return null;
@@ -93,7 +99,8 @@ namespace BattleSystem.Selnevex
                         Debug.Log("創神[" + j + "]：" + dat.id + "[" + dat.unitDatas.name + "]");
                         FunctionDataSet.Instance.itemDataF.AddNumberDE(palyerPartyData[i].deus[j], 1);
 
-                        FunctionDataSet.Instance.divisionDataF.SetUnit(partydata[i], 0, k++, dat);
+                        var division = FindPartyDivision(palyerPartyData[i].memberID);
+                        if (division.IsNull() == false) FunctionDataSet.Instance.divisionDataF.SetUnit(division, 0, k++, dat);
                     }
 
                     yield return null;

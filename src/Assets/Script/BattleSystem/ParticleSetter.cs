@@ -338,8 +338,10 @@ namespace BattleSystem.Selnevex
                         }
                     }
                     DirectionSpawn(transform.forward + direction * frequency * counter);
+                    counter++;
                 }
                 StartCoroutine(LifetimeDestroy());
+                particlePlayer.isPlayParticle--;
             }
             else
             {
@@ -438,8 +440,8 @@ namespace BattleSystem.Selnevex
             }
 
             Quaternion weak = Quaternion.LookRotation(laserPositon[1].position - laserPositon[0].position + Vector3.zero);
-            subparticles.AddRange(CreateSubParticle(SubEffects.firing, laserPositon[0].position, weak, false));
-            endobject.AddRange(CreateSubParticle(SubEffects.landing, laserPositon[1].position, transform.rotation, false));
+            subparticles.AddRange(CreateSubParticle(SubEffects.firing, laserPositon[0].position, weak, false) ?? new List<GameObject>());
+            endobject.AddRange(CreateSubParticle(SubEffects.landing, laserPositon[1].position, transform.rotation, false) ?? new List<GameObject>());
             if (multiLaser)
             {
                 foreach (GameObject child in endobject)

@@ -169,6 +169,7 @@ namespace DataSet
 
         public void SetUnitNo(List<int> unitno)
         {
+            _unitNo = new List<int>();
             if (unitno != null && unitno.Count > 0)
             {
                 for (int i = 0; i < unitno.Count; i++)

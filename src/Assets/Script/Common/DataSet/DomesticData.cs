@@ -27,9 +27,15 @@ namespace DataSet
             Set(dat);
         }
 
+        private List<int> _total;
+
         [DataMember]
         [IgnoreDataMember]
-        public List<int> total => DataSetDef.SetInitialize(DataSetDef.DOMESTICDATA_TOTAL, 0);
+        public List<int> total
+        {
+            get { return _total = _total ?? DataSetDef.SetInitialize(DataSetDef.DOMESTICDATA_TOTAL, 0); }
+            set { _total = value; }
+        }
 
         [IgnoreDataMember]
         public List<int> mapCount

@@ -46,6 +46,7 @@ namespace DataSet
         {
             this.Set(dat);
             this.InitRPG(dat);
+            this.InitSLG(dat);
         }
 
         /// <summary>

@@ -80,6 +80,7 @@ namespace DataSet
             this._id = dat.id;
             this._name = dat.name;
             this.SetRPG(dat);
+            this.SetSLG(dat);
         }
 
         /// <summary>

@@ -37,12 +37,12 @@ namespace MapScene
 
         private void OnBecameInvisible()
         {
-            base.gameObject.SetActive(false);
+            base.enabled = false;
         }
 
         private void OnBecameVisible()
         {
-            base.gameObject.SetActive(true);
+            base.enabled = true;
         }
 
         public void OnBeginDrag(PointerEventData eventData)

@@ -75,6 +75,9 @@ namespace UnitScene
 
 		// フォワード処理
 		public void OnSelect(ButtonEventData e) {
+			if(_parent == null) {
+				_parent = GetComponentInParent<IListBlock>();
+			}
 			if(_parent != null) {
 				_parent.OnSelect(e);
 			}

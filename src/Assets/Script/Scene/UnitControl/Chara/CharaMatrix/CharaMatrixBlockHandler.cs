@@ -44,6 +44,9 @@ namespace UnitScene
 
 		// セレクトイベント
 		public void OnSelect(ButtonEventData e) {
+			if(_parent == null) {
+				_parent = GetComponentInParent<IListBlock>();
+			}
 			if(_parent != null) {
 				_parent.OnSelect(e);
 			}

@@ -58,6 +58,10 @@ namespace UnitScene
 
 		public void OnSelect(Expander.ButtonEventData e)
 		{
+			if(_parent == null)
+			{
+				_parent = GetComponentInParent<Expander.IListBlock>();
+			}
 			if(_parent != null)
 			{
 				_parent.OnSelect(e);

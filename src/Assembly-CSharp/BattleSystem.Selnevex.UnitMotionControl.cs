@@ -680,7 +680,7 @@ public class UnitMotionControl : MonoBehaviour
 		UnityEngine.Debug.Log(" critical:" + ac.critical);
 		bool flag = ac.side == 0;
 		UnityEngine.Debug.Log(((!flag) ? "敵軍" : "自軍") + "ダメージ表示：" + this.no + "番");
-		if (ac.main.Count > 0)
+		if (ac.main.Count > 1)
 		{
 			int num = int.Parse(ac.main[1]);
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(dmPrefab[0], this.parent.transform);

@@ -426,7 +426,7 @@ namespace BattleSystem.Selnevex
                 ps.SetCamera(camera);
             }
             bool isHit = true;
-            if (ac.main.Count == 0 || int.Parse(ac.main[1]) < 1)
+            if (ac.main.Count < 2 || int.Parse(ac.main[1]) < 1)
             {
                 isHit = false;
             }

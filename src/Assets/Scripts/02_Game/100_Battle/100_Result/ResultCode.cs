@@ -148,6 +148,7 @@ public class ResultCode : OptionDecoder
             else if (p[0].Contains("difference"))
                 {
                 var rs = p[1].Split('/');
+                difference.Clear();
                 foreach (var r in rs)
                     {
                     difference.Add(int.Parse(r));
@@ -156,6 +157,7 @@ public class ResultCode : OptionDecoder
             else if (p[0].StartsWith("HP"))
                 {
                 var rs = p[1].Split('/');
+                HP.Clear();
                 foreach (var r in rs)
                     {
                     HP.Add(int.Parse(r));
@@ -164,6 +166,7 @@ public class ResultCode : OptionDecoder
             else if (p[0].Contains("maxHP"))
                 {
                 var rs = p[1].Split('/');
+                maxHP.Clear();
                 foreach (var r in rs)
                     {
                     maxHP.Add(int.Parse(r));

@@ -234,6 +234,7 @@ namespace CoreSystem.AdvSystem
 				obj.point.enable = Pointlight.lights.enabled;
 				obj.point.position = new Vector3Serialize(Pointlight.transform.localPosition);
 				obj.point.intensity = Pointlight.lights.intensity;
+				obj.point.color = new ColorSerializer(Pointlight.lights.color);
 				obj.point.range = Pointlight.lights.range;
 			}
 			if (SpotlightL != null) {
@@ -241,6 +242,7 @@ namespace CoreSystem.AdvSystem
 				obj.spotL.position = new Vector3Serialize(SpotlightL.transform.localPosition);
 				obj.spotL.rotation = new Vector3Serialize(SpotlightL.transform.eulerAngles);
 				obj.spotL.intensity = SpotlightL.lights.intensity;
+				obj.spotL.color = new ColorSerializer(SpotlightL.lights.color);
 				obj.spotL.range = SpotlightL.lights.range;
 				obj.spotL.angle = SpotlightL.lights.spotAngle;
 			}
@@ -249,6 +251,7 @@ namespace CoreSystem.AdvSystem
 				obj.spotR.position = new Vector3Serialize(SpotlightR.transform.localPosition);
 				obj.spotR.rotation = new Vector3Serialize(SpotlightR.transform.eulerAngles);
 				obj.spotR.intensity = SpotlightR.lights.intensity;
+				obj.spotR.color = new ColorSerializer(SpotlightR.lights.color);
 				obj.spotR.range = SpotlightR.lights.range;
 				obj.spotR.angle = SpotlightR.lights.spotAngle;
 			}

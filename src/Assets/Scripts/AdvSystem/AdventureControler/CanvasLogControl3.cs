@@ -91,7 +91,7 @@ namespace CoreSystem.AdvSystem
 		}
 
 		public override IEnumerator OnOpen(){
-			if (!IsShow)
+			if (!m_logObject.activeSelf)
 			{
 				IsShow = true;
                 m_logObject.SetActive(true);

@@ -1582,14 +1582,12 @@ namespace BattleSystem.Selnevex
                         Debug.Log("[" + num + "]死んでる");
                         currentCommander--;
                         playerInputCommandList[currentCommander] = -1;
-                        ui.commandMode += 1;
                     }
                     else if (calc.BTL_Player.division[num].INABILITY)
                     {
                         Debug.Log("[" + num + "]動けない");
                         currentCommander--;
                         playerInputCommandList[currentCommander] = -1;
-                        ui.commandMode += 1;
                     }
                     else
                     {

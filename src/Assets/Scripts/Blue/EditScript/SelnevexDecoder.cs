@@ -273,6 +273,8 @@ namespace BattleSystem.Selnevex {
 			off = false;
 		}
 		public ActionCode(ActionCode dat) {
+			effect = new List<string>();
+			attribute = new List<int>();
 			Set(dat);
 		}
 		public void Set(ActionCode dat) {

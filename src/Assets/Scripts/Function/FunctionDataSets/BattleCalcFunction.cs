@@ -73,7 +73,7 @@ namespace FunctionDataSets
 
                     flgAssaultchainExec = true;
 
-                    DivisionData wkdd = wkAtkPartyP.division.Find(dd => dd.legion == assaultChainList[0]);
+                    DivisionData wkdd = assaultChainList.Count > 0 ? wkAtkPartyP.division.Find(dd => dd.legion == assaultChainList[0]) : null;
                     if (assaultChainList.Count < 3 || wkdd == null)
                     {
                         // 発動条件を満たせなくなったアサルトチェインのアサルトを解除

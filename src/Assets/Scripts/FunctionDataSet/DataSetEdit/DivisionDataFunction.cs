@@ -436,8 +436,8 @@ namespace FunctionDataSets
                 }
                 if(checkNum != null)
                 {
-                    releaseNum[(i * 2)] = checkNum[0];
-                    releaseNum[(i * 2) + 1] = checkNum[1];
+                    releaseNum[((i - 1) * 2)] = checkNum[0];
+                    releaseNum[((i - 1) * 2) + 1] = checkNum[1];
                 }
             }
             //------------------------------------

@@ -101,7 +101,7 @@ namespace FunctionDataSets
                     attackTarget = (!atk.PLAYER) ? GetMainTargetDivisionEnemy(sd.id, atk.legion, atkpd, range, checkDeath) : GetMainTargetDivision(atk.legion, atkpd, 0, range, DataSetDef.NONINDEX, checkDeath);
                     Debug.Log("atkdefLegion = " + attackTarget);
                     targetDiv = (attackTarget > DataSetDef.NONINDEX && attackTarget < atkpd.division.Count) ? atkpd.division[attackTarget] : null;
-                    Debug.Log("sdiv = " + targetDiv.unique);
+                    Debug.Log("sdiv = " + ((targetDiv != null) ? targetDiv.unique : "null"));
                 } else {
                     targetDiv = atkdef;
                 }
@@ -128,6 +128,9 @@ namespace FunctionDataSets
 
                 tmpFrom = 0;
                 tmpTo = DataSetDef.PARTYDATA_BATTLEMEMBER - 1;
+                if(targetDiv == null) {
+                    break;
+                }
                 legion = targetDiv.legion;
                 for(tmpTarget=0; tmpTarget<tmpTo; tmpTarget++) {
                     legion = (legion == tmpStart) ? wkEnd : --legion;
@@ -138,6 +141,7 @@ namespace FunctionDataSets
                         continue;
                     }
                     tardiv.Add(pd[0].division[legion]);
+                    break;
                 }
                 tmpTo -= tmpFrom;
                 legion = targetDiv.legion;
@@ -149,13 +153,14 @@ namespace FunctionDataSets
                         continue;
                     }
                     tardiv.Add(pd[0].division[legion]);
+                    break;
                 }
                 break;
             // 2      効果対象範囲（敵全体）
             // 12     効果対象範囲（自全体）
             case 2:      case 12:
                 Debug.Log((scope == 2) ? "敵全体" : "自全体");
-                tardiv.AddRange(GetTargetDivision(pd[0], DataSetDef.PARTYDATA_BATTLEMEMBER, checkDeath, targetDiv.legion));
+                tardiv.AddRange(GetTargetDivision(pd[0], DataSetDef.PARTYDATA_BATTLEMEMBER, checkDeath, (targetDiv != null) ? targetDiv.legion : DataSetDef.NONINDEX));
                 break;
             // 3      効果対象範囲（敵陣営）
             // 13     効果対象範囲（自陣営）
@@ -196,7 +201,7 @@ namespace FunctionDataSets
                 break;
             // 0      効果対象範囲（単体（対敵））
             case 0:
-                if(checkChange){
+                if(checkChange && tardiv[0] != null){
                     // SC023（挑発）、SC024（かばう）チェック
                     List<PartyData> wkpdlst = new List<PartyData>();
                     wkpdlst.Add(defpd);
@@ -448,7 +453,9 @@ namespace FunctionDataSets
                 ret = i;
             }
 
-            Debug.Log("ターゲットは " + ret + " " + pdTarget.division[ret].id + "(" + pdTarget.division[ret].unique + ")");
+            if(ret > DataSetDef.NONINDEX) {
+                Debug.Log("ターゲットは " + ret + " " + pdTarget.division[ret].id + "(" + pdTarget.division[ret].unique + ")");
+            }
             return ret;
         }
         // n/500を2、n/200を3のような比率でSelectTargetの値を取得する

@@ -257,6 +257,20 @@ namespace GameTests
 			Assert.Equal("火", DataSetDef.STR_ATTRIBUTE[slime.attri]);
 		}
 
+		/// <summary>レオン's normal attack (AS001, no attribute of its own) with a 無属性 affinity of his own (his skills' part, not his items'): the attack's attribute value is his.</summary>
+		[Fact]
+		public void ANormalAttackCarriesTheAttackersOwnAffinity()
+		{
+			BattleCalc calc = Battle(0, 0, 1, 2);
+			Initiative leon = Round(calc).Single(i => i.index == 0);
+			leon.atk.units[0].work.attribute1[6] = 200;
+			Rules.BTLNegateInit(calc.BTL_Player, calc.BTL_Enemy);
+			Rules.BTLSetEffectAll(leon);
+			BattleSkillWork.BTLDefData slime = leon.atk.units[0].work.com.defDataList[0].defData[0];
+			Assert.Equal(6, slime.attri);
+			Assert.Equal(200, (int)(double)slime.attriAtkVal);
+		}
+
 		[Theory]
 		[InlineData(0, 250, 350)]    // slimes (level 2) against level 1: 10%
 		[InlineData(1, 0, 0)]        // the orcs' party starts a quest: no escape

@@ -315,7 +315,7 @@ namespace FunctionDataSets
 				{
 					//属性：その他
 					attri = atk.units[0].work.com.defDataList[effIndex].defData[defIndex].attri = 6;
-					atkAttributeVal = (DOUBLE)(float)atk.units[0].work.attribute2[attri];
+					atkAttributeVal = (DOUBLE)(float)atk.units[0].work.attribute1[attri];
 					UnityEngine.Debug.Log("アクティブスキル属性値  各属性値が0なので　atk.units[0].work.attribute1[" + attri + "](" + atk.units[0].work.attribute1[attri] + ")のみ    =  " + atkAttributeVal);
 				}
 			}

@@ -1852,7 +1852,7 @@ namespace SkillConfig
 
                 // ステータス（進行計算値）に代入する
                 DataSetDef.SetList2Val(Targets[0].work.CalcAC049, 2, 0, DataSetDef.ENUM_SETPOWVAL.代入,
-                                                        new int[] { 1, 1 });
+                                                        new int[] { power, value });
 
             } while (false);
 

@@ -71,7 +71,7 @@ namespace MissionScene
 		public void SetData(MissionDataSet m)
 		{
 			if(m != null) {
-				if(!m.missionFace.IsEmpty()) {
+				if(!m.image.IsEmpty()) {
 					string path = "missionimage@{0}".Params(m.image);
 					_image.sprite = AssetLoad.Load<Sprite>(path);
 					_image.enabled = true;

@@ -91,6 +91,10 @@ namespace NTDijkstra
 						}
 
 						//ノードの計算をして・・
+						if (ndTmp.cost == NTNode.CHECK_NO_COST)
+						{
+							continue;
+						}
 						cost = ndFind.costFromStart + ndTmp.cost;
 						if (ndTmp.costFromStart == NTNode.CHECK_NO_COST || ndTmp.costFromStart > cost)
 						{
@@ -161,6 +165,10 @@ namespace NTDijkstra
 						}
 
 						//ノードの計算をして・・
+						if (ndTmp.cost == NTNode.CHECK_NO_COST)
+						{
+							continue;
+						}
 						cost = ndFind.costFromStart + ndTmp.cost;
 						if (ndTmp.costFromStart == NTNode.CHECK_NO_COST || ndTmp.costFromStart > cost)
 						{

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -47,7 +48,7 @@ namespace UnitScene
 					if(_zeroGray && sd.crest.now == 0)
 					{ _icon.color = Color.gray; }
 				}
-				if(_job != null)
+				if(_job != null && sd.divine.Any() && sd.divine.First() != -1)
 				{
 					Debug.Log("sd.divine[0] = " + sd.divine[0] );
 					Debug.Log("_DivineImageObject = " + _DivineImageObject );

@@ -50,6 +50,9 @@ namespace OrderScene
 
 		public void OnSelect(ButtonEventData e)
 		{
+			if (_parent == null) {
+				_parent = GetComponentInParent<IListBlock>();
+			}
 			_parent.OnSelect(e);
 		}
 

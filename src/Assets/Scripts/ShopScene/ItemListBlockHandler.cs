@@ -91,6 +91,9 @@ namespace ShopScene
 
 		public void OnSelect(ButtonEventData e)
 		{
+			if (_parent == null) {
+				_parent = GetComponentInParent<IListBlock>();
+			}
 			_parent.OnSelect(e);
 		}
 		public void OnDoubleClick(ButtonEventData e)

@@ -313,6 +313,9 @@ namespace SkillConfig
         public void Set(SkillBase dat)
         {
             id = dat.id;
+            skillIndex = dat.skillIndex;
+            range = dat.range;
+            execActive = dat.execActive;
             type = dat.type;
             mode = dat.mode;
             timing = dat.timing;

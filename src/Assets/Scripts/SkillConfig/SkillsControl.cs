@@ -149,8 +149,8 @@ namespace SkillConfig
                 var temp = this.GetSkill (dat.id);
                 var flgAdd = true;
                 if (temp != null && temp.Count > 0) {
-                    var pow = (args [0] <= -1 ? dat.power : args [0]);
-                    var cnt = (args [4] <= -1 ? dat.count : args [4]);
+                    var pow = (args.Length <= 0 || args [0] <= -1 ? dat.power : args [0]);
+                    var cnt = (args.Length <= 4 || args [4] <= -1 ? dat.count : args [4]);
                     for (var i = 0; i < temp.Count; i++) {
                         if (temp [i].power > pow || (temp [i].power == pow && temp [i].count >= cnt)) {
                             flgAdd = false;
@@ -196,8 +196,8 @@ namespace SkillConfig
         {
             if (dat != null) {
                 var temp = this.GetSkill (dat.id);
-                var pow = (args [0] <= -1 ? dat.power : args [0]);
-                var val = (args [1] <= -1 ? dat.value : args [1]);
+                var pow = (args.Length <= 0 || args [0] <= -1 ? dat.power : args [0]);
+                var val = (args.Length <= 1 || args [1] <= -1 ? dat.value : args [1]);
                 for (var i = 0; i < temp.Count; i++) {
                     pow = (temp [i].power <= 0 ? pow : pow + temp [i].power);
                     val = (temp [i].value <= 0 ? val : val + temp [i].value);

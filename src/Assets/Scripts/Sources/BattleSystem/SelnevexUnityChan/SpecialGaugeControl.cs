@@ -112,7 +112,7 @@ namespace BattleSystem.Selnevex
             }
             else
             {
-                gauge.DOFillAmount(gaugeValue / 100f, 0.5f).SetEase(Ease.Linear).OnComplete(() => { Flash(); });
+                gauge.DOFillAmount(gaugeValue / 1000f, 0.5f).SetEase(Ease.Linear).OnComplete(() => { Flash(); });
             }
         }
         void UseStock()

@@ -100,6 +100,7 @@ namespace CoreSystem.AdvSystem
 			addimage[1] = d.addimage[1];
 			pivot = new Vector2Serialize(d.pivot);
 			flip = d.flip;
+			efx = d.efx;
 			moveData = new List<ViewImageMoveData>();
 			foreach (ViewImageMoveData current in d.moveData)
 			{

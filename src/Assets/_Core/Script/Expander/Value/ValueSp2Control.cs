@@ -18,7 +18,7 @@ namespace CoreSystem.Expander
 			if (m_max1 < num1) { num1 = m_max1; }
 			if (m_min1 > num1) { num1 = m_min1; }
 
-			int truncated = (int)Mathf.Floor((float)(m_value1));
+			int truncated = (int)Mathf.Floor((float)(num1));
 			for (int i = 0; i < m_ImageTarget.Length; ++i)
 			{
 				if (m_ImageTarget[i] != null)
@@ -37,7 +37,10 @@ namespace CoreSystem.Expander
 				}
 			}
 
-			m_BarTarget[truncated].fillAmount = (float)(m_value1 % 1);
+			if (truncated >= 0 && truncated < m_BarTarget.Length)
+			{
+				m_BarTarget[truncated].fillAmount = (float)(num1 % 1);
+			}
 		}
 	}
 }

@@ -319,6 +319,6 @@ public class MapMove2Handler : MonoBehaviour
 	public void UpdateSlider ()
 	{
 		var p = this._camera.transform.position;
-		_slider.value = Mathf.InverseLerp (_limitZoom.x, _limitZoom.y, p.y);
+		_slider.value = Mathf.InverseLerp (_limitZoom.x, _limitZoom.y, _camera.hightmove);
 	}
 }

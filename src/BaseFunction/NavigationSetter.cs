@@ -150,7 +150,7 @@ namespace CoreSystem
         public static void Setter(List<GameObject> sel, int xx, bool ac)
         {
             List<Selectable> build = new List<Selectable>();
-            int yy = sel.Count / xx;
+            int yy = sel.Count / xx + (sel.Count % xx == 0 ? 0 : 1);
             for (int i = 0; i < yy; i++)
             {
                 build.Clear();

@@ -5,6 +5,7 @@ using System;
 namespace UnityEngine
 {
 	public sealed partial class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
 	public sealed partial class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class PropertyAttribute : Attribute { }
 	public sealed partial class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }

@@ -11,13 +11,13 @@ namespace CoreSystem
     }
     [Serializable]
     public class Serialization{
-        [SerializeField] private List<object> target;
+        [SerializeReference] private List<object> target;
         public Serialization(List<object> target) { this.target = target; }
         public List<object> ToList() { return target; }
     }
     [Serializable]
     public class SerializationObj{
-        [SerializeField] private object target; 
+        [SerializeReference] private object target; 
         public SerializationObj(object target) { this.target = target;}
         public object ToList() { return target; }
     }

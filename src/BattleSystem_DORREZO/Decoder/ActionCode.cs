@@ -94,7 +94,20 @@ namespace BattleSystem_DORREZO
         {
             type = dat.type;
             num = dat.num;
+            locate = dat.locate;
+            division = dat.division;
             value = dat.value;
+            protect = dat.protect;
+            attack = dat.attack;
+            image = dat.image;
+            particle = dat.particle;
+            sound = dat.sound;
+            life = dat.life;
+            friendlyFire = dat.friendlyFire;
+            dawn = dat.dawn;
+            selfExp = dat.selfExp;
+            typeExplosion = dat.typeExplosion;
+            delay = dat.delay;
 
             range = dat.range;
             target = DataSetDef.ListCopy<int>(dat.target);

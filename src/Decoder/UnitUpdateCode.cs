@@ -112,7 +112,7 @@ namespace BattleSystem_DORREZO
                 }
                 if (splitted[0].Contains("status"))
                 {
-                    var status_s = splitted[1].Split('/');
+                    var status_s = splitted[1].Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var _status in status_s)
                     {

@@ -59,7 +59,7 @@ namespace BattleSystem_DORREZO
 
                 if (splitted[0].Contains("cell"))
                 {
-                    var cell_s = splitted[1].Split('/');
+                    var cell_s = splitted[1].Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var cell in cell_s)
                     {

@@ -230,12 +230,12 @@ namespace CoreSystem.Expander
 			}
 			if (lockMode)
 			{
-				this.viewLine = (int)(Mathf.Floor((view_pos +(preSize.y/2)) / preSize.y) * this._RowCount);
+				this.viewLine = (int)Mathf.Floor((view_pos +(preSize.y/2)) / preSize.y);
 				this.viewCount = this.viewLine * this._RowCount;
 			}
 			else
 			{
-				this.viewLine = (int)(Mathf.Floor(view_pos / preSize.y) * this._RowCount) - this._RowCount;
+				this.viewLine = (int)Mathf.Floor(view_pos / preSize.y) - 1;
 				this.viewCount = this.viewLine * this._RowCount;
 			}
 			
@@ -253,7 +253,7 @@ namespace CoreSystem.Expander
 						___T.anchoredPosition = GetPrePos(this.preSize, i, this._RowCount, scrollcalc);
 					}
 
-					int g = this.viewLine + i;
+					int g = this.viewCount + i;
 					if (this._VaRev)
 					{
 						////ViewBufferの数よりも小さければ反転させる
@@ -263,7 +263,7 @@ namespace CoreSystem.Expander
 						}
 						else
 						{
-							g = (this.MaxLine - 1) - (this.viewLine + i);
+							g = (this.MaxLine - 1) - (this.viewCount + i);
 						}
 					}
 					////インデックス値と違うものは更新

@@ -44,7 +44,7 @@ namespace CoreSystem.AdvSystem
 		{
 			List<string> p = new List<string>();
 			str = str.Replace("\"", string.Empty);
-			if (str.Contains("<?") && str.Contains("?>") && str.Contains(regex))
+			if (str.Contains("<?") && str.Contains("?>") && str.Contains("<?" + regex))
 			{
 				p.Add(str);
 				string[] text = str.Replace("<?"+ regex, string.Empty).Replace("?>", string.Empty).Trim().Split(new char[]

@@ -3,6 +3,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
 using Newtonsoft.Json;
@@ -302,10 +304,41 @@ namespace CoreSystem {
 
             using( MemoryStream mem = new MemoryStream(byt) ) {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveDataBinder(typeof(T));
                 obj = bf.Deserialize( mem );
             }
 
             return (obj as T);
+        }
+
+        private sealed class SaveDataBinder : SerializationBinder {
+            readonly Type root;
+            public SaveDataBinder(Type t) { root = t; }
+
+            public override Type BindToType(string assemblyName, string typeName) {
+                Type t = Type.GetType(typeName + ", " + assemblyName);
+                if (t == null || !IsAllowed(t)) {
+                    throw new SerializationException("Unexpected type: " + typeName);
+                }
+                return t;
+            }
+
+            bool IsAllowed(Type t) {
+                if (t.IsArray) {
+                    return IsAllowed(t.GetElementType());
+                }
+                Assembly core = typeof(object).Assembly;
+                bool ownAsm = (t.Assembly == root.Assembly && root.Assembly != core);
+                if (t.IsGenericType) {
+                    Type def = t.GetGenericTypeDefinition();
+                    if (!ownAsm && !(def.Assembly == core && def.Namespace == "System.Collections.Generic")) {
+                        return false;
+                    }
+                    return t.GetGenericArguments().All(IsAllowed);
+                }
+                return t == root || ownAsm || t.IsPrimitive || t.IsEnum || t == typeof(string)
+                    || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid);
+            }
         }
 
         static public byte[] ObjectToBinary(object obj) {

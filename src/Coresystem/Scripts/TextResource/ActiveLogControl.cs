@@ -19,6 +19,11 @@ public class ActiveLogControl
         MaxLine = n;
         _ActiveLog = new List<string>();
     }
+    [OnDeserialized]
+    private void OnDeserialized( StreamingContext context )
+    {
+        MaxLine = 20;
+    }
 
 
     [System.Runtime.Serialization.IgnoreDataMember]

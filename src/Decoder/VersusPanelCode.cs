@@ -72,7 +72,7 @@ namespace BattleSystem_DORREZO
                 //該当ユニット
                 if (splitted[0].Contains("units"))
                 {
-                    var units_s = splitted[1].Split('/');
+                    var units_s = splitted[1].Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var unit_s in units_s)
                     {
@@ -149,9 +149,9 @@ namespace BattleSystem_DORREZO
                 unique = _s[1];
 
                 List<string>
-                    _hp = _s[2].Split('&').ToList();
+                    _hp = _s[2].Split(new[] { '&' }, System.StringSplitOptions.RemoveEmptyEntries).ToList();
                 List<string>
-                    _status = _s[3].Split('&').ToList();
+                    _status = _s[3].Split(new[] { '&' }, System.StringSplitOptions.RemoveEmptyEntries).ToList();
 
                 hp = _hp.ConvertAll<int>(a => int.Parse(a));
                 status = _status.ConvertAll<int>(a => int.Parse(a));

@@ -61,15 +61,15 @@ public class DOUBLE :  System.IComparable
     //等号
     public static bool operator ==(DOUBLE a, DOUBLE b)
     {
-        if ((object)a == null || (object)b == null)
-        {
-            return false;
-        }
-
         // 参照が同じならtrue
         if (System.Object.ReferenceEquals(a, b))
         {
             return true;
+        }
+
+        if ((object)a == null || (object)b == null)
+        {
+            return false;
         }
 
         // 値が同じならtrue
@@ -79,7 +79,7 @@ public class DOUBLE :  System.IComparable
     //不等号
     public static bool operator !=(DOUBLE a, DOUBLE b)
     {
-        return (a.val != b.val);
+        return !(a == b);
     }
 
     //大小関係
@@ -293,12 +293,12 @@ public class DOUBLE :  System.IComparable
     //単項演算子
     public static DOUBLE operator ++(DOUBLE dat)
     {
-        return (new DOUBLE(dat.val = dat.val + 1));
+        return (new DOUBLE(dat.val + 1));
     }
 
     public static DOUBLE operator --(DOUBLE dat)
     {
-        return (new DOUBLE(dat.val = dat.val - 1));
+        return (new DOUBLE(dat.val - 1));
     }
 
 

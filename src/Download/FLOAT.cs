@@ -65,7 +65,7 @@ public class FLOAT :  System.IComparable
     {
         if ((object)a == null || (object)b == null)
         {
-            return false;
+            return (object)a == (object)b;
         }
 
         // 参照が同じならtrue
@@ -81,7 +81,7 @@ public class FLOAT :  System.IComparable
     //不等号
     public static bool operator !=(FLOAT a, FLOAT b)
     {
-        return (a.val != b.val);
+        return !(a == b);
     }
 
     //大小関係
@@ -291,12 +291,12 @@ public class FLOAT :  System.IComparable
     //単項演算子
     public static FLOAT operator ++(FLOAT dat)
     {
-        return (new FLOAT(dat.val = dat.val + 1));
+        return (new FLOAT(dat.val + 1));
     }
 
     public static FLOAT operator --(FLOAT dat)
     {
-        return (new FLOAT(dat.val = dat.val - 1));
+        return (new FLOAT(dat.val - 1));
     }
 
 

@@ -133,7 +133,7 @@ namespace FunctionDataSets {
                             foreach (ExtraConstants.IdValue ki in klst) {
                                 // check版ならここでチェック
                                 DataSet.ItemData item = _user.itemData.GetItem(ki.id);
-                                Debug.Log("キーアイテム  " + ki.id + "    it.open = " + item.open + "    it.number = " + item.number);
+                                Debug.Log("キーアイテム  " + ki.id + (CoreExtensions.IsNull(item) ? "    item = null" : ("    it.open = " + item.open + "    it.number = " + item.number)));
                                 if (CoreExtensions.IsNull(item) == false && (UserDataSet.Save.gameData.weakening == true || (item.open == true && item.number > 0)))
                                 {
                                     Debug.Log("キーアイテム  " + ki.id + "  を  " + item.number + "  個所持");

@@ -194,6 +194,10 @@ namespace ExtraScene
             SoundManager5.Instance.StopBgm();
             _TrackSlider.value = 0;
             tracks = -1;
+            if (playing != null)
+            {
+                StopCoroutine(playing);
+            }
             playing = null;
             _PlayTrackText.text = string.Empty;
             for (int i = 0; i < _Tracks.Length; i++)

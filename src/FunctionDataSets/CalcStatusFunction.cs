@@ -386,6 +386,7 @@ namespace FunctionDataSets
 					}
 				}
 			}
+			DataSetDef.SetList2Val(dd.resist, dd.resist.Count, 0, DataSetDef.ENUM_SETPOWVAL.除算, 1000);
 		}
 
 		public void CalcAttribute(DataSet.DivisionData dd)

@@ -270,7 +270,7 @@ namespace FunctionSets {
 				testList = ret;
 			}
 			else {
-				for (int i = 0; i < 20; i++) {
+				for (int i = 0; i < testList.Count; i++) {
 					if (testList[i] != null) {
 						testList[i] = new StatusData(testList[i]);
 						testList[i].comment = testList[i].comment + testList[i].GetHashCode();

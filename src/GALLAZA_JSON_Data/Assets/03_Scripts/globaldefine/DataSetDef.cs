@@ -607,7 +607,7 @@ public partial class DataSetDef
     /// <summary> 戦術スキルレベルの最小 </summary>
     public static readonly int MIN_TACTICSDATASET_LEVEL = MIN_LEVELDATA_LEVEL;
     /// <summary> 戦術スキルレベルの最大 </summary>
-    public static readonly int MAX_TACTICSDATASET_LEVEL = MAX_LEVELDATA_LEVEL;
+    public static readonly int MAX_TACTICSDATASET_LEVEL = 999;
     /// <summary> 戦術スキル維持コスト最小 </summary>
     public static readonly int MIN_TACTICSDATASET_COST = 0;
     /// <summary> 戦術スキル維持コスト最大 </summary>
@@ -641,7 +641,7 @@ public partial class DataSetDef
         ラウンド終了時のみ = 2
     }
     /// <summary> 戦術ユーザー無しの時 -1 </summary>
-    public static readonly int NON_TACTICALDATA_USER = NON_DIVISIONDATASET_POSITION;
+    public static readonly int NON_TACTICALDATA_USER = -1;
     /// <summary> 戦術ユーザー最小 -1 </summary>
     public static readonly int MIN_TACTICALDATA_USER = MIN_DIVISIONDATASET_POSITION;
     /// <summary> 戦術ユーザー最大 -1 </summary>
@@ -790,7 +790,7 @@ public partial class DataSetDef
     /// <summary> 装備枠数最小 0 </summary>
     public static readonly int MIN_DIVISIONDATA_EQUIPNUM = 0;
     /// <summary> 装備枠数最大 2 </summary>
-    public static readonly int MAX_DIVISIONDATA_EQUIPNUM = DIVISIONDATA_EQUIPS - 1;
+    public static readonly int MAX_DIVISIONDATA_EQUIPNUM = DIVISIONDATASET_EQUIPS - 1;
     /// <summary> 師団移動耐性最小 0 </summary>
     public static readonly int MIN_DIVISIONDATA_RESIST = 0;
     /// <summary> 師団移動耐性最大 99999 </summary>
@@ -873,7 +873,7 @@ public partial class DataSetDef
     /// <summary> 師団位置の最小値 </summary>
     public static readonly int MIN_DIVISIONDATA_POSITION = MIN_DIVISIONDATASET_POSITION;
     /// <summary> 師団位置の最大値 </summary>
-    public static readonly int MAX_DIVISIONDATA_POSITION = NON_DIVISIONDATASET_POSITION;
+    public static readonly int MAX_DIVISIONDATA_POSITION = MAX_DIVISIONDATASET_POSITION;
 
     /// <summary> 師団ユニット数の最小 </summary>
     public static readonly int MIN_DIVISIONDATA_REINFORCEMENTS = -1;

@@ -325,7 +325,7 @@ namespace FunctionDataSets
                 }
             }
 
-            return (int)avgList.Average();
+            return avgList.Count > 0 ? (int)avgList.Average() : 0;
         }
 
         public void IncRankingAttack(DataSet.PartyData pd, int pos, int damage)

@@ -167,11 +167,11 @@ namespace SkillConfig
 			sb.index = int.Parse(ss[12]);
 			sb.execActive = bool.Parse(ss[13]);
 			sb.scope = int.Parse(ss[14]);
-			sb.SetRecastBase(int.Parse(ss[16]));
-			sb.SetRecast(int.Parse(ss[17]));
-			sb.SetChargeBase(int.Parse(ss[18]));
-			sb.SetCharge(int.Parse(ss[19]));
-			sb.SetEffectIndex(int.Parse(ss[20]));
+			sb.SetRecastBase(int.Parse(ss[15]));
+			sb.SetRecast(int.Parse(ss[16]));
+			sb.SetChargeBase(int.Parse(ss[17]));
+			sb.SetCharge(int.Parse(ss[18]));
+			sb.SetEffectIndex(int.Parse(ss[19]));
 		}
 		#endregion------------------------------------------------------------
 

@@ -294,7 +294,7 @@ namespace FunctionSets
         /// <returns>\~english \~japanese アイテムデータ</returns>
         public override ItemsData GetItemDataFind(int index)
         {
-            ItemsData d = base.GetData(0);
+            ItemsData d = base.GetData(index);
 
             return d;
         }
@@ -442,7 +442,7 @@ namespace FunctionSets
             {
                 ItemData im = idc[i];
                 RecipeDataSet rds = LDRecipeDataSet.Instance.Find(a => a.id == im.datas.recipe);
-                if (im != null && im.open == false)
+                if (im != null && im.open == false && rds != null)
                 {
                     if (rds.open == true)
                     {

@@ -250,9 +250,9 @@ namespace CoreSystem.AdvSystem
                     _negaEnabled != _isNega)
                     {
                         SetEffects(materialProperty);
-                        _grayEnabled = _isGray;
-                        _sepiaEnabled = _isSepia;
-                        _negaEnabled = _isNega;
+                        _isGray = _grayEnabled;
+                        _isSepia = _sepiaEnabled;
+                        _isNega = _negaEnabled;
                         updateMat = true;
                     }
 
@@ -298,9 +298,9 @@ namespace CoreSystem.AdvSystem
                     _negaEnabled != _isNega)
                     {
                         SetEffects(materialProperty);
-                        _grayEnabled = _isGray;
-                        _sepiaEnabled = _isSepia;
-                        _negaEnabled = _isNega;
+                        _isGray = _grayEnabled;
+                        _isSepia = _sepiaEnabled;
+                        _isNega = _negaEnabled;
                         updateMat = true;
                     }
 

@@ -260,8 +260,11 @@ namespace CoreSystem
                 {
                     AssetBundle bundle = AssetBundle.LoadFromMemory(www.downloadHandler.data);
 
-                    AssetDBElement DBS = new AssetDBElement(bundle);
-                    assetDB[callback.bundle] = DBS;
+                    if (bundle != null)
+                    {
+                        AssetDBElement DBS = new AssetDBElement(bundle);
+                        assetDB[callback.bundle] = DBS;
+                    }
                 }
             }
 

@@ -1243,7 +1243,7 @@ public void CheckBarrierSkill(List<DataSet.UnitData> toUnit,
             {
                 if(sb != null)
                 {
-                    if(pow != -1 || pow > sb.power)
+                    if(pow != -1 && pow > sb.power)
                     {
                         DelBarrierSkillAll(checktgt[index].DIVISION);
                         toUnit2.Add(checktgt[index]);
@@ -1405,6 +1405,7 @@ public void DelSkillsRate(SkillsControl sc, int rate, int cnt, params string[] d
                 }
             }
 
+            delc.Sort();
             for(int index=delc.Count-1; index>=0; index--)
             {
                 sc.Del(delc[index]);

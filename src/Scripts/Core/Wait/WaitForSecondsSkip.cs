@@ -7,7 +7,9 @@ using UnityEngine;
 public class WaitForSecondsSkip : CustomYieldInstruction
 {
     static int _waitForSecondsCounter;
+    static int _resetGeneration;
 
+    int _generation;
     float _wait;
     Func<bool> _func=null;
     System.Action _call = null;
@@ -18,6 +20,7 @@ public class WaitForSecondsSkip : CustomYieldInstruction
         _func = fc;
         _call = ac;
         _waitForSecondsCounter += 1;
+        _generation = _resetGeneration;
         if (f < 0)
             _wait = f;
         else
@@ -27,13 +30,14 @@ public class WaitForSecondsSkip : CustomYieldInstruction
     public static void ResetWaitForSecondsCounter()
     {
         _waitForSecondsCounter = 0;
+        _resetGeneration += 1;
     }
 
     public override bool keepWaiting
     {
         get
         {
-            if(_waitForSecondsCounter == 0)
+            if(_waitForSecondsCounter == 0 || _generation != _resetGeneration)
             {
                 if(_call!=null)
                 this._call();
@@ -48,7 +52,8 @@ public class WaitForSecondsSkip : CustomYieldInstruction
             
             if(!keep)
             {
-                _waitForSecondsCounter -= 1;
+                if (_generation == _resetGeneration)
+                    _waitForSecondsCounter -= 1;
                 Debug.Log("WaitForSecondsCounter= " + _waitForSecondsCounter);
                 
             }

@@ -2,6 +2,7 @@ namespace CoreSystem.AdvSystem
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Reflection;
     using System.Text;
@@ -192,7 +193,7 @@ namespace CoreSystem.AdvSystem
         public float valueSetter(float s, string tg, XmlNode n)
         {
             if (n.Attributes[tg] != null && !string.IsNullOrEmpty(n.Attributes[tg].Value))
-                return float.Parse(n.Attributes[tg].Value);
+                return float.Parse(n.Attributes[tg].Value, CultureInfo.InvariantCulture);
             return s;
         }
 
@@ -220,7 +221,7 @@ namespace CoreSystem.AdvSystem
         public float valueSetter(float s, string tg, XmlAttributeCollection xa)
         {
             if (xa[tg] != null && !string.IsNullOrEmpty(xa[tg].Value))
-                return float.Parse(xa[tg].Value);
+                return float.Parse(xa[tg].Value, CultureInfo.InvariantCulture);
             return s;
         }
 
@@ -360,7 +361,7 @@ namespace CoreSystem.AdvSystem
                             _nblock
                         });
 
-                    if (_expEnable)
+                    if (_str == "exp")
                     {
                         _expblock = new ViewControlDataLoad(_nblock);
                         continue;
@@ -1315,7 +1316,7 @@ namespace CoreSystem.AdvSystem
                 var _strs = s.Split('x');
                 var _temp = new float[_strs.Length];
                 for (var _i = 0; _i < _strs.Length; _i++)
-                    _temp[_i] = float.Parse(_strs[_i]);
+                    _temp[_i] = float.Parse(_strs[_i], CultureInfo.InvariantCulture);
                 return _temp;
             }
 

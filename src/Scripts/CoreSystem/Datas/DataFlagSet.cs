@@ -127,7 +127,7 @@ public class DataFlagSet
 	}
 	public void CreateFlg(string name, object value)
 	{
-		if (data.ContainsKey(name))
+		if (!data.ContainsKey(name))
 		{
 			SetValues(name, value);
 		}

@@ -9,7 +9,7 @@ public class DataFlagSetBf
 {
 	public Dictionary<string, string> data;
 	[NonSerialized]
-	private char token = '!';
+	private static readonly char token = '!';
 
 	public DataFlagSetBf()
 	{
@@ -118,7 +118,7 @@ public class DataFlagSetBf
 	}
 	public void CreateFlg(string name, object value)
 	{
-		if (data.ContainsKey(name))
+		if (!data.ContainsKey(name))
 		{
 			SetValues(name, value);
 		}

@@ -77,6 +77,7 @@ public class DammyJumpHandler : CoreMonoBehaviour
                 var text = child.GetComponent<Text>();
                 text.text = data.name;
                 var button = buttons[i].GetComponent<Button>();
+                button.onClick.RemoveAllListeners();
                 button.onClick.AddListener(() => OnJumpBlocks(data.node, data.file, data.mission));
             }
         }

@@ -189,7 +189,7 @@ namespace FunctionDataSets
 
 				//敵軍パーティーデータ
 
-				Debug.Log("UserDataSet.Save.partys.enemy["+partyIndex+"].EnemyPartyData.member["+thisIndex+"].level = "+UserDataSet.Save.partys.enemy[partyIndex].EnemyPartyData.member[thisIndex].level );
+				Debug.Log("UserDataSet.Save.partys.enemy["+partyIndex+"].EnemyPartyData.member["+leg+"].level = "+UserDataSet.Save.partys.enemy[partyIndex].EnemyPartyData.member[leg].level );
 				Debug.Log(tempDD.units[0].unique+"  level = "+tempDD.units[0].levelData.level);
 
 				Debug.Log("divisions.enemy  "+string.Join(", ",UserDataSet.Save.divisions.enemy.Select((value, index) => String.Format("[{0}]{1}({2})", index, value.unique, value.index)).ToArray()));

@@ -303,7 +303,7 @@ namespace FunctionDataSets
 						break;
 					case 1:
 						Debug.Log("SE029（水撃）  pddef.work.CalcSE029[0] = " + pddef.work.CalcSE029[0] + "  def.units[0].work.CalcSE029[0] = " + def.units[0].work.CalcSE029[0]);
-						retAtriDam.val[i] = pddef.work.CalcSE029[0] + def.work.CalcSE029[0];
+						retAtriDam.val[i] = pddef.work.CalcSE029[0] + def.units[0].work.CalcSE029[0];
 						attributeCmp = def.attribute[1];
 						break;
 					case 2:
@@ -313,7 +313,7 @@ namespace FunctionDataSets
 						break;
 					case 3:
 						Debug.Log("SE031（土撃）  pddef.work.CalcSE031[0] = " + pddef.work.CalcSE031[0] + "  def.units[0].work.CalcSE031[0] = " + def.units[0].work.CalcSE031[0]);
-						retAtriDam.val[i] = pddef.work.CalcSE031[0] + def.work.CalcSE031[0];
+						retAtriDam.val[i] = pddef.work.CalcSE031[0] + def.units[0].work.CalcSE031[0];
 						attributeCmp = def.attribute[3];
 						break;
 					case 4:

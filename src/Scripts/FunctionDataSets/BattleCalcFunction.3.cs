@@ -275,7 +275,7 @@ namespace FunctionDataSets
       {
         Debug.Log( "ユニット：" + battlemember[i].units[0].unique );
         // ユニット
-        sbl = _funcDS.skillsControlF.GetPreSkill( battlemember[i].units[0].skills.skills );
+        sbl = _funcDS.skillsControlF.GetSuicideSkill( battlemember[i].units[0].skills.skills );
         Debug.Log( ((sbl.Count <= 0)? "sbl.Count = 0":"sbl = " + string.Join(", ", sbl.Select( ( value, index ) => string.Format("[{0}]{1}({2} {3}/{4})", index, value.id, value.name, value.power, value.value ) ).ToArray())) );
         // ユニット
         List<bool> chkFlgDiv = _funcDS.skillsControlF.GetPrePostSkillCheck( battlemember[i].units[0].skills.skills );
@@ -288,7 +288,7 @@ namespace FunctionDataSets
             continue;
           }
           Debug.Log( "ユニット：" + battlemember[i].units[j].unique );
-          sbl.AddRange( _funcDS.skillsControlF.GetPreSkill( battlemember[i].units[j].skills.skills ) );
+          sbl.AddRange( _funcDS.skillsControlF.GetSuicideSkill( battlemember[i].units[j].skills.skills ) );
           Debug.Log( ((sbl.Count <= 0)? "sbl.Count（追加後） = 0":"sbl（追加後） = " + string.Join(", ", sbl.Select( (value, index) => string.Format("[{0}]{1}({2} {3}/{4})", index, value.id, value.name, value.power, value.value ) ).ToArray())) );
         }
         List<string> idlstDiv = ExecCalcBattlePreSkillProc( pddef, sbl, CalcBoolList( chkFlg, chkFlgDiv, CalcBoolListMode.論理和 ) );

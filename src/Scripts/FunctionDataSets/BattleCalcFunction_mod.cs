@@ -526,7 +526,6 @@ namespace FunctionDataSets
 
                         atk.units[0].work.ClearValAtkAccuracy();  //  命中補正値リストのクリア
                         List<int> lsValAtk = atk.units[0].work.valAtkAccuracy;  // [0]:ＡＳ会心補正 [1]:ＡＳ付与能力（重ねがけ） [2]:ＳＥ付与能力（重ねがけ） [3]:行動者の状態（重ねがけ）
-                        GetValueAddAccuracySC008(pdatk, atk, lsValAtk);
                         GetValueAddAccuracySA022(pdatk, atk, lsValAtk);
 
                         List<int> lsValAtk2 = DataSetDef.SetInitialize<int>(4, 0);

@@ -30,7 +30,8 @@ namespace CoreSystem.AdvSystem
         {
             for (int i = 0; i < 10; i++)
             {
-                m_Sprites[i].moveInit();
+                if (m_Sprites[i] != null)
+                    m_Sprites[i].moveInit();
                 setClearSprite(m_Sprites[i]);
                 setClearSprite(m_subSprites[i]);
             }
@@ -93,7 +94,7 @@ namespace CoreSystem.AdvSystem
 
             for (int i = 0; i < check.Count; i++)
             {
-                if (!check[i])
+                if (!check[i] && m_Sprites[i] != null)
                     m_Sprites[i].imageClear();
             }
         }
@@ -137,7 +138,7 @@ namespace CoreSystem.AdvSystem
 
             for (int i = 0; i < check.Count; i++)
             {
-                if (!check[i])
+                if (!check[i] && m_subSprites[i] != null)
                 {
                     m_subSprites[i].spriteRenderer.sprite = null;
                     m_subSprites[i].spriteRenderer.enabled = false;

@@ -454,7 +454,7 @@ namespace CoreSystem.AdvSystem
 
             foreach (var t in tags)
             {
-                if (tg.IndexOf(op.sceneSkipSaveS) != -1)
+                if (t.IndexOf(op.sceneSkipSaveS) != -1)
                 {
                     if (op.sceneSkipS > 0)
                     {
@@ -471,7 +471,7 @@ namespace CoreSystem.AdvSystem
                         }
                     }
                 }
-                else if (tg.IndexOf(op.sceneSkipSaveH) != -1)
+                else if (t.IndexOf(op.sceneSkipSaveH) != -1)
                 {
                     if (op.sceneSkipH > 0)
                     {
@@ -516,7 +516,7 @@ namespace CoreSystem.AdvSystem
 
             foreach (var t in tags)
             {
-                if (tg.IndexOf(op.sceneSkipSaveS) != -1)
+                if (t.IndexOf(op.sceneSkipSaveS) != -1)
                 {
                     //  既読スキップ全て(1), は該当の動作をスキップ
                     //  未読スキップ初回(2), は既読スキップ
@@ -531,7 +531,7 @@ namespace CoreSystem.AdvSystem
                         b = true;
                     }
                 }
-                else if (tg.IndexOf(op.sceneSkipSaveH) != -1)
+                else if (t.IndexOf(op.sceneSkipSaveH) != -1)
                 {
                     if (op.sceneSkipH == 1)
                     {

@@ -149,6 +149,16 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void WinningTheMissionOnTheMapGoesToItsResultWithTheReward()
+		{
+			MapScene2Objects map = MapScene2Objects.Open();
+			Assert.NotNull(map);
+			map.Control.OnWin();
+			BackToTownWithM0001sReward();
+			Assert.Equal(1, UserDataSet.Save.mapData.result);
+		}
+
+		[Fact]
 		public void GivingUpTheMissionReturnsToTownWithoutAReward()
 		{
 			MapScene2Objects map = MapScene2Objects.Open();

@@ -394,7 +394,7 @@ namespace MapScene {
 
 			UserDataSet.Save.mapData.mapstate = UIMapState.standby;
 
-			StartCoroutine(StateWinEnd(3));
+			StartCoroutine(StateWinEnd(1));
 		}
 
 		public void OnLoseFunction()

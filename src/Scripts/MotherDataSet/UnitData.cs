@@ -357,6 +357,11 @@ public class UnitData : DataSetBase
 
 	/// <summary> 所持アイテムを装備する </summary>
 	public void SetEquipItem (int equipIndex, ItemData im) {
+		int prev = _equips[equipIndex].index;
+		ItemData old = (prev <= DataSetDef.NONINDEX || UserDataSet.Save == null) ? null : UserDataSet.Save.itemData.Find (x => x.index == prev);
+		if (old != null) {
+			old.equips -= 1;
+		}
 		SetEquip (equipIndex, im.dataset);
 		im.equips += 1;
 	}

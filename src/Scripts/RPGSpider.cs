@@ -258,7 +258,7 @@ public void Enable(){
 							}
 						}
 					}
-					else if(!AgentDone() && agent.remainingDistance >  agent.stoppingDistance + 3  && agent.remainingDistance < 12){
+					if(!AgentDone() && agent.remainingDistance >  agent.stoppingDistance + 3  && agent.remainingDistance < 12){
 						if(Time.time > lastActionTime + actAfter){
 							if(Vector3.Dot(transform.forward, (player.position - transform.position).normalized) > 0.95f){
 								lastActionTime = Time.time;
@@ -685,6 +685,7 @@ public void Enable(){
 			Destroy(GetComponent<Rigidbody>());
 			GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh = explodedMesh;
 			GetComponentInChildren<SkinnedMeshRenderer>().updateWhenOffscreen = true;
+			if(manager){manager.RemoveSpider(this);}
 			OnExplode();
 		}
 		else{

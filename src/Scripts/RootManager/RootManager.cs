@@ -182,7 +182,8 @@ namespace CoreSystem.RootManager
         /// <param name="nods"></param>
         public void InitRootManager(RootManagerDatas sv, EventClassBase nod, EventClassBase sce, HashSet<EventClassBase> nods)
         {
-            AddNodeType(_sceneTypes);
+            if (_sceneTypes.Count == 0)
+                AddNodeType(_sceneTypes);
             _nodeEvent = nod;
             _sceneEvent = sce;
             _nodeEvents = nods;
@@ -464,7 +465,7 @@ namespace CoreSystem.RootManager
                                     {
                                         isSceneSlip = true;
                                     }
-                                    else if (!string.IsNullOrEmpty(_sceneTypes[dt.sceneType].Events))
+                                    else if (_sceneTypes.ContainsKey(dt.sceneType) && !string.IsNullOrEmpty(_sceneTypes[dt.sceneType].Events))
                                     {
                                         var res = _sceneEvent.CallEventFunction(_sceneTypes[dt.sceneType].Events, new object[] { _saves, dt, EventClassBase.EventType.Scene, -1 });
                                         if (res != null)

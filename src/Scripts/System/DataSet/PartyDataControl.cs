@@ -52,9 +52,23 @@ namespace DataSet
 		{
 			_player = new PartyData(dat._player);
 			_enemy = new List<PartyData>();
-			foreach( var eny in dat._enemy ){
+			foreach( var eny in dat.enemy ){
 		 		_enemy.Add( new PartyData(eny) );
 			}
+			_divsSet = new List<List<List<List<int>>>>();
+			foreach( var dom in dat._divsSet ){
+				var pages = new List<List<List<int>>>();
+				foreach( var page in dom ){
+					var sets = new List<List<int>>();
+					foreach( var div in page ){
+						sets.Add( new List<int>(div) );
+					}
+					pages.Add( sets );
+				}
+				_divsSet.Add( pages );
+			}
+			_currentDivsSet = new List<int>(dat.currentDivsSet);
+			_enemyPartyPos = dat._enemyPartyPos;
 		}
 		public void InitDivsSet()
 		{

@@ -216,6 +216,7 @@ namespace CoreSystem.Expander {
       var corners = new Vector3[4];
       _DrugTarget.GetComponent<RectTransform>().GetWorldCorners(corners);
 
+      if(_DrugingTarget != null) {
       var baseCorners = new Vector3[4];
       _DrugingTarget.GetComponent<RectTransform>().GetWorldCorners(baseCorners);
 
@@ -224,6 +225,7 @@ namespace CoreSystem.Expander {
       pos.y = pos.y + (corners[0].y < baseCorners[0].y ? baseCorners[0].y - corners[0].y : 0);
       pos.y = pos.y - (corners[2].y > baseCorners[2].y ? corners[2].y - baseCorners[2].y : 0);
       _DrugTarget.transform.position = pos ;
+      }
 
       m_OnDrag.Invoke(new ButtonEventData(this.gameObject,null ,eventData, -1, new ExpanderData[]{this.expanderData}));
     }

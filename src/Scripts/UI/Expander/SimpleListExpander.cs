@@ -99,7 +99,6 @@ namespace CoreSystem.Expander {
         /// <summary>
         /// 現在の表示カウント
         /// </summary>
-        [SerializeField]
         public int viewCount
         {
             get { return _viewLine * ( int )_ListCounts.x + _ListIndex; }
@@ -226,7 +225,7 @@ namespace CoreSystem.Expander {
         /// <param name="e"></param>
         public void OnSelect( SimpleListExpanderReciever e )
         {
-            _ListIndex = e.Index;
+            _ListIndex = _ListHight ? _buff.Count - 1 - e.Index : e.Index;
             SetViewDatas();
         }
 
@@ -452,7 +451,7 @@ namespace CoreSystem.Expander {
             int m = n / ( int )_ListCounts.x;
             m = m >= MaxLine ? MaxLine : m;
 
-            int s = n - m;
+            int s = n - m * ( int )_ListCounts.x;
             return _buff[ s ];
         }
 

@@ -374,10 +374,10 @@ namespace GameTests
 			Assert.Equal(2, list.viewCount);
 			Assert.Equal("M2", ((MissionInfo)list.ListData).name);
 
-			// Down past the last row: the transition below the rows pages the list one line.
+			// Down past the last row: the transition below the rows pages the list one line and hands the selection back to the list.
 			Input.Tap(KeyCode.DownArrow);
 			PlayerLoop.RunFrames(2);
-			Assert.Equal("targetDown", events.currentSelectedGameObject.name);
+			Assert.Same(g, events.currentSelectedGameObject);
 			Assert.Equal(new[] { "M1", "M2", "M3" }, Shown(list.buff));
 			Assert.Equal(1, list.viewLine);
 		}

@@ -42,6 +42,14 @@ namespace CoreSystem.Expander {
                     coreSimpleList.SetScroll(-1);
                 }
             }
+            StartCoroutine(SelectNext(set));
+        }
+
+        private System.Collections.IEnumerator SelectNext(GameObject target) {
+            yield return null;
+            if (EventSystem.current != null) {
+                EventSystem.current.SetSelectedGameObject(target);
+            }
         }
     }
 }

@@ -68,8 +68,8 @@ namespace SkillConfig
 						List<DataSet.DivisionData> divs = funcDS.battleCalcF.GetBattleMember(toParty[i]);
 						for (int j = 0; j < divs.Count; j++)
 						{
-							int val = (divs[j].hp.max * power) / 1000;
-							val = (val > value ? value : (val < 0 ? 0 : val));
+							long lval = ((long)divs[j].hp.max * power) / 1000;
+							int val = (int)(lval > value ? value : (lval < 0 ? 0 : lval));
 							divs[j].units[0].work.CalcSE027[0] += val;
 						}
 					}
@@ -81,8 +81,8 @@ namespace SkillConfig
 				{
 					for(int i=0; i<tos.Count; i++)
 					{
-						int val = (tos[i].DIVISION.hp.max * power) / 1000;
-						val = (val > value ? value : (val < 0 ? 0 : val));
+						long lval = ((long)tos[i].DIVISION.hp.max * power) / 1000;
+						int val = (int)(lval > value ? value : (lval < 0 ? 0 : lval));
 							tos[i].work.CalcSE027[0] += val;
 					}
 				}

@@ -28,7 +28,6 @@ namespace CoreSystem.Expander {
 		private List<GameObject> _buff;
 		public GameObject[] buff{ get { return _buff.ToArray(); } }
 
-		[SerializeField]
 		public int viewCount { get { return ( _viewLine * (int)_ListCounts.x ) + _ListIndex; } }
 		private List<object> _List;
 		[NonSerialized]
@@ -108,7 +107,7 @@ namespace CoreSystem.Expander {
 		/// </summary>
 		/// <param name="e">E.</param>
 		public void OnSelect( SimpleListBaseExpanderReciever e ) {
-			_ListIndex = e.Index;
+			_ListIndex = _ListHight ? _buff.Count - 1 - e.Index : e.Index;
 			SetViewDatas();
 		}
 
@@ -281,7 +280,7 @@ namespace CoreSystem.Expander {
 		public GameObject GetBuffIndex( int n ) {
 			int l = n / (int)_ListCounts.x;
 			l = l >= MaxLine ? MaxLine : l;
-			int p = n - l;
+			int p = n - l * (int)_ListCounts.x;
 			return _buff[ p ];
 		}
 
@@ -335,7 +334,7 @@ namespace CoreSystem.Expander {
 		public object ListData { get { return GetListData(); } }
 
 		public object GetListData() {
-			if( viewCount < MaxCount ) {
+			if( _List != null && viewCount < _List.Count ) {
 				return _List[ viewCount ];
 			}
 			return null;

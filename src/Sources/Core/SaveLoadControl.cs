@@ -153,6 +153,7 @@ public class SaveLoadControl : ControlBase,
 				// 読み込み
 				Texture2D tex = AssetLoad.Resource<Texture2D>("thumsave/thum_handover.png");
 				_SaveLoadMode.shot = tex;
+				SetSnapEnable(false);
 			}
 
 			// 表示

@@ -69,6 +69,7 @@ class InformationLogControl : ComponentsBase
 		if(coroutine!=null)
 		{
 			StopCoroutine(coroutine);
+			isMotion = false;
 		}
 		coroutine = null;
 		for(var i=0;i<Logs.Count;i++)
@@ -85,6 +86,7 @@ class InformationLogControl : ComponentsBase
 		if(coroutine!=null)
 		{
 			StopCoroutine(coroutine);
+			isMotion = false;
 		}
 		coroutine = null;
 		DialogQueue.Clear();
@@ -120,7 +122,7 @@ class InformationLogControl : ComponentsBase
 			if(handler.isTimeOut)
 			{
 				coroutine = LogTimeOutMotion();
-				StartCoroutine(LogTimeOutMotion());
+				StartCoroutine(coroutine);
 			}
 		}
 	}

@@ -105,7 +105,7 @@ namespace DataSet
         {
             get
             {
-                return this.datas.name ?? DataSetDef.NULL;
+                return this.datas != null ? (this.datas.name ?? DataSetDef.NULL) : DataSetDef.NULL;
             }
         }
 
@@ -127,7 +127,7 @@ namespace DataSet
         {
             get
             {
-                return _number = Math.Min(this.datas.limit, Math.Max(0, _number));
+                return _number = this.datas != null ? Math.Min(this.datas.limit, Math.Max(0, _number)) : Math.Max(0, _number);
             }
             set
             {
@@ -176,7 +176,7 @@ namespace DataSet
         {
             get
             {
-                return this.datas.id ?? DataSetDef.NULL;
+                return this.datas != null ? (this.datas.id ?? DataSetDef.NULL) : DataSetDef.NULL;
             }
         }
 

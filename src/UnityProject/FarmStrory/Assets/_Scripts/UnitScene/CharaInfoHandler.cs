@@ -225,6 +225,10 @@ namespace UnitScene
                         work.Add(lst[i]);
                     }
                 }
+                if (work.Count == 0)
+                {
+                    return;
+                }
                 nn += n;
                 if (nn < 0)
                 {

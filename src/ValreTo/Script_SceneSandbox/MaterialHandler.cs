@@ -14,8 +14,8 @@ public class MaterialHandler: MonoBehaviour {
 		get{ return (Image)_image;}
 	}
     public Color color{
-		get{ return image.color;}
-		set{ image.color =value;}
+		get{ return _image.color;}
+		set{ _image.color =value;}
 	}
     public bool targetEnabled{
 		get{ return _image.enabled;}

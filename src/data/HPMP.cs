@@ -119,7 +119,7 @@ namespace DataSet
 			}
 		}
 		[IgnoreDataMember] public override float Per {
-			get { return (float)((FLOAT)((float)now) / (float)((FLOAT)battleMax));}
+			get { return (float)((FLOAT)((float)now) / (float)((FLOAT)((battleMax == 0) ? max : battleMax)));}
 		}
 		[IgnoreDataMember] public override FLOAT PER {
 			get { return Per * 100;}
@@ -167,7 +167,7 @@ namespace DataSet
 			get { return _now = (limitedMax == 0) ? Math.Min (max, Math.Max (DataSetDef.MIN_HP, _now)) : Math.Min (limitedMax, Math.Max (DataSetDef.MIN_HP, _now)); }
 		}
 		[IgnoreDataMember] public override float Per {
-			get { return (float)((FLOAT)((float)now) / (float)((FLOAT)limitedMax));}
+			get { return (float)((FLOAT)((float)now) / (float)((FLOAT)((limitedMax == 0) ? max : limitedMax)));}
 		}
 		[IgnoreDataMember] public override FLOAT PER {
 			get { return Per * 100;}

@@ -205,7 +205,7 @@ namespace DataSet
         /// <param name="per">1000を１００％として、１０００以下の小数で</param>
         public bool CheckPer(FLOAT per)
         {
-            return !((FLOAT)Per >= per) ? false : true;
+            return !((FLOAT)(Per * 1000f) >= per) ? false : true;
         }
 
         /// <summary>

@@ -302,7 +302,7 @@ namespace DataSet
 		/// </summary>
 		public void ExchangeDivs1to5(int dom, int page, int idx1, int idx2)
 		{
-			List<int> tempSetted = GetDivs(dom, idx2);
+			List<int> tempSetted = GetDivs(dom, page, idx2);
 			List<int> tempDivisionSetted = GetDivs(dom, page, idx1);
 
 			for (int i = 1; i < DataSetDef.DIVISIONDATASET_UNITS; i++) {

@@ -570,6 +570,9 @@ namespace DataSet
 				deadlyVal			= 0;
 				block				= false;
 				resist				= false;
+				ListCri				= DataSetDef.SetInitialize<bool>( 1, false );
+				ListBlo				= DataSetDef.SetInitialize<bool>( 1, false );
+				ListRes				= DataSetDef.SetInitialize<bool>( 1, false );
 				attri				= -1;
 				attriAtkVal			= 0;
 				attriDefVal			= 0;

@@ -78,7 +78,7 @@ namespace CoreSystem.AdvSystem
         {
             if (param != null)
             {
-                switch (param)
+                switch (param.StartsWith("love_") ? "love" : param)
                 {
                     case "law":
                         {

@@ -10,7 +10,7 @@ using Initiative = FunctionDataSets.BattleCalcFunction.BTLInitiative;
 namespace GameTests
 {
 	/// <summary>
-	/// One battle's rules as BattleControl calls them in a round (issue 6): BattleCalc sets the two sides up, BattleCalcFunction
+	/// One battle's rules as BattleControl calls them in a round: BattleCalc sets the two sides up, BattleCalcFunction
 	/// computes the initiative, the attacks and the skills, on units and skills from the shipped tables.
 	/// </summary>
 	public class BattleRulesTests

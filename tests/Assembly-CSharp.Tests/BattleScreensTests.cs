@@ -16,7 +16,7 @@ namespace GameTests
 {
 	/// <summary>
 	/// The battle scene run by BattleControl (BattleView, BattleCalc, BattleExec as the scene holds them), its result and
-	/// the screens after it (issue 7).
+	/// the screens after it.
 	/// </summary>
 	public class BattleScreensTests
 	{

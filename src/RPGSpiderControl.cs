@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.AI;
 
-// ParticleSystems and SpiderSpawnType are declared once, in Scripts/RPGSpider.cs (that copy holds every member both spiders use).
+// ParticleSystems and SpiderSpawnType are declared once, in RPGSpider.cs (that copy holds every member both spiders use).
 
 [System.Serializable]
 public class RPGSpiderControl : MonoBehaviour {

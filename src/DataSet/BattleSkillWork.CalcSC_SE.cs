@@ -8,7 +8,7 @@ namespace DataSet
 	/// <summary>バトルスキル計算式ワーク</summary>
 	public partial class BattleSkillWork : DataSetBase
 	{
-#if BATTLESKILLWORK_FIELDS_HERE // the fields _CalcSC017.._CalcSE013 are declared with all the others in PROJECT/Assets/_dataset/BattleSkillWork.cs
+#if BATTLESKILLWORK_FIELDS_HERE // the fields _CalcSC017.._CalcSE013 are declared with all the others in BattleSkillWork.Fields.cs
 		/// <summary>計算式 SC017</summary>
 		[DataMember(IsRequired = false)]
 		private List<int> _CalcSC017;

@@ -1116,8 +1116,8 @@ namespace DataSet
 		{
 			get
 			{
-				UnitData aSSISTUNIT = ASSISTUNIT;
-				return aSSISTUNIT != null && !aSSISTUNIT.DEATH;
+				UnitData assistUnit = ASSISTUNIT;
+				return assistUnit != null && !assistUnit.DEATH;
 			}
 		}
 		/// <summary>レベル合計（存在者）</summary>
@@ -1163,9 +1163,8 @@ namespace DataSet
 				{
 					return 0;
 				}
-				UnitData uNIT = unit[idx];
-				int num = uNIT.MAXHP * uNIT.cost / 20;
-				return num;
+				UnitData maxCostUnit = unit[idx];
+				return maxCostUnit.MAXHP * maxCostUnit.cost / 20;
 			}
 		}
 		/// <summary>最大コスト（生存者）</summary>

@@ -80,6 +80,23 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void CancellingACommandPastAFallenMemberGoesBackToTheLastOneWhoCanAct()
+		{
+			UserDataSet save = NewBattle(0, false, 0, 1, 2);
+			save.divisions.player[1].hp.now = 0;       // セシル fell before the battle
+			using (BattleScene battle = BattleScene.Open())
+			{
+				Check(battle, battle.RunUntil(() => battle.ctrl.isInputMenu && battle.ctrl.procWaitSwitch == 1));
+				Assert.Equal(2, battle.ui.commandMode);
+				Object.FindObjectsOfType<CardCommandControl>().First().OnClick();     // a card of レオン
+				Check(battle, battle.RunUntil(() => battle.ctrl.currentCommander == 2 && battle.ctrl.isInputMenu));
+				battle.ctrl.InputCancel();
+				Assert.Equal(0, battle.ctrl.currentCommander);
+				Assert.Equal(2, battle.ui.commandMode);
+			}
+		}
+
+		[Fact]
 		public void ABattleOfTheGoblinStartsAndEnds()
 		{
 			// ゴブリン (m0006) alone: the battle's start and its result take the talk of a living member of the party

@@ -323,8 +323,8 @@ namespace FunctionDataSets
 			{
 				//属性：その他
 				attri = atk.units[0].work.com.defDataList[effIndex].defData[defIndex].attri = 6;
-				atkAttributeVal = (DOUBLE)(float)(asd.datas.attribute[attri] + atk.units[0].work.attribute1[attri]);
-				UnityEngine.Debug.Log("アクティブスキル属性値  asd.datas.attribute[" + attri + "](" + asd.datas.attribute[attri] + ") + atk.units[0].work.attribute1[" + attri + "](" + atk.units[0].work.attribute1[attri] + ")    =  " + atkAttributeVal);
+				atkAttributeVal = (DOUBLE)(float)((asd == null ? 0 : asd.datas.attribute[attri]) + atk.units[0].work.attribute1[attri]);
+				UnityEngine.Debug.Log("アクティブスキル属性値  asd.datas.attribute[" + attri + "](" + (asd == null ? 0 : asd.datas.attribute[attri]) + ") + atk.units[0].work.attribute1[" + attri + "](" + atk.units[0].work.attribute1[attri] + ")    =  " + atkAttributeVal);
 			}
 
 			com.asdAttri = attri;

@@ -71,7 +71,7 @@ namespace FunctionDataSets
 						Debug.Log("corr2 = " + corr2);
 						corr2 = Math.Min(ExtraConstants.MAX_STATUS_CORRE, Math.Max(ExtraConstants.MIN_STATUS_CORRE, corr2));
 						Debug.Log("corr2[0.01~3.00] = " + corr2);
-						int attriCorrec = (asd.datas.attribute[com.asdAttri] + 100 - def.attribute[com.asdAttri]) * 10;
+						int attriCorrec = ((asd == null ? 0 : asd.datas.attribute[com.asdAttri]) + 100 - def.attribute[com.asdAttri]) * 10;
 						attriCorrec = Math.Min(ExtraConstants.MAX_ATTRIBUTE_COMP, Math.Max(ExtraConstants.MIN_ATTRIBUTE_COMP, attriCorrec));
 						Debug.Log("属性相性値 = " + attriCorrec);
 						Debug.Log("属性相性値反映後  corr2 = " + corr2);

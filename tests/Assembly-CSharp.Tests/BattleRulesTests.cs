@@ -63,9 +63,9 @@ namespace GameTests
 		}
 
 		/// <summary>A condition a skill effect leaves on a unit (what BTLSetEffect does when an effect lands).</summary>
-		static SkillConfig.SkillBase Condition(DivisionData dd, string id, int power)
+		static SkillConfig.SkillBase Condition(DivisionData dd, string id, int power, int value = 0)
 		{
-			var sd = new SkillData { id = id, power = power };
+			var sd = new SkillData { id = id, power = power, value = value };
 			SkillConfig.SkillBase skill = FunctionDataSet.Instance.calcStatusF.SetSkillData(dd.units[0], sd, 1, dd.dominion, -1, -1);
 			skill.SetCountProc();
 			return skill;
@@ -269,6 +269,20 @@ namespace GameTests
 			BattleSkillWork.BTLDefData slime = leon.atk.units[0].work.com.defDataList[0].defData[0];
 			Assert.Equal(6, slime.attri);
 			Assert.Equal(200, (int)(double)slime.attriAtkVal);
+		}
+
+		/// <summary>A slime with 反撃付与 (SC030) strikes back when レオン's attack hits it: the counter, a normal attack with no skill of its own, does damage.</summary>
+		[Fact]
+		public void AUnitWithCounterStrikesBackWhenItIsHit()
+		{
+			BattleCalc calc = Battle(0, 0, 1, 2);
+			Condition(calc.BTL_Enemy.division[0], "SC030", 300, 5);
+			Initiative leon = Round(calc).Single(i => i.index == 0);
+			Rules.BTLNegateInit(calc.BTL_Player, calc.BTL_Enemy);
+			Rules.BTLSetEffectAll(leon);
+			BattleSkillWork.BTLDefData slime = leon.atk.units[0].work.com.defDataList[0].defData[0];
+			Assert.True(slime.hit);
+			Assert.True(slime.damageCounter[0] > 0);
 		}
 
 		[Theory]

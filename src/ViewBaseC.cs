@@ -279,12 +279,12 @@ public abstract class ViewBaseC : ComponentsBase
 	{
 		Debug.Log ("ViewBase." + this.gameObject.name + ".ExecCueUpdate.End= " + callback);
 		m_isCueExec = false;
-		if (callback != null) {
-			callback ();
-		}
 		ResetCue ();
 
 		m_isState = ViewStatus.StandBy;
+		if (callback != null) {
+			callback ();
+		}
 	}
 	
 	//強制終了 

@@ -120,12 +120,12 @@ public abstract class ViewCueBase : ViewBase
 	{
 		Debug.Log ("ViewBase." + this.gameObject.name + ".ExecCueUpdate.End= " + callback);
 		_isCueExec = false;
-		if (callback != null) {
-			callback ();
-		}
 		ResetCue ();
 
 		_isState = ViewStatus.StandBy;
+		if (callback != null) {
+			callback ();
+		}
 	}
 
 	protected string[] GetParse(string s)

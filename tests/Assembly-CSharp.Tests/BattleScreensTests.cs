@@ -211,6 +211,22 @@ namespace GameTests
 			Assert.Equal(0, save.divisions.player[0].units[0].levelData.exp);
 		}
 
+		/// <summary>The final result's view runs a cue sequence whose end callback queues the next one and starts it: the next one runs to its end too.</summary>
+		[Fact]
+		public void ACueSequenceStartedWhenTheLastOneEndsRunsToo()
+		{
+			TestEnvironment.Fresh();
+			var view = new GameObject("FinalResultView").AddComponent<FinalResultView>();
+			bool chained = false;
+			view.AddCue("wait 0.1");
+			view.ExecCue(() =>
+			{
+				view.AddCue("wait 0.1");
+				view.ExecCue(() => chained = true);
+			});
+			Assert.True(PlayerLoop.RunUntil(() => chained, 120));
+		}
+
 		[Theory]
 		[InlineData(0, 1, "MapScene", "battle")]              // no result yet: back to the map scene
 		[InlineData(1, 0, "MissionClearScene", "battle")]     // a mission map ended: the mission clear scene

@@ -159,21 +159,21 @@ namespace DataSet {
         public void Set(ForceData dat) {
             this._index = dat.index;
             this._name = dat.name;
-            this._ensign = dat.ensign;
-            this._medals = dat.medals;
-            this._ingot = dat.ingot;
+            this._ensign = DataSetDef.ListCopy(dat.ensign);
+            this._medals = DataSetDef.ListCopy(dat.medals);
+            this._ingot = DataSetDef.ListCopy(dat.ingot);
             this._exp = dat.exp;
-            this._budget = dat.budget;
-            this._payment = dat.payment;
+            this._budget = DataSetDef.ListCopy(dat.budget);
+            this._payment = DataSetDef.ListCopy(dat.payment);
             this._labExp = dat.labExp;
-            this._result = dat.result;
-            this._missions = dat.missions;
-            this._domestic = dat.domestic;
-            this._resource = dat.resource;
+            this._result = DataSetDef.ListClassCopy(dat.result);
+            this._missions = DataSetDef.ListClassCopy(dat.missions);
+            this._domestic = new DomesticData(dat.domestic);
+            this._resource = DataSetDef.ListClassCopy(dat.resource);
             this._killing = dat.killing;
-            this._resultNow = dat.resultNow;
-            this._labLevels = dat.labLevels;
-            this._labOpens = dat.labOpens;
+            this._resultNow = DataSetDef.ListCopy(dat.resultNow);
+            this._labLevels = DataSetDef.ListCopy(dat.labLevels);
+            this._labOpens = DataSetDef.ListCopy(dat.labOpens);
         }
         public int GetLabLevel() {
             return (int)Math.Sqrt((float)(labExp / 10)) + 1;

@@ -63,7 +63,7 @@ namespace FunctionDataSets
 
 		public int GetLevelEnemy(int lv)
 		{
-			return UserDataSet.Save.gameData.difficulty <= 0 ? 1 : lv + ExtraConstants.ADDLEVEL[UserDataSet.Save.gameData.difficulty2];
+			return UserDataSet.Save.gameData.difficulty <= 0 ? lv : lv + ExtraConstants.ADDLEVEL[UserDataSet.Save.gameData.difficulty2];
 		}
 
 		public int GetExp(int lv)

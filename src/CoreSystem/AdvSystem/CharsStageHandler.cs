@@ -160,7 +160,8 @@ namespace CoreSystem.AdvSystem
             {
                 var view = new ViewImageData();
                 retVal.Add(view);
-                view.transform = new TransformSerializer(m_Sprites[i].transform);
+                if (m_Sprites[i] != null)
+                    view.transform = new TransformSerializer(m_Sprites[i].transform);
             }
 
             return retVal;
@@ -178,7 +179,8 @@ namespace CoreSystem.AdvSystem
             {
                 var view = new ViewImageData();
                 retVal.Add(view);
-                view.transform = new TransformSerializer(m_subSprites[i].transform);
+                if (m_subSprites[i] != null)
+                    view.transform = new TransformSerializer(m_subSprites[i].transform);
             }
 
             return retVal;

@@ -173,7 +173,7 @@ namespace CoreSystem.AdvSystem
 				preEvent = new ViewCallbackEventData(d.preEvent);
 			}
 			audio = new ViewAudioData(d.audio);
-			anime_enable = false;
+			anime_enable = d.anime_enable;
 			if (d.anime != null)
 			{
 				anime = new ViewAnimeData(d.anime);

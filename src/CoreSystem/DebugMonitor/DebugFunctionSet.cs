@@ -10,7 +10,7 @@ namespace CoreSystem.DebugMonitor
 		private DebugMonitorFunction _debugMonitorFunction;
 
 		private UserDataSet ud = new UserDataSet(); // 保存データ群
-		private DataFlagSet flg = new DataFlagSet(); 
+		private DataFlagSet flg = DataFlagSet.Instance; 
 
 
 		public DebugFunctionSet(DebugMonitorFunction dm)

@@ -553,6 +553,7 @@ namespace CoreSystem.SoundManager
                 if (v != null)
                 {
                     videoPlayer.targetCamera = v.GetComponent<Camera>();
+                    videoPlayer.source = VideoSource.VideoClip;
                     videoPlayer.clip = movie;
                     videoPlayer.EnableAudioTrack(0, true);
                     videoPlayer.SetTargetAudioSource(0, bgm.Source);
@@ -574,6 +575,7 @@ namespace CoreSystem.SoundManager
                     videoPlayer.isLooping = true;
                     videoPlayer.loopPointReached += ev;
 
+                    videoPlayer.source = VideoSource.VideoClip;
                     videoPlayer.clip = movie;
                     videoPlayer.EnableAudioTrack(0, true);
                     videoPlayer.SetTargetAudioSource(0, bgm.Source);
